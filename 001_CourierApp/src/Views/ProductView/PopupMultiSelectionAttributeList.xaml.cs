@@ -1,0 +1,90 @@
+using System;
+using System.Collections.ObjectModel;
+
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using CourierApp.ProductService;
+
+namespace CourierApp.Views.ProductView
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PopupMultiSelectionAttributeList : ContentPage
+    {
+        bool Validation = false;
+        bool MultiSelection = false;
+        public ObservableCollection<AttributeKeys> AttributeKeys = new ObservableCollection<AttributeKeys>();
+        public ObservableCollection<ProductAttribute> ProductAttributeslist = new ObservableCollection<ProductAttribute>();
+        ProductAttribute productAttributes = new ProductAttribute();
+         public PopupMultiSelectionAttributeList(ProductAttribute productAttribute = null)
+        {
+            InitializeComponent();
+            productAttributes = productAttribute;
+            Validation = productAttribute.ValidationRequired;
+            MultiSelection = productAttribute.MultipleSelection;
+            try
+            {
+            foreach (var item in productAttributes.AttributeData)
+            {
+                AttributeKeys.Add(item);
+            }
+            LblAttributeCount.Text = productAttribute.DisplayName;
+            ListViewOfAttribute.ItemsSource = AttributeKeys;
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+
+        void ListViewOfAttribute_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if (e.SelectedItem != null)
+            {
+                AttributeKeys s = e.SelectedItem as AttributeKeys;
+
+                if (MultiSelection)
+                {
+                    if (s == null) return;
+                    if (s.Selected)
+                    {
+                        s.Selected = false;
+                    }
+                    else
+                    {
+                        s.Selected = true;
+                    }
+                    ListViewOfAttribute.SelectedItem = null;
+                }
+                else
+                {
+                    if (s == null) return;
+                    foreach (var item in AttributeKeys)
+                    {
+                        item.Selected = false;
+                    }
+                    s.Selected = true;
+                    ListViewOfAttribute.SelectedItem = null;
+                }
+            }
+        }
+
+        private async void GestureDone_Tapped(object sender, EventArgs e)
+        {
+            SendDataBack();
+            await Navigation.PopAsync();
+        }
+
+        public void SendDataBack()
+        {
+            try
+            {
+                MessagingCenter.Send<object, ProductAttribute>((object)this, "AttributeList", productAttributes);
+
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+    }
+}
