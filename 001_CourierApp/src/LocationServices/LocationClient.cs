@@ -447,7 +447,7 @@ namespace CourierApp.LocationServices {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint)) {
-                return new System.ServiceModel.EndpointAddress("https://services.example/client/apiv1/app/Location.svc");
+                return new System.ServiceModel.EndpointAddress(CourierApp.ServiceEndpoint.Resolve("https://services.example/client/apiv1/app/Location.svc"));
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

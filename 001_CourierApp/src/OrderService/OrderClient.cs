@@ -1486,7 +1486,7 @@ namespace CourierApp.OrderService
         {
             if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint))
             {
-                return new System.ServiceModel.EndpointAddress("https://server.example/client/apiv1/app/Order.svc");
+                return new System.ServiceModel.EndpointAddress(CourierApp.ServiceEndpoint.Resolve("https://server.example/client/apiv1/app/Order.svc"));
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

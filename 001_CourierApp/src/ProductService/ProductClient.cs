@@ -664,7 +664,7 @@ namespace CourierApp.ProductService {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint)) {
-                return new System.ServiceModel.EndpointAddress("https://server.courier-backend.example/client/apiv1/app/Product.svc");
+                return new System.ServiceModel.EndpointAddress(CourierApp.ServiceEndpoint.Resolve("https://server.courier-backend.example/client/apiv1/app/Product.svc"));
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }

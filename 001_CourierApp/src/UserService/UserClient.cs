@@ -988,7 +988,7 @@ namespace CourierApp.UserService {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint)) {
-                return new System.ServiceModel.EndpointAddress("https://server.example/client/apiv1/app/User.svc");
+                return new System.ServiceModel.EndpointAddress(CourierApp.ServiceEndpoint.Resolve("https://server.example/client/apiv1/app/User.svc"));
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
         }
