@@ -649,7 +649,7 @@ namespace CourierApp.ProductService {
         }
         
         private static System.ServiceModel.Channels.Binding GetBindingForEndpoint(EndpointConfiguration endpointConfiguration) {
-            if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint)) {
+            if (((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint) || (endpointConfiguration == EndpointConfiguration.BasicHttpsBinding_IProduct))) {
                 System.ServiceModel.Channels.CustomBinding result = new System.ServiceModel.Channels.CustomBinding();
                 System.ServiceModel.Channels.TextMessageEncodingBindingElement textBindingElement = new System.ServiceModel.Channels.TextMessageEncodingBindingElement();
                 result.Elements.Add(textBindingElement);
@@ -663,7 +663,7 @@ namespace CourierApp.ProductService {
         }
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
-            if ((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint)) {
+            if (((endpointConfiguration == EndpointConfiguration.wsHttpEndpoint) || (endpointConfiguration == EndpointConfiguration.BasicHttpsBinding_IProduct))) {
                 return new System.ServiceModel.EndpointAddress(CourierApp.ServiceEndpoint.Resolve("https://server.courier-backend.example/client/apiv1/app/Product.svc"));
             }
             throw new System.InvalidOperationException(string.Format("Could not find endpoint with name \'{0}\'.", endpointConfiguration));
@@ -682,6 +682,9 @@ namespace CourierApp.ProductService {
             
             /// <remarks/>
             wsHttpEndpoint,
+            
+            /// <remarks/>
+            BasicHttpsBinding_IProduct,
         }
         
         private class ProductClientChannel : System.ServiceModel.ClientBase<CourierApp.ProductService.IProduct>.ChannelBase<CourierApp.ProductService.IProduct>, CourierApp.ProductService.IProduct {
