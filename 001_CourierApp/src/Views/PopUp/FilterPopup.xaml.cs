@@ -9,8 +9,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Rg.Plugins.Popup.Animations;
-using Rg.Plugins.Popup.Enums;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

@@ -8,13 +8,10 @@
  * shared by the constructor, Reset and Done.
  */
 using Syncfusion.ListView.XForms;
-using Plugin.Settings;
-using Plugin.Settings.Abstractions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Services;
 using System.Collections.Concurrent;
 using CourierApp.PageModels.PopUp;

@@ -10,7 +10,6 @@ using CourierApp.Views.Order;
 using CourierApp.Views.PopUp;
 using CourierApp.Views.SingleProduct;
 using CourierApp.Views.User;
-using ExIf;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Extensions;
 using SlideOverKit;

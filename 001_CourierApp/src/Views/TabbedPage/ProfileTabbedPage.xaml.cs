@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using static CourierApp.UserService.UserClient;
-using Acr.Settings;
 using CourierApp.AppData;
 using Acr.UserDialogs;
 using MelteRia.Views;
