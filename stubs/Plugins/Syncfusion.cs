@@ -128,7 +128,7 @@ namespace Syncfusion.ListView.XForms
 
     public class GridLayout : LayoutBase
     {
-        public int SpanCount { get; set; } = 2;
+        public int SpanCount { get; set; } = 1;
         internal override int SpanCountOrOne => Math.Max(1, SpanCount);
     }
 
@@ -170,7 +170,7 @@ namespace Syncfusion.ListView.XForms
 
         public global::Syncfusion.DataSource.DataSource DataSource { get; } = new global::Syncfusion.DataSource.DataSource();
         public VisualContainer VisualContainer { get; }
-        public LayoutBase LayoutManager { get; set; } = new GridLayout { SpanCount = 1 };
+        public LayoutBase LayoutManager { get; set; } = new GridLayout();
         public DataTemplate HeaderTemplate { get; set; }
         public DataTemplate FooterTemplate { get; set; }
         public bool IsStickyHeader { get; set; }
