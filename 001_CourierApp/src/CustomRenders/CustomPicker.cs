@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace CourierApp.CustomRenders
+{
+    /// <summary>
+    /// A Picker of its own type for a platform renderer to style.
+    /// </summary>
+    public class CustomPicker : Picker
+    {
+    }
+}
