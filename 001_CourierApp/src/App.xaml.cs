@@ -16,8 +16,6 @@ using Com.OneSignal.Abstractions;
 using CourierApp.Notificationservice;
 using Acr.UserDialogs;
 using CourierApp.Views.TabbedPage;
-using CourierApp.Core;
-using CourierApp.ViewModels.CourierReview;
 using CourierApp.Views.Menu;
 using CourierApp.Views.User;
 using CourierApp.Views.Location;
@@ -110,6 +108,12 @@ namespace CourierApp
             }
         }
         public static CarouselPage cp1;
+        /// <summary>
+        /// Pages inside namespace CourierApp call App.GetAppID()/App.GetAppToken(), which bind to
+        /// this class; both hand on to MelteRia.Security.App.
+        /// </summary>
+        public static string GetAppID() { return MelteRia.Security.App.GetAppID(); }
+        public static string GetAppToken() { return MelteRia.Security.App.GetAppToken(); }
         private static void HandleNotificationReceived(OSNotification notification)
         {
  
@@ -131,7 +135,7 @@ namespace CourierApp
                         NotificationTabbedPage.ListOfNotifications.Insert(0
                             , new NotificationData
                             {
-                                Key = (ModuleType)additionalData["key"]
+                                Key = (ModuleType)i
                                 ,
                                 Message = notification.payload.body
                                 , NotificationTime = DateTime.Now

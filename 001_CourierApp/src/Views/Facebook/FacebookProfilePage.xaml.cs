@@ -198,7 +198,7 @@ namespace CourierApp.Views.Facebook
                             appConfig.SetSetting("UserID", result.UserId);
                             appConfig.SetSetting("TokenID", result.Token);
                             appConfig.SetSetting("Validity", result.Validity);
-                            Application.Current.MainPage = new MenuPage(null);
+                            Application.Current.MainPage = new Menu.MenuPage(null);
                             CourierApp.Views.User.Login1.IsGest = true;
                             Acr.UserDialogs.UserDialogs.Instance.HideLoading();
 
@@ -274,7 +274,7 @@ namespace CourierApp.Views.Facebook
                             appConfig.SetSetting("UserID", result.UserId);
                             appConfig.SetSetting("TokenID", result.Token);
                             appConfig.SetSetting("Validity", result.Validity);
-                            Application.Current.MainPage = new MenuPage(null);
+                            Application.Current.MainPage = new Menu.MenuPage(null);
                             CourierApp.Views.User.Login1.IsGest = true;
                             Acr.UserDialogs.UserDialogs.Instance.HideLoading();
 

@@ -71,7 +71,7 @@ namespace CourierApp.Views.Location
                     UserDialogs.Instance.Toast("Some error");
                 }
                 MessagingCenter.Unsubscribe<object, DeliveryArea>(this, "DeliveryCharges");
-                Application.Current.MainPage = new MenuPage();
+                Application.Current.MainPage = new Menu.MenuPage();
             });
             this.Title = StoreLocationID.LocaionName;
             ToolbarItem BUttonCouter = new ToolbarItem();
@@ -403,7 +403,7 @@ namespace CourierApp.Views.Location
                     return;
                 }
 
-                Application.Current.MainPage = new MenuPage();
+                Application.Current.MainPage = new Menu.MenuPage();
                 UserDialogs.Instance.HideLoading();
 
             });
@@ -415,7 +415,7 @@ namespace CourierApp.Views.Location
             {
                 if (appConfig.GetSetting("UserID").ToString() == "")
                 {
-                    Application.Current.MainPage = new MenuPage();
+                    Application.Current.MainPage = new Menu.MenuPage();
                     UserDialogs.Instance.HideLoading();
                 }
                 else
@@ -456,7 +456,7 @@ namespace CourierApp.Views.Location
                                             {
                                                 if (e.Error != null || e.Result == null)
                                                 {
-                                                    Application.Current.MainPage = new MenuPage();
+                                                    Application.Current.MainPage = new Menu.MenuPage();
                                                     UserDialogs.Instance.HideLoading();
                                                 }
                                                 else
@@ -466,11 +466,11 @@ namespace CourierApp.Views.Location
                                                         if (e.Result.Items == null || e.Result.Items.Count == 0)
                                                         {
                                                             UserDialogs.Instance.HideLoading();
-                                                            Application.Current.MainPage = new MenuPage();
+                                                            Application.Current.MainPage = new Menu.MenuPage();
                                                         }
                                                         else if (e.Result.OrderLocation.LocationID == appConfig.GetSetting("LocationID").ToString())
                                                         {
-                                                            Application.Current.MainPage = new MenuPage();
+                                                            Application.Current.MainPage = new Menu.MenuPage();
                                                             UserDialogs.Instance.HideLoading();
                                                         }
                                                         else
@@ -552,7 +552,7 @@ namespace CourierApp.Views.Location
                     {
                         if (ee.Result)
                         {
-                            Application.Current.MainPage = new MenuPage();
+                            Application.Current.MainPage = new Menu.MenuPage();
                             UserDialogs.Instance.HideLoading();
                         }
                         else

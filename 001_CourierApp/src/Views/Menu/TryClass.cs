@@ -19,7 +19,7 @@ namespace CourierApp.Views.Menu
 		StackLayout subMainStackLayout; StackLayout subMainStackLayout1;
 		public TryClass()
 		{
-            ScrollView sv = new ScrollView
+            Xamarin.Forms.ScrollView sv = new Xamarin.Forms.ScrollView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,

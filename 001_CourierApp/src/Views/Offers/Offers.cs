@@ -635,7 +635,7 @@ namespace CourierApp.Views.Offers
 
             ListViewOfStore.IsScrollBarVisible = false;
             ListViewOfStore.SelectionBackgroundColor = Color.Transparent;
-            ListViewOfStore.SelectionMode = SelectionMode.SingleDeselect;
+            ListViewOfStore.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.SingleDeselect;
             ListViewOfStore.ItemsSource = ListOfDailyDeal;
 
             var stackContainer = new StackLayout

@@ -722,7 +722,7 @@ namespace CourierApp.Views.Store
                 }
                 ListViewOfStore.IsScrollBarVisible = false;
                 ListViewOfStore.SelectionBackgroundColor = Color.Transparent;
-                ListViewOfStore.SelectionMode = SelectionMode.Multiple;
+                ListViewOfStore.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple;
                 ListViewOfStore.ItemsSource = ListOfDailyDeal;
                 mainStack.Children.Add(searchStackLayout);
                 mainStack.Children.Add(CategoryStackLayout);

@@ -794,7 +794,7 @@ namespace CourierApp.Views.Store
                 }
                 ListViewOfStore.IsScrollBarVisible = false;
                 ListViewOfStore.SelectionBackgroundColor = Color.Transparent;
-                ListViewOfStore.SelectionMode = SelectionMode.SingleDeselect;
+                ListViewOfStore.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.SingleDeselect;
                 ListViewOfStore.ItemsSource = ListOfMostPurchased;
                 mainScrollviewStackLayout.Children.Add(CategoryStackLayout);
                 mainScrollviewStackLayout.Children.Add(ListViewOfStore);

@@ -679,7 +679,7 @@ namespace CourierApp.Views.Store
                 }
                 ListViewOfStore.IsScrollBarVisible = false;  // for hide horizantle scroll bar
                 ListViewOfStore.SelectionBackgroundColor = Color.Transparent;
-                ListViewOfStore.SelectionMode = SelectionMode.SingleDeselect;
+                ListViewOfStore.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.SingleDeselect;
                 ListViewOfStore.ItemsSource = ListOfProducts;
                 stackLayout.Children.Add(searchStackLayout);
                 stackLayout.Children.Add(CategoryStackLayout);

@@ -632,7 +632,7 @@ namespace CourierApp.Views.TabbedPage
 
             ListViewOfStore.IsScrollBarVisible = false;
             ListViewOfStore.SelectionBackgroundColor = Color.Transparent;
-            ListViewOfStore.SelectionMode = SelectionMode.SingleDeselect;
+            ListViewOfStore.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.SingleDeselect;
             ListViewOfStore.ItemsSource = ListOfDailyDeal;
 
             var maincontent = new StackLayout()

@@ -316,7 +316,7 @@ namespace CourierApp.Views.TabbedPage
 				secAddress.Children.Add(secImage);
 				secAddress.Children.Add(lblPrimaryAdd);
 			}
-			Entry primaryEntry = new Entry
+			Xamarin.Forms.Entry primaryEntry = new Xamarin.Forms.Entry
 			{
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				Placeholder = "9dhsjhds sdhsjhd sjdss sjsd",
@@ -362,7 +362,7 @@ namespace CourierApp.Views.TabbedPage
 
 			// The scroll view wraps the whole layout so it can scroll when it is taller than the
 			// screen.
-			ScrollView mycoderScrollView = new ScrollView();
+			Xamarin.Forms.ScrollView mycoderScrollView = new Xamarin.Forms.ScrollView();
 			mycoderScrollView.BackgroundColor = Color.White;
 			mycoderScrollView.Content = profileStackLayout1;
 			Content = mycoderScrollView;
@@ -414,7 +414,7 @@ namespace CourierApp.Views.TabbedPage
 							OnAction = (bool b) => {
 								if (b)
 								{
-									Application.Current.MainPage = new Views.User.Login1();
+									Xamarin.Forms.Application.Current.MainPage = new Views.User.Login1();
 									Login1.IsGest = false;
 								}
 								Navigation.PopAsync();

@@ -189,7 +189,7 @@ namespace CourierApp.Views.User
                         {
                         UserClient userClient = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
                                 UserDialogs.Instance.ShowLoading("Loading..");
-                        userClient.SendOTPAsync(Security.App.GetAppID(), MobileOrEmail.Text.Trim(), Security.App.GetAppToken());
+                        userClient.SendOTPAsync(MelteRia.Security.App.GetAppID(), MobileOrEmail.Text.Trim(), MelteRia.Security.App.GetAppToken());
                         userClient.SendOTPCompleted += (o, args) =>
                                   {
                                       Device.BeginInvokeOnMainThread(async () =>

@@ -101,7 +101,7 @@ namespace CourierApp.Views.User
         {
             await GuestUserButton.ScaleTo(0.95, 50, Easing.BounceOut);
             await GuestUserButton.ScaleTo(1, 50, Easing.BounceIn);
-            Application.Current.MainPage = new MenuPage(null);
+            Application.Current.MainPage = new Menu.MenuPage(null);
             Login1.IsGest = true;
         }
         async void SignUpButton_Clicked(object sender, EventArgs e)
