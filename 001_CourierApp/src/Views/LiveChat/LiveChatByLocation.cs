@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using CourierApp.AppData;
 using CourierApp.LocationServices;
-using CourierApp.Services.Client;
 using CourierApp.Views.Menu;
 using CourierApp.Views.PopUp;
 using CourierApp.Views.User;

@@ -5,17 +5,12 @@ using System.Threading.Tasks;
 using CourierApp.LocationServices;
 using CourierApp.Views.Menu;
 using System.Collections.ObjectModel;
-using CourierApp.Utility;
 using CourierApp.OrderService;
 using System.Runtime.Serialization.Json;
-using MelteRia.Entities;
 using CourierApp.AppData;
 using CourierApp.Views.PopUp;
 using Rg.Plugins.Popup.Services;
-using CourierApp.DaillyDealServices;
 using MelteRia.Security;
-using MelteRia.Utility;
-using ProductServices;
 
 namespace CourierApp.Views.Location
 {

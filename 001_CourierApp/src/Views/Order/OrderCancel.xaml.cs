@@ -7,7 +7,6 @@
  */
 using CourierApp.AppData;
 using CourierApp.CustomRenders;
-using CourierApp.LocalSettings;
 using FFImageLoading.Forms;
 using System;
 using System.Net.Http.Headers;

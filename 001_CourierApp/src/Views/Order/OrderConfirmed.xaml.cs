@@ -8,8 +8,6 @@
  */
 using CourierApp.AppData;
 using CourierApp.CustomRenders;
-using CourierApp.Helper;
-using CourierApp.LocalSettings;
 using CourierApp.OrderService;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
@@ -19,7 +17,6 @@ using System;
 using System.Threading.Tasks;
 using MelteRia.Security;
 using System.ServiceModel;
-using CourierApp.CustomCells;
 
 namespace CourierApp.Views.Order
 {

@@ -5,13 +5,11 @@
  * The controls are local variables, so nothing outside the constructor keeps a reference to them
  * or to the text typed into them.
  */
-using CourierApp.Models;
 using CourierApp.ViewModels;
 using Xamarin.Forms;
 using Acr.UserDialogs;
 
 using System.ServiceModel;
-using CourierApp.Services;
 
 namespace CourierApp.Views.Order
 {

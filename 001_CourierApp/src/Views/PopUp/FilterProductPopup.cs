@@ -1,6 +1,5 @@
 using CourierApp.AppData;
 using CourierApp.CustomRenders;
-using CourierApp.Managers;
 using CourierApp.Model;
 using CourierApp.ProductService;
 using Rg.Plugins.Popup.Services;

@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using CourierApp.OrderService;
 using Acr.UserDialogs;
 using CourierApp.UserService;
-using CourierApp.Validation;
 using Rg.Plugins.Popup.Services;
 
 using Xamarin.Forms;

@@ -17,7 +17,6 @@ using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Services;
 using System.Collections.Concurrent;
-using CourierApp.PageModels.PopUp;
 using CourierApp.LocationServices;
 
 namespace CourierApp.Views.PopUp

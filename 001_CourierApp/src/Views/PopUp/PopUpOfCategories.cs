@@ -1,7 +1,6 @@
 using CarouselView.FormsPlugin.Abstractions;
 using CourierApp.AppData;
 using CourierApp.CustomRenders;
-using CourierApp.Pages1;
 using CourierApp.ProductService;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Services;

@@ -7,7 +7,6 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
 using Acr.UserDialogs;
 using MelteRia.Security;
-using MelteRia.Services;
 using Rg.Plugins.Popup.Pages;
 using CourierApp.Views;
 

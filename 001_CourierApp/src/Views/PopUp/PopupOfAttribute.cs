@@ -9,8 +9,6 @@
  */
 using CarouselView.FormsPlugin.Abstractions;
 using CourierApp.AppData;
-using CourierApp.Common;
-using CourierApp.ProductDetailService;
 using CourierApp.ProductService;
 using FFImageLoading;
 using FFImageLoading.Forms;

@@ -1,6 +1,4 @@
 using CourierApp.AppData;
-using CourierApp.Models;
-using CourierApp.Models.HelperClasses;
 using CourierApp.OrderService;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

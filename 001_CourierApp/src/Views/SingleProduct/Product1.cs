@@ -5,7 +5,6 @@ using CarouselView.FormsPlugin.Abstractions;
 using System.Collections.ObjectModel;
 using Acr.UserDialogs;
 using CourierApp.AppData;
-using CourierApp.Controls;
 using CourierApp.CustomRenders;
 using CourierApp.OrderService;
 using CourierApp.ProductService;

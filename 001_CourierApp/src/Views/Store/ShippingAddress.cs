@@ -1,18 +1,12 @@
 using System;
 using Xamarin.Forms;
 using CourierApp.Views.Store;
-using CourierApp.Views.Vendor;
 using Acr.UserDialogs;
 using CourierApp.AppData;
 using CourierApp.UserService;
-using CourierApp.CourierService;
 using MelteRia.Security;
-using TripDetails = CourierApp.CourierService.TripDetails;
 using Newtonsoft.Json;
 using CourierApp.OrderService;
-using Invoice = CourierApp.CourierService.Invoice;
-using LocalWallet = CourierApp.CourierService.LocalWallet;
-using PaymentLink = CourierApp.CourierService.PaymentLink;
 using UserAddress = CourierApp.UserService.UserAddress;
 using CourierApp.LocationServices;
 namespace CourierApp.Views.Store

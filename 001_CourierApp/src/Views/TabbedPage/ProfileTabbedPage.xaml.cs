@@ -7,9 +7,7 @@
  * and apply the results on the main thread from completion handlers. With no stored UserID, the
  * details load asks the user to log in instead.
  */
-using CourierApp.Models;
 using Rg.Plugins.Popup.Services;
-using MelteRia.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -18,7 +16,6 @@ using static CourierApp.UserService.UserClient;
 using Acr.Settings;
 using CourierApp.AppData;
 using Acr.UserDialogs;
-using MelteRia.Views;
 using CourierApp.Views.User;
 using CourierApp.UserService;
 

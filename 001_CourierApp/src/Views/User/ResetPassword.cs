@@ -11,7 +11,6 @@ using FFImageLoading.Forms;
 using CourierApp.CustomRenders;
 using CourierApp.AppData;
 using CourierApp.UserService;
-using CourierApp.Data;
 namespace CourierApp.Views.User
 {
     public class ResetPassword : ContentPage

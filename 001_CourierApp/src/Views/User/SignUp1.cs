@@ -5,8 +5,6 @@ using Xamarin.Forms;
 using CarouselView.FormsPlugin.Abstractions;
 using CourierApp.AppData;
 using CourierApp.CustomRenders;
-using CourierApp.Functions;
-using CourierApp.Models;
 using FFImageLoading.Forms;
 using MelteRia.Security;
 
