@@ -5,17 +5,12 @@ using System.Threading.Tasks;
 using CourierApp.LocationServices;
 using CourierApp.Views.Menu;
 using System.Collections.ObjectModel;
-using CourierApp.Utility;
 using CourierApp.OrderService;
 using System.Runtime.Serialization.Json;
-using MelteRia.Entities;
 using CourierApp.AppData;
 using CourierApp.Views.PopUp;
 using Rg.Plugins.Popup.Services;
-using CourierApp.DaillyDealServices;
 using MelteRia.Security;
-using MelteRia.Utility;
-using ProductServices;
 
 namespace CourierApp.Views.Location
 {
@@ -71,7 +66,7 @@ namespace CourierApp.Views.Location
                     UserDialogs.Instance.Toast("Some error");
                 }
                 MessagingCenter.Unsubscribe<object, DeliveryArea>(this, "DeliveryCharges");
-                Application.Current.MainPage = new MenuPage();
+                Application.Current.MainPage = new Menu.MenuPage();
             });
             this.Title = StoreLocationID.LocaionName;
             ToolbarItem BUttonCouter = new ToolbarItem();
@@ -403,7 +398,7 @@ namespace CourierApp.Views.Location
                     return;
                 }
 
-                Application.Current.MainPage = new MenuPage();
+                Application.Current.MainPage = new Menu.MenuPage();
                 UserDialogs.Instance.HideLoading();
 
             });
@@ -415,7 +410,7 @@ namespace CourierApp.Views.Location
             {
                 if (appConfig.GetSetting("UserID").ToString() == "")
                 {
-                    Application.Current.MainPage = new MenuPage();
+                    Application.Current.MainPage = new Menu.MenuPage();
                     UserDialogs.Instance.HideLoading();
                 }
                 else
@@ -456,7 +451,7 @@ namespace CourierApp.Views.Location
                                             {
                                                 if (e.Error != null || e.Result == null)
                                                 {
-                                                    Application.Current.MainPage = new MenuPage();
+                                                    Application.Current.MainPage = new Menu.MenuPage();
                                                     UserDialogs.Instance.HideLoading();
                                                 }
                                                 else
@@ -466,11 +461,11 @@ namespace CourierApp.Views.Location
                                                         if (e.Result.Items == null || e.Result.Items.Count == 0)
                                                         {
                                                             UserDialogs.Instance.HideLoading();
-                                                            Application.Current.MainPage = new MenuPage();
+                                                            Application.Current.MainPage = new Menu.MenuPage();
                                                         }
                                                         else if (e.Result.OrderLocation.LocationID == appConfig.GetSetting("LocationID").ToString())
                                                         {
-                                                            Application.Current.MainPage = new MenuPage();
+                                                            Application.Current.MainPage = new Menu.MenuPage();
                                                             UserDialogs.Instance.HideLoading();
                                                         }
                                                         else
@@ -552,7 +547,7 @@ namespace CourierApp.Views.Location
                     {
                         if (ee.Result)
                         {
-                            Application.Current.MainPage = new MenuPage();
+                            Application.Current.MainPage = new Menu.MenuPage();
                             UserDialogs.Instance.HideLoading();
                         }
                         else

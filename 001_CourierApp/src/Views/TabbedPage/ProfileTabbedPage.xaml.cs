@@ -7,9 +7,7 @@
  * and apply the results on the main thread from completion handlers. With no stored UserID, the
  * details load asks the user to log in instead.
  */
-using CourierApp.Models;
 using Rg.Plugins.Popup.Services;
-using MelteRia.Services;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -17,7 +15,6 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using static CourierApp.UserService.UserClient;
 using CourierApp.AppData;
 using Acr.UserDialogs;
-using MelteRia.Views;
 using CourierApp.Views.User;
 using CourierApp.UserService;
 
@@ -315,7 +312,7 @@ namespace CourierApp.Views.TabbedPage
 				secAddress.Children.Add(secImage);
 				secAddress.Children.Add(lblPrimaryAdd);
 			}
-			Entry primaryEntry = new Entry
+			Xamarin.Forms.Entry primaryEntry = new Xamarin.Forms.Entry
 			{
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				Placeholder = "9dhsjhds sdhsjhd sjdss sjsd",
@@ -361,7 +358,7 @@ namespace CourierApp.Views.TabbedPage
 
 			// The scroll view wraps the whole layout so it can scroll when it is taller than the
 			// screen.
-			ScrollView mycoderScrollView = new ScrollView();
+			Xamarin.Forms.ScrollView mycoderScrollView = new Xamarin.Forms.ScrollView();
 			mycoderScrollView.BackgroundColor = Color.White;
 			mycoderScrollView.Content = profileStackLayout1;
 			Content = mycoderScrollView;
@@ -413,7 +410,7 @@ namespace CourierApp.Views.TabbedPage
 							OnAction = (bool b) => {
 								if (b)
 								{
-									Application.Current.MainPage = new Views.User.Login1();
+									Xamarin.Forms.Application.Current.MainPage = new Views.User.Login1();
 									Login1.IsGest = false;
 								}
 								Navigation.PopAsync();
