@@ -170,7 +170,7 @@ namespace CourierApp.Views.PopUp
                 {
                     UserDialogs.Instance.ShowLoading("Loading");
                     var userClient = new ProductClient(ProductClient.EndpointConfiguration.BasicHttpsBinding_IProduct);
-                    userClient.GetProductDetailsAsync(MelteRia.Security.App.GetAppID(), ProductId, MelteRia.Security.App.GetAppToken());
+                    userClient.GetProductDetailsAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), ProductId, appConfig.GetSetting("LocationID").ToString(), MelteRia.Security.App.GetAppToken());
                     // Runs when the service call finishes and may be raised off the UI thread, so
                     // all dialog and list work is posted to the main thread.
                     userClient.GetProductDetailsCompleted += (object o, GetProductDetailsCompletedEventArgs e) =>

@@ -44,7 +44,7 @@ namespace CourierApp.Views.PopUp
                             }
                         }
                     },
-                   LabelRemarks = new Label{Text=orderDetails.Remarks,HorizontalOptions=LayoutOptions.CenterAndExpand,TextColor=Color.FromHex(AppSettings.DailyDealBackgroundColor),FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),Margin=new Thickness(7,0,7,0)}
+                   (LabelRemarks = new Label{Text=orderDetails.Remarks,HorizontalOptions=LayoutOptions.CenterAndExpand,TextColor=Color.FromHex(AppSettings.DailyDealBackgroundColor),FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label)),Margin=new Thickness(7,0,7,0)})
                 }
             }; 
         }

@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 
 namespace CourierApp.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [XamlCompilation(XamlCompilationOptions.Skip)]
     public partial class Login : ContentPage
     {
         public Login()

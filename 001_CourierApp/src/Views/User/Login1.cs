@@ -200,7 +200,7 @@ namespace CourierApp.Views.User
                                                                                                 RetryDelay = 250,
                                                                                                 TransparencyEnabled = false,
                                                                                  },
-                                                          UserName=new Entry { HeightRequest=40,HorizontalTextAlignment=TextAlignment.Start,HorizontalOptions=LayoutOptions.FillAndExpand,Placeholder = "Email Address / Phone No*",PlaceholderColor=Color.FromHex(AppSettings.AppPrimaryTextColor),TextColor=Color.FromHex(AppSettings.AppPrimaryTextColor)},
+                                                          (UserName=new Entry { HeightRequest=40,HorizontalTextAlignment=TextAlignment.Start,HorizontalOptions=LayoutOptions.FillAndExpand,Placeholder = "Email Address / Phone No*",PlaceholderColor=Color.FromHex(AppSettings.AppPrimaryTextColor),TextColor=Color.FromHex(AppSettings.AppPrimaryTextColor)}),
                                                                 }
                                                             }
                                 },
@@ -239,7 +239,7 @@ namespace CourierApp.Views.User
                                                                                         RetryDelay = 250,
                                                                                         TransparencyEnabled = false
                                                                          },
-                                                          UserPassword=new Entry { HeightRequest=40,HorizontalTextAlignment=TextAlignment.Start,HorizontalOptions=LayoutOptions.FillAndExpand,Placeholder = "Password*",IsPassword=true,PlaceholderColor=Color.FromHex(AppSettings.AppPrimaryTextColor),TextColor=Color.FromHex(AppSettings.AppPrimaryTextColor)},
+                                                          (UserPassword=new Entry { HeightRequest=40,HorizontalTextAlignment=TextAlignment.Start,HorizontalOptions=LayoutOptions.FillAndExpand,Placeholder = "Password*",IsPassword=true,PlaceholderColor=Color.FromHex(AppSettings.AppPrimaryTextColor),TextColor=Color.FromHex(AppSettings.AppPrimaryTextColor)}),
                                                                 }
                                                             }
                              },
