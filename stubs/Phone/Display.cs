@@ -1,0 +1,452 @@
+// Stand-in for the phone's display: draws the shown page as numbered lines of text and keeps, for each
+// number, what a finger or the keyboard can do with that element.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace Phone
+{
+    /// <summary>One numbered element of the screen.</summary>
+    public sealed class Item
+    {
+        public int Number;
+        public string Text;
+        public Element Element;
+        public Func<string> Tap;          // null: not tappable; returns an error or null
+        public Func<string, string> Type; // null: takes no text
+        public Func<string> Pick;         // list row
+        public Func<string> Enter;        // keyboard return
+    }
+
+    /// <summary>Something drawn over a page (a popup, a slide menu): the host's plug-ins say what shows.</summary>
+    public interface IOverlay
+    {
+        /// <summary>The element shown over the page, with a caption, or null.</summary>
+        (string Caption, Element Content) Over(Page page);
+        /// <summary>Closes it (the back key); false if nothing was shown.</summary>
+        bool Close(Page page);
+    }
+
+    public sealed class Display
+    {
+        readonly Handset phone;
+        readonly StringBuilder text = new StringBuilder();
+        List<Item> items = new List<Item>();
+        // Content made from item templates stays the same between screens, so a number taps what was shown.
+        readonly ConditionalWeakTable<object, Dictionary<object, View>> templated = new ConditionalWeakTable<object, Dictionary<object, View>>();
+
+        public Display(Handset phone) { this.phone = phone; }
+
+        public IReadOnlyList<Item> Items => items;
+        public List<Page> Tabs { get; } = new List<Page>();
+        public MultiPage<Page> TabHost { get; private set; }
+        public FlyoutPage Flyout { get; private set; }
+
+        /// <summary>The page the user sees, through containers (tabs, navigation, menu).</summary>
+        public static Page Shown(Page page)
+        {
+            while (true)
+            {
+                switch (page)
+                {
+                    case FlyoutPage f: page = f.IsPresented ? f.Flyout : f.Detail; break;
+                    case NavigationPage n: page = n.CurrentPage; break;
+                    case MultiPage<Page> m: page = m.CurrentPage; break;
+                    default: return page;
+                }
+                if (page == null) return null;
+            }
+        }
+
+        public static Page Root()
+        {
+            var main = Application.Current?.MainPage;
+            if (main == null) return null;
+            return main.Navigation.ModalStack.LastOrDefault() ?? main;
+        }
+
+        public string Draw()
+        {
+            text.Clear();
+            items = new List<Item>();
+            Tabs.Clear();
+            TabHost = null;
+            Flyout = null;
+            var root = Root();
+            if (root == null)
+                text.AppendLine("(no page)");
+            else
+                DrawPage(root, "");
+            return text.ToString();
+        }
+
+        void DrawPage(Page page, string path)
+        {
+            switch (page)
+            {
+                case FlyoutPage f:
+                    Flyout = f;
+                    if (f.IsPresented && f.Flyout != null)
+                    {
+                        text.AppendLine("Menu open (back or menu to close)");
+                        DrawPage(f.Flyout, path);
+                    }
+                    else if (f.Detail != null)
+                        DrawPage(f.Detail, path + "[menu] ");
+                    return;
+                case NavigationPage n:
+                    if (n.CurrentPage != null)
+                        DrawPage(n.CurrentPage, path + (n.Navigation.NavigationStack.Count > 1 ? "< " : ""));
+                    return;
+                case MultiPage<Page> m:
+                    TabHost = m;
+                    Tabs.AddRange(m.Children);
+                    var current = m.CurrentPage;
+                    text.AppendLine(path + Title(m));
+                    text.AppendLine("Tabs: " + string.Join("  ", m.Children.Select((c, i) =>
+                        "(" + (i + 1) + ") " + (c.Title ?? c.GetType().Name) + (c == current ? "*" : ""))));
+                    if (current != null)
+                        DrawPage(current, "");
+                    return;
+            }
+            text.AppendLine(path + Title(page));
+            var overlay = phone.Overlays.Select(o => o.Over(page)).FirstOrDefault(o => o.Content != null);
+            foreach (var tool in page.ToolbarItems)
+                Add("Toolbar " + Quote(tool.Text ?? tool.IconImageSource?.ToString()), tool, () =>
+                {
+                    if (!tool.IsEnabled) return "disabled";
+                    ((IMenuItemController)tool).Activate();
+                    return null;
+                });
+            if (overlay.Content != null)
+            {
+                text.AppendLine("== " + overlay.Caption);
+                if (overlay.Content is Page p)
+                    DrawPage(p, "");
+                else
+                    Walk(overlay.Content, null);
+                return;
+            }
+            foreach (var child in ((IElementController)page).LogicalChildren)
+                Walk(child, null);
+        }
+
+        static string Title(Page page) => "# " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title + " (" + page.GetType().Name + ")");
+
+        static string Quote(string s) => "\"" + (s ?? "").Replace("\n", " ") + "\"";
+
+        Item Add(string line, Element element, Func<string> tap = null, string indent = "")
+        {
+            var item = new Item { Number = items.Count + 1, Text = line, Element = element, Tap = tap };
+            items.Add(item);
+            text.AppendLine(indent + "[" + item.Number + "] " + line);
+            return item;
+        }
+
+        static bool Shows(Element e) => !(e is VisualElement v) || v.IsVisible;
+
+        static IEnumerable<TapGestureRecognizer> Taps(Element e) =>
+            (e as View)?.GestureRecognizers.OfType<TapGestureRecognizer>() ?? Enumerable.Empty<TapGestureRecognizer>();
+
+        static bool Enabled(Element e)
+        {
+            for (; e != null; e = e.Parent)
+                if (e is VisualElement v && !v.IsEnabled)
+                    return false;
+            return true;
+        }
+
+        /// <summary>The tap of the element or of the nearest tappable element around it.</summary>
+        static Func<string> TapOf(Element e)
+        {
+            for (var at = e; at != null && !(at is Page) && !(at is Cell); at = at.Parent)
+            {
+                var view = at as View;
+                var taps = Taps(at).ToList();
+                if (taps.Count > 0)
+                    return () =>
+                    {
+                        if (!Enabled(view)) return "disabled";
+                        foreach (var tap in taps)
+                            tap.SendTapped(view);
+                        return null;
+                    };
+            }
+            return null;
+        }
+
+        // Texts inside an element, for rows and tappable blocks.
+        static IEnumerable<string> Texts(Element e)
+        {
+            if (!Shows(e)) yield break;
+            string own = null;
+            switch (e)
+            {
+                case Label l: own = l.Text ?? l.FormattedText?.ToString(); break;
+                case Button b: own = b.Text; break;
+                case Entry en: own = en.IsPassword ? new string('*', (en.Text ?? "").Length) : en.Text; break;
+                case Editor ed: own = ed.Text; break;
+            }
+            if (!string.IsNullOrWhiteSpace(own))
+                yield return own.Replace("\n", " ").Trim();
+            foreach (var child in Children(e))
+                foreach (var t in Texts(child))
+                    yield return t;
+        }
+
+        static IEnumerable<Element> Children(Element e)
+        {
+            if (e is ListView || e is ItemsView)
+                return Enumerable.Empty<Element>();
+            return ((IElementController)e).LogicalChildren;
+        }
+
+        static string SourceOf(Element e)
+        {
+            var property = e.GetType().GetProperty("Source", BindingFlags.Public | BindingFlags.Instance);
+            if (property == null || !typeof(ImageSource).IsAssignableFrom(property.PropertyType)) return null;
+            switch (property.GetValue(e))
+            {
+                case FileImageSource f: return f.File;
+                case UriImageSource u: return u.Uri?.ToString();
+                case null: return "";
+                case var other: return other.ToString();
+            }
+        }
+
+        void Walk(Element e, string indent)
+        {
+            if (!Shows(e)) return;
+            var inRow = indent != null;
+            var tap = TapOf(e);
+            switch (e)
+            {
+                case Label l:
+                    if (!inRow)
+                        Add("Label " + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap);
+                    return;
+                case Button b:
+                    Add("Button " + Quote(b.Text) + (b.IsEnabled ? "" : " (disabled)"), b, () =>
+                    {
+                        if (!Enabled(b)) return "disabled";
+                        ((IButtonController)b).SendClicked();
+                        return null;
+                    }, indent ?? "");
+                    return;
+                case ImageButton ib:
+                    Add("ImageButton " + Quote(SourceOf(ib)), ib, () =>
+                    {
+                        if (!Enabled(ib)) return "disabled";
+                        ((IButtonController)ib).SendClicked();
+                        return null;
+                    }, indent ?? "");
+                    return;
+                case Entry en:
+                    AddInput("Entry", en, en.Placeholder, en.IsPassword ? new string('*', (en.Text ?? "").Length) : en.Text,
+                        s => en.Text = s, () => ((IEntryController)en).SendCompleted(), indent);
+                    return;
+                case SearchBar sb:
+                    AddInput("SearchBar", sb, sb.Placeholder, sb.Text, s => sb.Text = s, () => ((ISearchBarController)sb).OnSearchButtonPressed(), indent);
+                    return;
+                case Editor ed:
+                    AddInput("Editor", ed, ed.Placeholder, ed.Text, s => ed.Text = s, () => ((IEditorController)ed).SendCompleted(), indent);
+                    return;
+                case Switch sw:
+                    Add("Switch " + (sw.IsToggled ? "on" : "off"), sw, () => { if (!Enabled(sw)) return "disabled"; sw.IsToggled = !sw.IsToggled; return null; }, indent ?? "");
+                    return;
+                case CheckBox cb:
+                    Add("CheckBox " + (cb.IsChecked ? "[x]" : "[ ]"), cb, () => { if (!Enabled(cb)) return "disabled"; cb.IsChecked = !cb.IsChecked; return null; }, indent ?? "");
+                    return;
+                case Picker pk:
+                    var names = pk.Items.ToList();
+                    var picker = Add("Picker " + Quote(pk.Title) + " = " + Quote(pk.SelectedIndex >= 0 && pk.SelectedIndex < names.Count ? names[pk.SelectedIndex] : "")
+                        + " of " + string.Join(" | ", names), pk, null, indent ?? "");
+                    picker.Type = s =>
+                    {
+                        int index = names.FindIndex(n => string.Equals(n, s, StringComparison.OrdinalIgnoreCase));
+                        if (index < 0 && int.TryParse(s, out var k) && k >= 1 && k <= names.Count) index = k - 1;
+                        if (index < 0) return "no such choice: " + s;
+                        pk.SelectedIndex = index;
+                        return null;
+                    };
+                    return;
+                case DatePicker dp:
+                    var date = Add("DatePicker " + dp.Date.ToString("yyyy-MM-dd"), dp, null, indent ?? "");
+                    date.Type = s => { if (!DateTime.TryParse(s, out var d)) return "not a date: " + s; dp.Date = d; return null; };
+                    return;
+                case TimePicker tp:
+                    var time = Add("TimePicker " + tp.Time.ToString(@"hh\:mm"), tp, null, indent ?? "");
+                    time.Type = s => { if (!TimeSpan.TryParse(s, out var t)) return "not a time: " + s; tp.Time = t; return null; };
+                    return;
+                case Stepper st:
+                    var step = Add("Stepper " + st.Value, st, null, indent ?? "");
+                    step.Type = s => { if (!double.TryParse(s, out var v)) return "not a number: " + s; st.Value = v; return null; };
+                    return;
+                case ActivityIndicator ai:
+                    if (ai.IsRunning && !inRow) text.AppendLine("(busy)");
+                    return;
+                case WebView wv:
+                    Add("WebView " + Quote((wv.Source as UrlWebViewSource)?.Url ?? (wv.Source as HtmlWebViewSource)?.Html), wv, null, indent ?? "");
+                    return;
+                case ListView lv:
+                    DrawList(lv, indent);
+                    return;
+                case ItemsView iv:
+                    DrawItems(iv, iv.ItemsSource, iv.ItemTemplate, indent, item =>
+                    {
+                        if (iv is SelectableItemsView sv)
+                            sv.SelectedItem = item;
+                        return null;
+                    });
+                    return;
+            }
+            var source = SourceOf(e);
+            if (source != null)
+            {
+                if (tap != null && Taps(e).Any())
+                    Add("Image " + Quote(source), e, tap, indent ?? "");
+                return;
+            }
+            var children = ((IElementController)e).LogicalChildren;
+            if (children.Count == 0 && ItemsOf(e, out var itemsSource, out var template))
+            {
+                DrawItems(e, itemsSource, template, indent, null);
+                return;
+            }
+            if (Taps(e).Any())
+            {
+                Add("Tap " + Quote(string.Join(" | ", Texts(e))), e, tap, indent ?? "");
+                if (!inRow) indent = "    ";
+            }
+            foreach (var child in children)
+                Walk(child, indent);
+        }
+
+        void AddInput(string kind, InputView view, string placeholder, string value, Action<string> set, Action enter, string indent)
+        {
+            var item = Add(kind + (string.IsNullOrEmpty(placeholder) ? "" : " (" + placeholder + ")") + " = " + Quote(value)
+                + (view.IsReadOnly ? " (read-only)" : ""), view, null, indent ?? "");
+            item.Type = s =>
+            {
+                if (!Enabled(view) || view.IsReadOnly) return "cannot type there";
+                Handset.SetFocus(view, true);
+                set(s);
+                Handset.SetFocus(view, false);
+                return null;
+            };
+            item.Enter = () => { enter(); return null; };
+        }
+
+        // A control of a plug-in that shows rows from ItemsSource with ItemTemplate.
+        static bool ItemsOf(Element e, out IEnumerable source, out DataTemplate template)
+        {
+            source = e.GetType().GetProperty("ItemsSource")?.GetValue(e) as IEnumerable;
+            template = e.GetType().GetProperty("ItemTemplate")?.GetValue(e) as DataTemplate;
+            return source != null;
+        }
+
+        void DrawList(ListView lv, string indent)
+        {
+            var header = lv.HeaderElement;
+            if (header != null) Walk(header, indent);
+            var templatedItems = ((ITemplatedItemsView<Cell>)lv).TemplatedItems;
+            if (lv.IsGroupingEnabled)
+            {
+                for (int g = 0; g < templatedItems.Count; g++)
+                {
+                    var group = templatedItems.GetGroup(g);
+                    text.AppendLine((indent ?? "") + "-- " + (group.HeaderContent is TextCell tc ? tc.Text : string.Join(" | ", CellTexts(group.HeaderContent))));
+                    for (int i = 0; i < group.Count; i++)
+                    {
+                        int gi = g, ii = i;
+                        var cell = group[i];
+                        DrawRow(cell, indent, () => { lv.NotifyRowTapped(gi, ii, cell); return null; });
+                    }
+                }
+            }
+            else
+            {
+                for (int i = 0; i < templatedItems.Count; i++)
+                {
+                    int ii = i;
+                    var cell = templatedItems[i];
+                    DrawRow(cell, indent, () => { lv.NotifyRowTapped(ii, cell); return null; });
+                }
+            }
+            var footer = lv.FooterElement;
+            if (footer != null) Walk(footer, indent);
+        }
+
+        static IEnumerable<string> CellTexts(Cell cell)
+        {
+            switch (cell)
+            {
+                case TextCell t:
+                    return new[] { t.Text, t.Detail }.Where(s => !string.IsNullOrEmpty(s));
+                case SwitchCell s:
+                    return new[] { s.Text, s.On ? "on" : "off" };
+                case EntryCell en:
+                    return new[] { en.Label, en.Text };
+                case ViewCell v when v.View != null:
+                    return Texts(v.View);
+            }
+            return Enumerable.Empty<string>();
+        }
+
+        void DrawRow(Cell cell, string indent, Func<string> pick)
+        {
+            if (cell == null) return;
+            var row = Add("Row " + Quote(string.Join(" | ", CellTexts(cell))), cell, pick, indent ?? "");
+            row.Pick = pick;
+            if (cell is ViewCell vc && vc.View != null)
+                WalkRow(vc.View, indent);
+        }
+
+        // The elements inside a row; a tap on the whole row is the row's own line.
+        void WalkRow(View view, string indent)
+        {
+            if (!Taps(view).Any())
+                Walk(view, (indent ?? "") + "    ");
+            else if (Shows(view))
+                foreach (var child in ((IElementController)view).LogicalChildren)
+                    Walk(child, (indent ?? "") + "    ");
+        }
+
+        void DrawItems(Element owner, IEnumerable source, DataTemplate template, string indent, Func<object, string> select)
+        {
+            if (source == null) return;
+            if (!templated.TryGetValue(owner, out var views))
+                templated.Add(owner, views = new Dictionary<object, View>(ReferenceEqualityComparer.Instance));
+            foreach (var data in source.Cast<object>().ToList())
+            {
+                View view = null;
+                if (data != null && !views.TryGetValue(data, out view))
+                {
+                    var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(data, owner) : template;
+                    var content = chosen?.CreateContent();
+                    view = content as View ?? (content as ViewCell)?.View;
+                    if (view != null)
+                    {
+                        view.BindingContext = data;
+                        views[data] = view;
+                    }
+                }
+                var texts = view != null ? Texts(view) : new[] { data?.ToString() };
+                var d = data;
+                var row = Add("Row " + Quote(string.Join(" | ", texts)), view, null, indent ?? "");
+                if (select != null)
+                    row.Pick = row.Tap = () => select(d);
+                else if (view != null)
+                    row.Tap = TapOf(view);
+                if (view != null)
+                    WalkRow(view, indent);
+            }
+        }
+    }
+}
