@@ -81,6 +81,8 @@ namespace Phone
             var question = Pending;
             if (question == null)
                 return "nothing to answer";
+            if (ok && question.OkText == null)
+                return "no ok here: pick N" + (question.CancelText != null ? " or cancel" : "");
             questions.Remove(question);
             question.Answer(ok);
             return null;

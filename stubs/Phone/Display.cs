@@ -22,6 +22,7 @@ namespace Phone
         public Func<string, string> Type; // null: takes no text
         public Func<string> Pick;         // list row
         public Func<string> Enter;        // keyboard return
+        public Func<string> Scroll;       // a list: scroll to its end
     }
 
     /// <summary>Something drawn over a page (a popup, a slide menu): the host's plug-ins say what shows.</summary>
@@ -39,6 +40,7 @@ namespace Phone
         readonly StringBuilder text = new StringBuilder();
         List<Item> items = new List<Item>();
         // Content made from item templates stays the same between screens, so a number taps what was shown.
+        readonly ConditionalWeakTable<ListView, HashSet<Cell>> seen = new ConditionalWeakTable<ListView, HashSet<Cell>>();
         readonly ConditionalWeakTable<object, Dictionary<object, View>> templated = new ConditionalWeakTable<object, Dictionary<object, View>>();
 
         public Display(Handset phone) { this.phone = phone; }
@@ -86,7 +88,7 @@ namespace Phone
             return text.ToString();
         }
 
-        void DrawPage(Page page, string path)
+        void DrawPage(Page page, string path, bool covered = false)
         {
             switch (page)
             {
@@ -98,25 +100,35 @@ namespace Phone
                         DrawPage(f.Flyout, path);
                     }
                     else if (f.Detail != null)
-                        DrawPage(f.Detail, path + "[menu] ");
+                        DrawPage(f.Detail, path + " [menu]");
                     return;
                 case NavigationPage n:
                     if (n.CurrentPage != null)
-                        DrawPage(n.CurrentPage, path + (n.Navigation.NavigationStack.Count > 1 ? "< " : ""));
+                        DrawPage(n.CurrentPage, path + (n.Navigation.NavigationStack.Count > 1 ? " [back]" : ""));
                     return;
                 case MultiPage<Page> m:
                     TabHost = m;
                     Tabs.AddRange(m.Children);
                     var current = m.CurrentPage;
-                    text.AppendLine(path + Title(m));
+                    text.AppendLine(Title(m) + path);
                     text.AppendLine("Tabs: " + string.Join("  ", m.Children.Select((c, i) =>
                         "(" + (i + 1) + ") " + (c.Title ?? c.GetType().Name) + (c == current ? "*" : ""))));
                     if (current != null)
                         DrawPage(current, "");
                     return;
             }
-            text.AppendLine(path + Title(page));
-            var overlay = phone.Overlays.Select(o => o.Over(page)).FirstOrDefault(o => o.Content != null);
+            if (!covered)
+                text.AppendLine(Title(page) + path);
+            var overlay = covered ? default : phone.Overlays.Select(o => o.Over(page)).FirstOrDefault(o => o.Content != null);
+            if (overlay.Content != null)
+            {
+                text.AppendLine("== " + overlay.Caption);
+                if (overlay.Content is Page p)
+                    DrawPage(p, "", true);
+                else
+                    Walk(overlay.Content, null);
+                return;
+            }
             foreach (var tool in page.ToolbarItems)
                 Add("Toolbar " + Quote(tool.Text ?? tool.IconImageSource?.ToString()), tool, () =>
                 {
@@ -124,15 +136,6 @@ namespace Phone
                     ((IMenuItemController)tool).Activate();
                     return null;
                 });
-            if (overlay.Content != null)
-            {
-                text.AppendLine("== " + overlay.Caption);
-                if (overlay.Content is Page p)
-                    DrawPage(p, "");
-                else
-                    Walk(overlay.Content, null);
-                return;
-            }
             foreach (var child in ((IElementController)page).LogicalChildren)
                 Walk(child, null);
         }
@@ -353,6 +356,21 @@ namespace Phone
 
         void DrawList(ListView lv, string indent)
         {
+            var list = Add("List", lv, null, indent ?? "");
+            list.Scroll = () =>
+            {
+                // Scrolled to the end, every row has come into view once.
+                if (!seen.TryGetValue(lv, out var cells))
+                    seen.Add(lv, cells = new HashSet<Cell>());
+                var templatedItems = ((ITemplatedItemsView<Cell>)lv).TemplatedItems;
+                var all = lv.IsGroupingEnabled
+                    ? Enumerable.Range(0, templatedItems.Count).SelectMany(g => templatedItems.GetGroup(g).Cast<Cell>())
+                    : templatedItems.Cast<Cell>();
+                foreach (var cell in all.ToList())
+                    if (cells.Add(cell))
+                        lv.SendCellAppearing(cell);
+                return null;
+            };
             var header = lv.HeaderElement;
             if (header != null) Walk(header, indent);
             var templatedItems = ((ITemplatedItemsView<Cell>)lv).TemplatedItems;
@@ -421,6 +439,8 @@ namespace Phone
         void DrawItems(Element owner, IEnumerable source, DataTemplate template, string indent, Func<object, string> select)
         {
             if (source == null) return;
+            var list = Add("List", owner, null, indent ?? "");
+            list.Scroll = () => phone.Scroll != null && phone.Scroll(owner) ? null : "this list does not scroll";
             if (!templated.TryGetValue(owner, out var views))
                 templated.Add(owner, views = new Dictionary<object, View>(ReferenceEqualityComparer.Instance));
             foreach (var data in source.Cast<object>().ToList())

@@ -14,7 +14,7 @@ namespace Phone
 {
     public sealed class Handset : IDisposable
     {
-        public const string Commands = "tap N | type N TEXT | enter N | pick N | back | menu | tab N | ok | cancel | push KEY EVENT_ID BODY | open KEY EVENT_ID | screen | quit";
+        public const string Commands = "tap N | type N TEXT | enter N | pick N | scroll N | back | menu | tab N | ok | cancel | push KEY EVENT_ID BODY | open KEY EVENT_ID | screen | quit";
 
         static readonly PropertyInfo platformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         static readonly BindablePropertyKey focusedKey = (BindablePropertyKey)typeof(VisualElement).GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
@@ -48,6 +48,8 @@ namespace Phone
         public List<IOverlay> Overlays { get; } = new List<IOverlay>();
         /// <summary>Delivers a notification (push: received, open: opened) as the push service would; set by the host side.</summary>
         public Func<bool, string, string, string, string> Notify;
+        /// <summary>Scrolls a plug-in's list to its end (false: not such a list); set by the host side.</summary>
+        public Func<Element, bool> Scroll;
         /// <summary>Every crash seen (exceptions out of the app's work on the main thread).</summary>
         public List<Exception> Crashes { get; } = new List<Exception>();
 
@@ -72,7 +74,8 @@ namespace Phone
                 Device.SetFlags(new List<string>());
                 DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
                 DependencyService.RegisterSingleton<IDeserializer>(new PropertiesStore(DataDir));
-                Registering?.Invoke(this);
+                DeviceServices.Register(this);
+                PluginsHost.Join(this);
                 Dialogs.Subscribe();
                 App = createApp();
                 Application.Current = App;
@@ -86,9 +89,6 @@ namespace Phone
             });
             Settle();
         }
-
-        /// <summary>Called on the main thread before the app is made: the host registers its DependencyService parts here.</summary>
-        public static event Action<Handset> Registering;
 
         /// <summary>Waits until the app is idle; false if it is still busy after the timeout.</summary>
         public bool WaitIdle(TimeSpan? timeout = null)
@@ -274,6 +274,7 @@ namespace Phone
                 case "type":
                 case "enter":
                 case "pick":
+                case "scroll":
                     if (words.Length < 2 || (verb == "type" ? words.Length < 2 : words.Length != 2))
                         return "usage: " + (verb == "type" ? "type N TEXT" : verb + " N");
                     if (question)
@@ -295,6 +296,8 @@ namespace Phone
                             return item.Type == null ? "element " + item.Number + " takes no text" : item.Type(typed);
                         case "enter":
                             return item.Enter == null ? "element " + item.Number + " has no return key" : item.Enter();
+                        case "scroll":
+                            return item.Scroll == null ? "element " + item.Number + " is not a list" : item.Scroll();
                         default:
                             return item.Pick == null ? "element " + item.Number + " is not a list row" : item.Pick();
                     }
@@ -370,7 +373,15 @@ namespace Phone
 
         public void Dispose()
         {
-            try { Loop.Invoke(() => Dialogs.Unsubscribe()); } catch { }
+            try
+            {
+                Loop.Invoke(() =>
+                {
+                    Dialogs.Unsubscribe();
+                    PluginsHost.Leave();
+                });
+            }
+            catch { }
             Loop.Stop();
         }
     }
