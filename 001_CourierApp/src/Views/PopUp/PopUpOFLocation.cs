@@ -14,7 +14,6 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using System.Collections.Concurrent;
-using CourierApp.PageModels.PopUp;
 using CourierApp.LocationServices;
 
 namespace CourierApp.Views.PopUp
