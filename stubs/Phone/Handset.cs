@@ -44,6 +44,8 @@ namespace Phone
         public Application App { get; private set; }
         public TimeSpan IdleTimeout { get; set; } = TimeSpan.FromSeconds(30);
         public bool Quit { get; private set; }
+        /// <summary>With airplane mode on, the phone has no network.</summary>
+        public bool AirplaneMode { get; set; }
         /// <summary>What is drawn over pages (popups, slide menus), set by the plug-ins' host side.</summary>
         public List<IOverlay> Overlays { get; } = new List<IOverlay>();
         /// <summary>Delivers a notification (push: received, open: opened) as the push service would; set by the host side.</summary>
