@@ -47,8 +47,23 @@ namespace Phone
 
         public IReadOnlyList<Item> Items => items;
         public List<Page> Tabs { get; } = new List<Page>();
-        public MultiPage<Page> TabHost { get; private set; }
+        public Page TabHost { get; private set; }
         public FlyoutPage Flyout { get; private set; }
+
+        /// <summary>A page of pages (tabbed page, carousel page).</summary>
+        public static bool IsMulti(Page page)
+        {
+            for (var t = page?.GetType(); t != null; t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(MultiPage<>))
+                    return true;
+            return false;
+        }
+
+        public static Page CurrentOf(Page multi) => ((IPageContainer<Page>)multi).CurrentPage;
+
+        public static IList<Page> ChildrenOf(Page multi) => ((IElementController)multi).LogicalChildren.OfType<Page>().ToList();
+
+        public static void SetCurrent(Page multi, Page child) => multi.GetType().GetProperty("CurrentPage").SetValue(multi, child);
 
         /// <summary>The page the user sees, through containers (tabs, navigation, menu).</summary>
         public static Page Shown(Page page)
@@ -59,7 +74,7 @@ namespace Phone
                 {
                     case FlyoutPage f: page = f.IsPresented ? f.Flyout : f.Detail; break;
                     case NavigationPage n: page = n.CurrentPage; break;
-                    case MultiPage<Page> m: page = m.CurrentPage; break;
+                    case var m when IsMulti(m): page = CurrentOf(m); break;
                     default: return page;
                 }
                 if (page == null) return null;
@@ -106,12 +121,12 @@ namespace Phone
                     if (n.CurrentPage != null)
                         DrawPage(n.CurrentPage, path + (n.Navigation.NavigationStack.Count > 1 ? " [back]" : ""));
                     return;
-                case MultiPage<Page> m:
+                case var m when IsMulti(m):
                     TabHost = m;
-                    Tabs.AddRange(m.Children);
-                    var current = m.CurrentPage;
+                    Tabs.AddRange(ChildrenOf(m));
+                    var current = CurrentOf(m);
                     text.AppendLine(Title(m) + path);
-                    text.AppendLine("Tabs: " + string.Join("  ", m.Children.Select((c, i) =>
+                    text.AppendLine("Tabs: " + string.Join("  ", Tabs.Select((c, i) =>
                         "(" + (i + 1) + ") " + (c.Title ?? c.GetType().Name) + (c == current ? "*" : ""))));
                     if (current != null)
                         DrawPage(current, "");

@@ -150,7 +150,7 @@ namespace Phone
                         if (f.Flyout != null) shown.Add(f.Flyout);
                         page = f.Detail; break;
                     case NavigationPage n: page = n.CurrentPage; break;
-                    case MultiPage<Page> m: page = m.CurrentPage; break;
+                    case var m when Display.IsMulti(m): page = Display.CurrentOf(m); break;
                     default: page = null; break;
                 }
             }
@@ -191,7 +191,7 @@ namespace Phone
             {
                 case FlyoutPage f: Reach(f.Flyout, pages); Reach(f.Detail, pages); break;
                 case NavigationPage n: foreach (var p in n.Navigation.NavigationStack) Reach(p, pages); break;
-                case MultiPage<Page> m: foreach (var p in m.Children) Reach(p, pages); break;
+                case var m when Display.IsMulti(m): foreach (var p in Display.ChildrenOf(m)) Reach(p, pages); break;
             }
         }
 
@@ -261,6 +261,8 @@ namespace Phone
             Item item;
             string error;
             bool question = Dialogs.Pending != null;
+            if (Dialogs.Loading != null && verb != "ok" && verb != "cancel" && verb != "quit" && verb != "screen" && verb != "back" && verb != "push" && verb != "open")
+                return "the loading indicator (" + Dialogs.Loading + ") covers the screen";
             switch (verb)
             {
                 case "quit":
@@ -309,7 +311,7 @@ namespace Phone
                     if (screen.Items.Count == 0) screen.Draw();
                     if (screen.TabHost == null) return "no tabs on this screen";
                     if (tab < 1 || tab > screen.Tabs.Count) return "no tab " + tab + " (1-" + screen.Tabs.Count + ")";
-                    screen.TabHost.CurrentPage = screen.Tabs[tab - 1];
+                    Display.SetCurrent(screen.TabHost, screen.Tabs[tab - 1]);
                     return null;
                 case "menu":
                     if (words.Length != 1) return "usage: menu";
@@ -339,7 +341,7 @@ namespace Phone
                 {
                     case FlyoutPage f: return f;
                     case NavigationPage n: page = n.CurrentPage; break;
-                    case MultiPage<Page> m: page = m.CurrentPage; break;
+                    case var m when Display.IsMulti(m): page = Display.CurrentOf(m); break;
                     default: return null;
                 }
             return null;
