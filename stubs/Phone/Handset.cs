@@ -162,6 +162,13 @@ namespace Phone
                 changed = true;
             }
             var size = Device.Info.ScaledScreenSize;
+            foreach (var flyout in shown.OfType<FlyoutPage>())
+            {
+                var controller = (IFlyoutPageController)flyout;
+                controller.CanChangeIsPresented = true;
+                controller.DetailBounds = new Rectangle(Point.Zero, size);
+                controller.FlyoutBounds = new Rectangle(0, 0, size.Width * 0.8, size.Height);
+            }
             if (root.Bounds.Size != size)
             {
                 root.Layout(new Rectangle(Point.Zero, size));
@@ -169,11 +176,9 @@ namespace Phone
             }
             foreach (var page in shown)
             {
-                if (page.Bounds.Size == new Size(-1, -1) || page.Width <= 0)
-                {
+                // A page that its container has not laid out gets the screen (as a renderer would measure it).
+                if (page.Width <= 0)
                     page.Layout(new Rectangle(Point.Zero, size));
-                    changed = true;
-                }
                 if (appeared.Add(page))
                 {
                     page.SendAppearing();
