@@ -48,6 +48,7 @@ namespace Phone
         public IReadOnlyList<Item> Items => items;
         public List<Page> Tabs { get; } = new List<Page>();
         public Page TabHost { get; private set; }
+        readonly List<ToolbarItem> tools = new List<ToolbarItem>();
         public FlyoutPage Flyout { get; private set; }
 
         /// <summary>A page of pages (tabbed page, carousel page).</summary>
@@ -95,9 +96,22 @@ namespace Phone
             Tabs.Clear();
             TabHost = null;
             Flyout = null;
+            tools.Clear();
             var root = Root();
             if (root == null)
+            {
                 text.AppendLine("(no page)");
+                return text.ToString();
+            }
+            // A popup covers the whole screen; a slide menu covers its page's content.
+            var shown = Shown(root);
+            var popup = shown == null ? default : phone.Overlays.Select(o => o.Over(shown)).FirstOrDefault(o => o.Content is Page);
+            if (popup.Content is Page p)
+            {
+                text.AppendLine(Title(shown) + " (covered)");
+                text.AppendLine("== " + popup.Caption);
+                DrawPage(p, "", true);
+            }
             else
                 DrawPage(root, "");
             return text.ToString();
@@ -109,6 +123,7 @@ namespace Phone
             {
                 case FlyoutPage f:
                     Flyout = f;
+                    tools.AddRange(f.ToolbarItems);
                     if (f.IsPresented && f.Flyout != null)
                     {
                         text.AppendLine("Menu open (back or menu to close)");
@@ -118,11 +133,13 @@ namespace Phone
                         DrawPage(f.Detail, path + " [menu]");
                     return;
                 case NavigationPage n:
+                    tools.AddRange(n.ToolbarItems);
                     if (n.CurrentPage != null)
                         DrawPage(n.CurrentPage, path + (n.Navigation.NavigationStack.Count > 1 ? " [back]" : ""));
                     return;
                 case var m when IsMulti(m):
                     TabHost = m;
+                    tools.AddRange(m.ToolbarItems);
                     Tabs.AddRange(ChildrenOf(m));
                     var current = CurrentOf(m);
                     text.AppendLine(Title(m) + path);
@@ -134,17 +151,18 @@ namespace Phone
             }
             if (!covered)
                 text.AppendLine(Title(page) + path);
-            var overlay = covered ? default : phone.Overlays.Select(o => o.Over(page)).FirstOrDefault(o => o.Content != null);
+            var overlay = covered ? default : phone.Overlays.Select(o => o.Over(page)).FirstOrDefault(o => o.Content != null && !(o.Content is Page));
             if (overlay.Content != null)
             {
                 text.AppendLine("== " + overlay.Caption);
-                if (overlay.Content is Page p)
-                    DrawPage(p, "", true);
-                else
-                    Walk(overlay.Content, null);
+                Walk(overlay.Content, null);
                 return;
             }
-            foreach (var tool in page.ToolbarItems)
+            if (!covered)
+                tools.AddRange(page.ToolbarItems);
+            else
+                tools.Clear();
+            foreach (var tool in tools)
                 Add("Toolbar " + Quote(tool.Text ?? tool.IconImageSource?.ToString()), tool, () =>
                 {
                     if (!tool.IsEnabled) return "disabled";
