@@ -236,6 +236,14 @@ namespace Phone
             return Screen();
         }
 
+        /// <summary>The elements of the last screen drawn.</summary>
+        public IReadOnlyList<Item> Items => screen.Items;
+
+        /// <summary>Number of the first element of the last screen whose line contains the text (and starts with
+        /// the kind, e.g. "Button"), or 0 when there is none.</summary>
+        public int Find(string text, string kind = null) =>
+            screen.Items.FirstOrDefault(i => i.Text.Contains(text) && (kind == null || i.Text.StartsWith(kind)))?.Number ?? 0;
+
         Item ItemAt(string n, out string error)
         {
             error = null;
