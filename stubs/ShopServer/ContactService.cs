@@ -20,7 +20,7 @@ namespace ShopServer
                 if (shop.Authorize(userId, token) == null)
                     return null;
                 var messages = shop.SupportMessages.Where(m => m.UserId == userId && (string.IsNullOrEmpty(locationId) || m.StoreLocation?.Id == locationId))
-                    .OrderByDescending(m => m.MessageDate);
+                    .Reverse();
                 return ShopStore.Result(ShopStore.Page(messages, page, PageSize));
             }
         }

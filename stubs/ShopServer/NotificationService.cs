@@ -18,7 +18,7 @@ namespace ShopServer
             {
                 if (shop.Authorize(userId, token) == null)
                     return null;
-                var notices = shop.Notifications.Where(n => n.UserId == userId).Select(n => n.Data).OrderByDescending(n => n.NotificationTime);
+                var notices = shop.Notifications.Where(n => n.UserId == userId).Select(n => n.Data).Reverse();
                 return ShopStore.Result(ShopStore.Page(notices, page, PageSize));
             }
         }
