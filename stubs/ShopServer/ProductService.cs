@@ -25,7 +25,7 @@ namespace ShopServer
                 return new ProductDetails
                 {
                     ProductId = p.Id, Title = p.Title, ProductSku = p.Sku, Description = p.Description, Price = p.Price,
-                    SpecialPrice = p.SpecialPrice, DealActive = DealActive(p), DealEndingOn = DealEnd(p), Rating = p.Rating,
+                    SpecialPrice = DealActive(p) ? p.SpecialPrice : 0, DealActive = DealActive(p), DealEndingOn = DealEnd(p), Rating = p.Rating,
                     Eggmark = p.Eggmark, ShowEggmark = p.ShowEggmark,
                     Images = new ObservableCollection<Media>(p.Images),
                     Attributes = new ObservableCollection<ProductAttribute>(p.Attributes),
@@ -126,8 +126,8 @@ namespace ShopServer
             if (f.SortMostViewedProducts) return products.OrderByDescending(p => p.Views);
             if (f.SortMostPurchasedProducts) return products.OrderByDescending(p => p.Purchases);
             if (f.SortByRating) return products.OrderByDescending(p => p.Rating);
-            if (f.SortDealEndingSoon) return products.Where(DealActive).OrderBy(DealEnd);
-            if (f.SortDealStartedSoon) return products.Where(DealActive).OrderByDescending(DealStart);
+            if (f.SortDealEndingSoon) return products.OrderBy(p => DealActive(p) ? DealEnd(p) : DateTime.MaxValue);
+            if (f.SortDealStartedSoon) return products.OrderByDescending(p => DealActive(p) ? DealStart(p) : DateTime.MinValue);
             if (f.SortPriceHigh) return products.OrderByDescending(PriceNow);
             if (f.SortPriceLow) return products.OrderBy(PriceNow);
             if (f.SortProductTitleAscending) return products.OrderBy(p => p.Title, StringComparer.OrdinalIgnoreCase);
