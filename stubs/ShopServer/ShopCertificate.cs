@@ -18,6 +18,7 @@ namespace ShopServer
         public static X509Certificate2 LoadOrCreate()
         {
             lock (Sync)
+            using (LockFile())
             {
                 X509Certificate2 certificate = null;
                 if (File.Exists(FilePath))
@@ -29,7 +30,6 @@ namespace ShopServer
                 if (certificate == null)
                 {
                     certificate = Create();
-                    Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
                     string part = FilePath + "." + Guid.NewGuid().ToString("N");
                     File.WriteAllBytes(part, certificate.Export(X509ContentType.Pkcs12));
                     File.Move(part, FilePath, true);
@@ -37,6 +37,23 @@ namespace ShopServer
                 }
                 Trust(certificate);
                 return certificate;
+            }
+        }
+
+        /// <summary>Keeps two servers that start at once from making two certificates.</summary>
+        private static FileStream LockFile()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return new FileStream(FilePath + ".lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+                }
+                catch (IOException) when (i < 100)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
             }
         }
 
@@ -62,6 +79,10 @@ namespace ShopServer
             using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
             {
                 store.Open(OpenFlags.ReadWrite);
+                // An older certificate of the same name would hide this one.
+                foreach (var old in store.Certificates.Find(X509FindType.FindBySubjectDistinguishedName, certificate.Subject, false))
+                    if (old.Thumbprint != certificate.Thumbprint)
+                        store.Remove(old);
                 if (store.Certificates.Find(X509FindType.FindByThumbprint, certificate.Thumbprint, false).Count == 0)
                     store.Add(X509CertificateLoader.LoadCertificate(certificate.RawData));
             }
