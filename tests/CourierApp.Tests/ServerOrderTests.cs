@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using CourierApp.Notificationservice;
 using CourierApp.OrderService;
 using CourierApp.UserService;
+using UserAddress = CourierApp.OrderService.UserAddress;
 using Xunit;
 using static CourierApp.Tests.ServerFixture;
 
@@ -76,6 +77,21 @@ namespace CourierApp.Tests
             var note = Assert.Single(notes.Result);
             Assert.Equal(ModuleType.Order, note.Key);
             Assert.Equal(orderId, note.EventId);
+        }
+    
+
+        [Fact]
+        public async Task A_new_delivery_address_is_kept_for_the_next_checkout()
+        {
+            var user = await NewUserAsync();
+            string orderId = await Cart(user);
+            var added = await Call<AddOrderAddressCompletedEventArgs>(h => c.AddOrderAddressCompleted += h, () => c.AddOrderAddressAsync(AppId, user.UserId, orderId,
+                new UserAddress { AddressId = "", Street = "7 Hill Road", City = "Pune", State = "Maharashtra", Country = "India", Pincode = "411004" }, user.Token));
+            Assert.True(added.Result);
+            Assert.Equal("7 Hill Road", (await Details(user, orderId)).Address.Street);
+            var u = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
+            var saved = await Call<GetAddressesCompletedEventArgs>(h => u.GetAddressesCompleted += h, () => u.GetAddressesAsync(AppId, user.UserId, 0, user.Token));
+            Assert.Equal("411004", Assert.Single(saved.Result).Pincode);
         }
     }
 }
