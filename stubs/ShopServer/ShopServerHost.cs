@@ -27,6 +27,7 @@ namespace ShopServer
         {
             var builder = WebApplication.CreateBuilder(args ?? new string[0]);
             builder.Logging.ClearProviders();
+            builder.Logging.AddConsole().SetMinimumLevel(LogLevel.Warning);
             var certificate = ShopCertificate.LoadOrCreate();
             builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Loopback, port, l => l.UseHttps(certificate)));
             builder.Services.AddSingleton(ShopStore.Load(dataFile ?? Path.Combine(AppContext.BaseDirectory, "shopdata.json")));
