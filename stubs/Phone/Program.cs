@@ -9,12 +9,7 @@ namespace Phone
         {
             using (var phone = new Handset())
             {
-#if NO_APP
-                Console.Error.WriteLine("the app is not in this build yet");
-                return 1;
-#else
                 phone.Start(() => new CourierApp.App());
-#endif
                 Console.Write(phone.Screen());
                 string line;
                 while (!phone.Quit && (line = Console.ReadLine()) != null)
