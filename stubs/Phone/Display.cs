@@ -236,6 +236,18 @@ namespace Phone
                     yield return t;
         }
 
+        // Image sources inside an element, for rows that show no text.
+        static IEnumerable<string> Images(Element e)
+        {
+            if (!Shows(e)) yield break;
+            var source = SourceOf(e);
+            if (!string.IsNullOrEmpty(source))
+                yield return source;
+            foreach (var child in Children(e))
+                foreach (var s in Images(child))
+                    yield return s;
+        }
+
         static IEnumerable<Element> Children(Element e)
         {
             if (e is ListView || e is ItemsView)
@@ -490,7 +502,9 @@ namespace Phone
                         views[data] = view;
                     }
                 }
-                var texts = view != null ? Texts(view) : new[] { data?.ToString() };
+                var texts = view != null ? Texts(view).ToList() : new List<string> { data?.ToString() };
+                if (texts.Count == 0 && view != null)
+                    texts = Images(view).ToList();
                 var d = data;
                 var row = Add("Row " + Quote(string.Join(" | ", texts)), view, null, indent ?? "");
                 if (select != null)
