@@ -277,7 +277,9 @@ namespace Phone
             {
                 case Label l:
                     if (!inRow)
-                        Add("Label " + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap);
+                        Add((Taps(l).Any() ? "Tap " : "Label ") + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap);
+                    else if (Taps(l).Any())
+                        Add("Tap " + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap, indent);
                     return;
                 case Button b:
                     Add("Button " + Quote(b.Text) + (b.IsEnabled ? "" : " (disabled)"), b, () =>
