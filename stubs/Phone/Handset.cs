@@ -396,6 +396,9 @@ namespace Phone
                 {
                     Dialogs.Unsubscribe();
                     PluginsHost.Leave();
+                    // The app's pages go with the phone: their subscriptions must not answer the next app's messages.
+                    typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic)
+                        ?.Invoke(null, null);
                 });
             }
             catch { }
