@@ -163,7 +163,7 @@ namespace Phone
             else
                 tools.Clear();
             foreach (var tool in tools)
-                Add("Toolbar " + Quote(tool.Text ?? tool.IconImageSource?.ToString()), tool, () =>
+                Add("Toolbar " + Quote(string.IsNullOrEmpty(tool.Text) ? ImageText(tool.IconImageSource) : tool.Text), tool, () =>
                 {
                     if (!tool.IsEnabled) return "disabled";
                     ((IMenuItemController)tool).Activate();
@@ -259,12 +259,17 @@ namespace Phone
         {
             var property = e.GetType().GetProperty("Source", BindingFlags.Public | BindingFlags.Instance);
             if (property == null || !typeof(ImageSource).IsAssignableFrom(property.PropertyType)) return null;
-            switch (property.GetValue(e))
+            return ImageText(property.GetValue(e) as ImageSource);
+        }
+
+        static string ImageText(ImageSource source)
+        {
+            switch (source)
             {
                 case FileImageSource f: return f.File;
                 case UriImageSource u: return u.Uri?.ToString();
                 case null: return "";
-                case var other: return other.ToString();
+                default: return source.ToString();
             }
         }
 
