@@ -1,4 +1,5 @@
-// Stand-in for the phone: runs the app and reads the user's commands, one a line, from standard input.
+// Stand-in for the phone: runs the app and reads the user's commands, one a line, from standard input
+// (typed by hand, or from a file: lines starting with # are comments). The screen follows each command.
 using System;
 
 namespace Phone
@@ -7,16 +8,22 @@ namespace Phone
     {
         static int Main()
         {
+            bool typed = !Console.IsInputRedirected;
             using (var phone = new Handset())
             {
                 phone.Start(() => new CourierApp.App());
                 Console.Write(phone.Screen());
-                string line;
-                while (!phone.Quit && (line = Console.ReadLine()) != null)
+                while (!phone.Quit)
                 {
+                    if (typed)
+                        Console.Write("> ");
+                    var line = Console.ReadLine();
+                    if (line == null)
+                        break;
                     if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
                         continue;
-                    Console.WriteLine("> " + line.Trim());
+                    if (!typed)
+                        Console.WriteLine("> " + line.Trim());
                     Console.Write(phone.Run(line));
                     Console.Out.Flush();
                 }
