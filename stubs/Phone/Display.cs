@@ -163,7 +163,7 @@ namespace Phone
             else
                 tools.Clear();
             foreach (var tool in tools)
-                Add("Toolbar " + Quote(tool.Text ?? tool.IconImageSource?.ToString()), tool, () =>
+                Add("Toolbar " + Quote(string.IsNullOrEmpty(tool.Text) ? ImageText(tool.IconImageSource) : tool.Text), tool, () =>
                 {
                     if (!tool.IsEnabled) return "disabled";
                     ((IMenuItemController)tool).Activate();
@@ -236,6 +236,18 @@ namespace Phone
                     yield return t;
         }
 
+        // Image sources inside an element, for rows that show no text.
+        static IEnumerable<string> Images(Element e)
+        {
+            if (!Shows(e)) yield break;
+            var source = SourceOf(e);
+            if (!string.IsNullOrEmpty(source))
+                yield return source;
+            foreach (var child in Children(e))
+                foreach (var s in Images(child))
+                    yield return s;
+        }
+
         static IEnumerable<Element> Children(Element e)
         {
             if (e is ListView || e is ItemsView)
@@ -247,12 +259,17 @@ namespace Phone
         {
             var property = e.GetType().GetProperty("Source", BindingFlags.Public | BindingFlags.Instance);
             if (property == null || !typeof(ImageSource).IsAssignableFrom(property.PropertyType)) return null;
-            switch (property.GetValue(e))
+            return ImageText(property.GetValue(e) as ImageSource);
+        }
+
+        static string ImageText(ImageSource source)
+        {
+            switch (source)
             {
                 case FileImageSource f: return f.File;
                 case UriImageSource u: return u.Uri?.ToString();
                 case null: return "";
-                case var other: return other.ToString();
+                default: return source.ToString();
             }
         }
 
@@ -265,7 +282,9 @@ namespace Phone
             {
                 case Label l:
                     if (!inRow)
-                        Add("Label " + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap);
+                        Add((Taps(l).Any() ? "Tap " : "Label ") + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap);
+                    else if (Taps(l).Any())
+                        Add("Tap " + Quote(l.Text ?? l.FormattedText?.ToString()), l, tap, indent);
                     return;
                 case Button b:
                     Add("Button " + Quote(b.Text) + (b.IsEnabled ? "" : " (disabled)"), b, () =>
@@ -490,7 +509,9 @@ namespace Phone
                         views[data] = view;
                     }
                 }
-                var texts = view != null ? Texts(view) : new[] { data?.ToString() };
+                var texts = view != null ? Texts(view).ToList() : new List<string> { data?.ToString() };
+                if (texts.Count == 0 && view != null)
+                    texts = Images(view).ToList();
                 var d = data;
                 var row = Add("Row " + Quote(string.Join(" | ", texts)), view, null, indent ?? "");
                 if (select != null)
