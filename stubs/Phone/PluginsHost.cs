@@ -99,7 +99,9 @@ namespace Phone
             {
                 if (!(element is SfListView list)) return false;
                 var rows = list.VisualContainer.ScrollRows;
-                rows.LastBodyVisibleLineIndex = rows.LineCount - 1;
+                // A finger brings the rows into view one after another, down to the last (the footer, if any).
+                for (int line = rows.LastBodyVisibleLineIndex + 1; line < rows.LineCount; line++)
+                    rows.LastBodyVisibleLineIndex = line;
                 return true;
             };
         }

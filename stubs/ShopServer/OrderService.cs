@@ -54,7 +54,8 @@ namespace ShopServer
                     order.Items.Add(line);
                 }
                 line.Quantity += orderProduct.Quantity;
-                line.Price += orderProduct.Price;
+                // The app sends the unit price (with its attributes) and the quantity; a line keeps its total.
+                line.Price += orderProduct.Price * orderProduct.Quantity;
                 line.Tax = Tax(line.Price);
                 return Copy(line);
             }

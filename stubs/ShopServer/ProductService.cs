@@ -98,7 +98,8 @@ namespace ShopServer
             lock (shop.Sync)
             {
                 IEnumerable<ProductSeed> products = shop.Data.Products.Where(p => string.IsNullOrEmpty(locationId) || p.Locations.Count == 0 || p.Locations.Contains(locationId));
-                if (f.Categories != null && f.Categories.Count > 0)
+                // A store page with no category chosen sends its empty choice in the list: that names no category.
+                if (f.Categories != null && f.Categories.Any(c => !string.IsNullOrEmpty(c)))
                 {
                     var wanted = WithSubcategories(f.Categories);
                     products = products.Where(p => p.Categories.Any(wanted.Contains));
@@ -137,7 +138,7 @@ namespace ShopServer
 
         private HashSet<string> WithSubcategories(IEnumerable<string> ids)
         {
-            var set = new HashSet<string>(ids.Where(i => i != null));
+            var set = new HashSet<string>(ids.Where(i => !string.IsNullOrEmpty(i)));
             bool grew = true;
             while (grew)
                 grew = shop.Data.Categories.Where(c => c.ParentCategoryId != null && set.Contains(c.ParentCategoryId)).Count(c => set.Add(c.Id)) > 0;
