@@ -77,6 +77,7 @@ namespace CourierApp.Views.SingleProduct
         public Product(string productId, string name)
         {
             ProductId = productId;
+            productData.ProductId = productId;
 
             this.Title = name;
 
@@ -276,6 +277,7 @@ namespace CourierApp.Views.SingleProduct
 
                 myWishListImage = new CachedImage()
                 {
+                    BindingContext = productData,
 Aspect = Aspect.AspectFit,
                     DownsampleToViewSize = true,
                     HeightRequest = 28,

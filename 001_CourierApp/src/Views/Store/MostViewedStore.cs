@@ -803,7 +803,7 @@ namespace CourierApp.Views.Store
                         SortProductTitleDescending = productfilterOption.SortProductTitleDescending
                     }, appConfig.GetSetting("LocationID").ToString(), MelteRia.Security.App.GetAppToken());
                 }
-                if (!string.IsNullOrWhiteSpace(selectedCategory))
+                else if (!string.IsNullOrWhiteSpace(selectedCategory))
                 {
                     categories.Add(selectedCategory);
                     productClient.GetProductsAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), new ProductFilterOptions() { Page = page, PageSize = 10, Categories = categories }, appConfig.GetSetting("LocationID").ToString(), MelteRia.Security.App.GetAppToken());
