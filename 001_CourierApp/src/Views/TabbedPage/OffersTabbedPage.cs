@@ -832,7 +832,6 @@ namespace CourierApp.Views.TabbedPage
         {
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-            myWishListImage.Source =Device.OnPlatform("Icons/unfilledheart.png","unfilledheart", $"Icons/unfilledheart.png");
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string error = null;
@@ -854,7 +853,6 @@ namespace CourierApp.Views.TabbedPage
         {
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-            myWishListImage.Source = Device.OnPlatform("Icons/filledheart.png", "filledheart", $"Icons/filledheart.png");
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string error = null;

@@ -1,0 +1,48 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CourierApp.Tests
+{
+    [Collection("Phone")]
+    public class JobHomeTests
+    {
+        [Fact]
+        public async Task Home_shows_banners_categories_and_rows_and_See_all_opens_each_store_with_sort_and_paging()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                var home = phone.Screen();
+                Assert.Contains("Row \"banner_truffle.jpg\"", home);
+                Assert.Contains("Tap \"Cakes\"", home);
+                foreach (var row in new[] { "Daily Deal", "New Product", "Most Viewed", "Most Purchased", "Bakery", "Beverages", "Snacks" })
+                    Assert.Contains("Tap \"" + row + " | See All\"", home);
+
+                var stores = new[] { ("New Product", "NewProductStore"), ("Most Viewed", "MostViewedStore"),
+                    ("Most Purchased", "MostPurchasedStore"), ("Snacks", "OtherCategoryStore") };
+                foreach (var (row, page) in stores)
+                {
+                    Assert.Contains(page, phone.Tap(row + " | See All"));
+                    // Ten a page: scrolling to the end brings the other three products.
+                    Assert.Equal(row == "Snacks" ? 3 : 10, phone.Rows().Length);
+                    if (row != "Snacks")
+                    {
+                        phone.Tap("List", "List", "scroll");
+                        Assert.Equal(13, phone.Rows().Distinct().Count());
+                    }
+                    phone.Run("back");
+                }
+
+                phone.Tap("Daily Deal | See All");
+                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Cold Coffee | ₹ 150 | ₹ 120" }, phone.Rows());
+                phone.Tap("sort.png", "Toolbar");
+                phone.Tap("PRICE HIGH TO LOW", "Row", "pick");
+                phone.Tap("SUBMIT");
+                Assert.StartsWith("Red Velvet Cake | ₹ 720 | ₹ 610", phone.Rows()[0]);
+                Assert.StartsWith("Whole Wheat Bread", phone.Rows()[9]);
+                phone.Tap("List", "List", "scroll");
+                Assert.Equal(new[] { "Masala Chai | ₹ 50", "Egg Puff | ₹ 40", "Veg Puff | ₹ 35" }, phone.Rows().Skip(10));
+            }
+        }
+    }
+}
