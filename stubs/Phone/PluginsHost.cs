@@ -98,8 +98,10 @@ namespace Phone
             phone.Scroll = element =>
             {
                 if (!(element is SfListView list)) return false;
+                // A finger scrolls through every line down to the last one; the list tells each step.
                 var rows = list.VisualContainer.ScrollRows;
-                rows.LastBodyVisibleLineIndex = rows.LineCount - 1;
+                for (int line = rows.LastBodyVisibleLineIndex + 1; line < rows.LineCount; line++)
+                    rows.LastBodyVisibleLineIndex = line;
                 return true;
             };
         }
