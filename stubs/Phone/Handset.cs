@@ -81,12 +81,9 @@ namespace Phone
                 Dialogs.Subscribe();
                 App = createApp();
                 Application.Current = App;
-                // A page gets its platform (renderer) when it enters the app's tree.
-                App.DescendantAdded += (sender, e) =>
-                {
-                    if (e.Element is Page page && !(bool)platformEnabled.GetValue(page))
-                        platformEnabled.SetValue(page, true);
-                };
+                // A page gets its platform (renderer) when it enters the app's tree or appears (popups).
+                App.DescendantAdded += (sender, e) => GivePlatform(e.Element as Page);
+                App.PageAppearing += (sender, page) => GivePlatform(page);
                 App.SendStart();
             });
             Settle();
@@ -123,6 +120,12 @@ namespace Phone
             return true;
         }
 
+        static void GivePlatform(Page page)
+        {
+            if (page != null && !(bool)platformEnabled.GetValue(page))
+                platformEnabled.SetValue(page, true);
+        }
+
         public static void SetFocus(VisualElement view, bool focused) =>
             ((IElementController)view).SetValueFromRenderer(focusedKey, focused);
 
@@ -137,8 +140,7 @@ namespace Phone
             foreach (var modal in main.Navigation.ModalStack)
                 Reach(modal, live);
             foreach (var page in live)
-                if (!(bool)platformEnabled.GetValue(page))
-                    platformEnabled.SetValue(page, true);
+                GivePlatform(page);
 
             var shown = new List<Page>();
             for (var page = root; page != null;)
