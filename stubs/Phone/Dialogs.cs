@@ -28,9 +28,9 @@ namespace Phone
         /// <summary>Text of the loading indicator while it shows, else null.</summary>
         public string Loading { get; set; }
 
-        public Question Pending => questions.LastOrDefault();
+        public Question Pending { get { lock (questions) return questions.LastOrDefault(); } }
 
-        public IEnumerable<Question> Questions => questions;
+        IList<Question> Snapshot() { lock (questions) return questions.ToList(); }
 
         public void Subscribe()
         {
@@ -53,7 +53,7 @@ namespace Phone
                 var question = new Question { Text = args.Title ?? "", CancelText = args.Cancel, Options = options };
                 question.Answer = ok => args.SetResult(ok ? null : args.Cancel);
                 question.Choose = args.SetResult;
-                questions.Add(question);
+                lock (questions) questions.Add(question);
             });
         }
 
@@ -73,8 +73,10 @@ namespace Phone
         public void Toast(string message) => phone.Note("Toast: " + message);
 
         /// <summary>A question that waits for ok / cancel.</summary>
-        public void Ask(string text, string okText, string cancelText, Action<bool> answer) =>
-            questions.Add(new Question { Text = text, OkText = okText, CancelText = cancelText, Answer = answer });
+        public void Ask(string text, string okText, string cancelText, Action<bool> answer)
+        {
+            lock (questions) questions.Add(new Question { Text = text, OkText = okText, CancelText = cancelText, Answer = answer });
+        }
 
         public string Answer(bool ok)
         {
@@ -83,7 +85,7 @@ namespace Phone
                 return "nothing to answer";
             if (ok && question.OkText == null)
                 return "no ok here: pick N" + (question.CancelText != null ? " or cancel" : "");
-            questions.Remove(question);
+            lock (questions) questions.Remove(question);
             question.Answer(ok);
             return null;
         }
@@ -95,7 +97,7 @@ namespace Phone
                 return "no choice to make";
             if (n < 1 || n > question.Options.Count)
                 return "no option " + n + " (1-" + question.Options.Count + ")";
-            questions.Remove(question);
+            lock (questions) questions.Remove(question);
             question.Choose(question.Options[n - 1]);
             return null;
         }
@@ -104,7 +106,7 @@ namespace Phone
         {
             if (Loading != null)
                 text.AppendLine("Loading: " + Loading);
-            foreach (var q in questions)
+            foreach (var q in Snapshot())
             {
                 text.Append("Question: " + q.Text);
                 for (int i = 0; i < q.Options.Count; i++)
