@@ -98,8 +98,8 @@ namespace Phone
             phone.Scroll = element =>
             {
                 if (!(element is SfListView list)) return false;
+                // A finger scrolls through every line down to the last one; the list tells each step.
                 var rows = list.VisualContainer.ScrollRows;
-                // A finger brings the rows into view one after another, down to the last (the footer, if any).
                 for (int line = rows.LastBodyVisibleLineIndex + 1; line < rows.LineCount; line++)
                     rows.LastBodyVisibleLineIndex = line;
                 return true;
