@@ -139,10 +139,6 @@ namespace Phone
             Reach(main, live);
             foreach (var modal in main.Navigation.ModalStack)
                 Reach(modal, live);
-            // A popup drawn over the pages has its platform too (its alerts wait for one).
-            foreach (var overlay in Overlays)
-                if (overlay.Over(root).Content is Page over)
-                    Reach(over, live);
             foreach (var page in live)
                 GivePlatform(page);
 
