@@ -1,0 +1,39 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CourierApp.Tests
+{
+    [Collection("Phone")]
+    public class JobOffersTests
+    {
+        [Fact]
+        public async Task Offers_tab_lists_deals_wishes_and_adds_to_cart_through_the_attribute_slide_menu()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync())
+            {
+                phone.Run("tab 2");
+                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Cold Coffee | ₹ 150 | ₹ 120" }, phone.Rows());
+                phone.TapInRow("Red Velvet Cake", 1);
+                Assert.Equal(new[] { "unfilledheart", "filledheart.png", "unfilledheart" },
+                    phone.Items.Where(i => i.Text.Contains("heart")).Select(i => i.Text.Split('"')[1]));
+
+                phone.TapInRow("Chocolate Truffle Cake", 3);
+                Assert.Contains("== Slide menu PopupOfAttribute", phone.Screen());
+                phone.Tap("Choose a size", "Row", "pick");
+                phone.Tap("Large", "Row", "pick");
+                phone.Tap("Done");
+                Assert.Contains("Toast: Item add in cart successfully..", phone.Tap("Save"));
+
+                var shop = await ServerFixture.StoreAsync();
+                var user = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString());
+                lock (shop.Sync)
+                {
+                    Assert.Equal(new[] { "P102" }, shop.Accounts.Single(a => a.Id == user).Wishlist);
+                    var line = shop.Orders.Single(o => o.UserId == user && o.Status == "CART").Items.Single();
+                    Assert.Equal(("P101", 600.0, 1.0), (line.ProductId, line.Price, line.Quantity));
+                }
+            }
+        }
+    }
+}
