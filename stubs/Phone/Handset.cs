@@ -71,6 +71,8 @@ namespace Phone
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
+                // Animations tick on the ticker of this phone, not on one an earlier phone left behind (it is kept static).
+                typeof(Ticker).GetField("s_ticker", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, null);
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 Device.SetFlags(new List<string>());
