@@ -179,8 +179,9 @@ namespace ShopServer
             lock (shop.Sync)
             {
                 var order = CartOf(userId, orderId, token);
-                if (order == null || order.Coupon == null)
+                if (order == null)
                     return new DiscountedAmount { Status = false };
+                // Also when none is on the order: the app keeps its coupon flag across orders ("CoupanStatus").
                 order.Coupon = null;
                 return Amounts(order, true);
             }

@@ -45,6 +45,7 @@ namespace CourierApp.Views.Order
             this.Title = "Order Summary";
             this.OrderId = Orderid;
             this.DeliveryCharges = deliveryCharges;
+            widths = Convert.ToDouble(appConfig.GetSetting("DeviceWidth").ToString());
 
             #region Memeber Lists
             StackLayout stackLayoutVerticalMain = new StackLayout
@@ -531,13 +532,14 @@ namespace CourierApp.Views.Order
                         if (e.Result != null)
                         {
                             var orderDetails = e.Result;
-                            if (orderDetails.DeliveryDetails.Remarks != null)
+                            if (orderDetails.DeliveryDetails.Remarks == null)
                             {
                                 RemarksStackLayout.IsVisible = false;
                             }
                             else
                             {
                                 RemarksStackLayout.IsVisible = true;
+                                RemarksEditor.Text = orderDetails.DeliveryDetails.Remarks;
                             }
                            
                             LabelDateTime.Text = e.Result.ScheduledOn.ToString("dd MMM yyyy h:mm tt");

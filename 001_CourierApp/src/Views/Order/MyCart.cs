@@ -1247,7 +1247,7 @@ namespace CourierApp.Views.Order
                                 haveaPromoCodeButton.Text = " Have a Promo Code ";
                                 showSubtotalLabel.Text = e.Result.Amount.ToString();
                                 showTaxLabel.Text = e.Result.TaxAmount.ToString();
-                                totalLabel.Text = "Total" + (e.Result.Amount + e.Result.TaxAmount + DeliveryCharges);
+                                totalLabel.Text = "Total: ₹" + (e.Result.Amount + e.Result.TaxAmount + DeliveryCharges);
                             }
                             else if (e.Error == null && e.Result.Status == false)
                             {

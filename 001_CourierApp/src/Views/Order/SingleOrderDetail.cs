@@ -36,6 +36,7 @@ namespace CourierApp.Views.Order
 		public SingleOrderDetail(string Orderid)
 		{
 			OrderId = Orderid;
+			widths = Convert.ToDouble(appConfig.GetSetting("DeviceWidth").ToString());
 			Title = "";
 			Title = this.Title;
 			StackLayout mainstack = new StackLayout { HorizontalOptions = LayoutOptions.FillAndExpand, VerticalOptions = LayoutOptions.FillAndExpand, Padding = 5, BackgroundColor = Color.White };

@@ -152,7 +152,7 @@ namespace CourierApp.Views.Store
                         await DisplayAlert("Info", errorMessage, "OK");
                     else if (e.Result == true)
                     {
-                        await Navigation.PushAsync(new Order.CheckOut(OrderId, deliveryCharges.DeliveryCharge));
+                        await Navigation.PushAsync(new Order.CheckOut(OrderId, DeliveryCharges));
                         UserDialogs.Instance.HideLoading();
                     }
                     return;
