@@ -148,6 +148,7 @@ namespace CourierApp.Views.Order
 
         private void ImageMoreDetailsTapGesture_Tapped(object sender, EventArgs e)
         {
+            TappedRow((View)((View)sender).Parent);
             if(VisibleDetail == true)
             {
                 VisibleDetail = false;
@@ -167,6 +168,7 @@ namespace CourierApp.Views.Order
 
         private void HorizontalStackTapGesture_Tapped(object sender, EventArgs e)
         {
+            TappedRow((View)sender);
             if (VisibleDetail == true)
             {
                 VisibleDetail = false;
@@ -182,6 +184,14 @@ namespace CourierApp.Views.Order
                 ImageMoreDetails.Source = "dropdown.png";
 
             }
+        }
+
+        // The fields hold the parts of the row built last: point them at the tapped row's answer and arrow.
+        private void TappedRow(View innerStack)
+        {
+            ImageMoreDetails = (Image)((StackLayout)innerStack).Children[1];
+            StackLayoutForanswer = (StackLayout)((StackLayout)innerStack.Parent).Children[1];
+            VisibleDetail = StackLayoutForanswer.IsVisible;
         }
 
         private void ListViewOfFAQList_ItemSelected(object sender, SelectedItemChangedEventArgs e)
