@@ -13,6 +13,8 @@ namespace CourierApp.Views.MenuPage
         public MyMasterPage()
         {
             InitializeComponent();
+            // The menu's HOME row page is the first detail (a MasterDetailPage shows only with one).
+            Detail = new NavigationPage(new TabbedPage.HomeTabbedPage1());
 
             masterPage.ListView.ItemSelected += OnItemSelected;
         }
