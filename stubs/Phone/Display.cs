@@ -177,6 +177,27 @@ namespace Phone
 
         static string Quote(string s) => "\"" + (s ?? "").Replace("\n", " ") + "\"";
 
+        // Typing an address into a web view opens it: the page answers, and a redirect (as a sign-in
+        // dialog gives) takes the view to its Location, which is not loaded further. The page hears Navigated.
+        static string Browse(WebView view, string url)
+        {
+            var result = WebNavigationResult.Success;
+            try
+            {
+                using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    var answer = client.GetAsync(url).GetAwaiter().GetResult();
+                    if (answer.Headers.Location != null)
+                        url = new Uri(new Uri(url), answer.Headers.Location).ToString();
+                }
+            }
+            catch (Exception) { result = WebNavigationResult.Failure; }
+            var source = new UrlWebViewSource { Url = url };
+            view.Source = source;
+            ((IWebViewController)view).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, result));
+            return null;
+        }
+
         Item Add(string line, Element element, Func<string> tap = null, string indent = "")
         {
             var item = new Item { Number = items.Count + 1, Text = line, Element = element, Tap = tap };
@@ -347,7 +368,8 @@ namespace Phone
                     if (ai.IsRunning && !inRow) text.AppendLine("(busy)");
                     return;
                 case WebView wv:
-                    Add("WebView " + Quote((wv.Source as UrlWebViewSource)?.Url ?? (wv.Source as HtmlWebViewSource)?.Html), wv, null, indent ?? "");
+                    var web = Add("WebView " + Quote((wv.Source as UrlWebViewSource)?.Url ?? (wv.Source as HtmlWebViewSource)?.Html), wv, null, indent ?? "");
+                    web.Type = url => Browse(wv, url);
                     return;
                 case ListView lv:
                     DrawList(lv, indent);

@@ -46,6 +46,7 @@ namespace ShopServer
             Map<IOrder>(app, "Order");
             Map<IContact>(app, "Contact");
             Map<INotification>(app, "Notification");
+            FacebookGraph.Map(app);
             await app.StartAsync();
             Console.WriteLine("ShopServer listening on https://localhost:" + PortOf(app) + ServicePath + " (set COURIER_SERVICE_HOST=localhost:" + PortOf(app) + ")");
             return app;

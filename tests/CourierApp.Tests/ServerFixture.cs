@@ -24,6 +24,7 @@ namespace CourierApp.Tests
             Port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             Environment.SetEnvironmentVariable("COURIER_SERVICE_HOST", "localhost:" + Port);
+            Environment.SetEnvironmentVariable("FACEBOOK_GRAPH_URL", "https://localhost:" + Port + "/graph");
         }
 
         private static readonly Lazy<Task<WebApplication>> server = new Lazy<Task<WebApplication>>(async () =>

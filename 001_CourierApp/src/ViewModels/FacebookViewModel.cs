@@ -3,6 +3,7 @@
  * Facebook login redirect, SetFacebookUserProfileAsync asks the Graph API for that user's id and
  * name; the page sends the id to the shop's OAuth login and shows the name.
  */
+using System;
 using System.ComponentModel;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -13,6 +14,9 @@ namespace CourierApp.ViewModels
     public class FacebookViewModel : INotifyPropertyChanged
     {
         static readonly HttpClient client = new HttpClient();
+
+        /// <summary>The Graph API's address; the setting FACEBOOK_GRAPH_URL may point it elsewhere (a stand-in).</summary>
+        static readonly string graph = Environment.GetEnvironmentVariable("FACEBOOK_GRAPH_URL") ?? "https://graph.facebook.com";
 
         FacebookProfile facebookProfile;
 
@@ -29,7 +33,7 @@ namespace CourierApp.ViewModels
         public async Task SetFacebookUserProfileAsync(string accessToken)
         {
             var json = await client.GetStringAsync(
-                "https://graph.facebook.com/me?fields=id,name&access_token=" + accessToken);
+                graph + "/me?fields=id,name&access_token=" + accessToken);
             FacebookProfile = JsonConvert.DeserializeObject<FacebookProfile>(json);
         }
 
