@@ -37,5 +37,35 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+            [Fact]
+        public async Task Change_password_then_log_in_with_it_from_the_popup_and_the_login_page()
+        {
+            var shop = await ServerFixture.StoreAsync();
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            {
+                string userId = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString());
+                string name = shop.Accounts.Single(a => a.Id == userId).Phone;
+                Open(phone, () => new Views.User.ChangePassword());
+                phone.Run("type " + phone.Find("(Old Password)") + " secret1");
+                phone.Run("type " + phone.Find("(New Password)") + " newsecret2");
+                phone.Run("type " + phone.Find("(Retype Password)") + " newsecret2");
+                Assert.Contains("Toast: Password Changed Successfully..", phone.Run("tap " + phone.Find("DONE")));
+
+                phone.Loop.Invoke(() => Rg.Plugins.Popup.Services.PopupNavigation.PushAsync(new Views.PopUp.LogInPopup()));
+                phone.Run("screen");
+                phone.Run("type " + phone.Find("Entry", "Entry") + " " + name);
+                phone.Run("type " + phone.Find("Password", "Entry") + " secret1");
+                Assert.Contains("Toast: Please check login id & password", phone.Run("tap " + phone.Find("LOGIN", "Button")));
+                phone.Run("type " + phone.Find("Password", "Entry") + " newsecret2");
+                Assert.DoesNotContain("Popup", phone.Run("tap " + phone.Find("LOGIN", "Button")));
+
+                // The login page signs in again with what the popup saved.
+                phone.Loop.Invoke(() => new AppData.AppConfig().SetSetting("UserID", ""));
+                Open(phone, () => new Views.User.LogInPage());
+                Assert.Contains("# LocationStartPage", phone.Run("screen"));
+                Assert.Equal(userId, phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString()));
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }

@@ -271,7 +271,7 @@ namespace CourierApp.Views.Offers
                             {
                                 wishDetails.InWishList = !wishDetails.InWishList;
                                 var productClient = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
-                                productClient.RemoveFromWishlistAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), wishDetails.ProductId, appConfig.GetSetting("PublicKey").ToString(),
+                                productClient.RemoveFromWishlistAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), wishDetails.ProductId, appConfig.GetSetting("TokenID").ToString(),
                                     appConfig.GetSetting("SecretKey").ToString());
                                 productClient.RemoveFromWishlistCompleted += ProductClientOnRemoveFromWishlistCompleted;
                             }
@@ -280,7 +280,7 @@ namespace CourierApp.Views.Offers
                                 wishDetails.InWishList = !wishDetails.InWishList;
                                 var productClient = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
                                 productClient.AddToWishlistAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), wishDetails.ProductId,
-                                    appConfig.GetSetting("PublicKey").ToString(), appConfig.GetSetting("SecretKey").ToString());
+                                    appConfig.GetSetting("TokenID").ToString(), appConfig.GetSetting("SecretKey").ToString());
                                 productClient.AddToWishlistCompleted += ProductClientOnAddToWishlistCompleted;
                             }
                         }

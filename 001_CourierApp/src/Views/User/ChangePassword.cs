@@ -190,7 +190,7 @@ namespace CourierApp.Views.User
                             {
                                 UserDialogs.Instance.ShowLoading("Loading..");
                                 UserClient userclient = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
-                                userclient.ChangePasswordAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OldPassword.Text.Trim(), NewPassword.Text.Trim(), appConfig.GetSetting("PublicKey").ToString(), appConfig.GetSetting("SecretKey").ToString());
+                                userclient.ChangePasswordAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OldPassword.Text.Trim(), NewPassword.Text.Trim(), appConfig.GetSetting("TokenID").ToString(), appConfig.GetSetting("SecretKey").ToString());
 
                                 userclient.ChangePasswordCompleted += (o, args) =>
                                 {
