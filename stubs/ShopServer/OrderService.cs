@@ -54,8 +54,7 @@ namespace ShopServer
                     order.Items.Add(line);
                 }
                 line.Quantity += orderProduct.Quantity;
-                // The app sends the unit price (with its attributes) and the quantity; a line keeps its total.
-                line.Price += orderProduct.Price * orderProduct.Quantity;
+                line.Price += orderProduct.Price;
                 line.Tax = Tax(line.Price);
                 return Copy(line);
             }

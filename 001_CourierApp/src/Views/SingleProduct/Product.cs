@@ -959,6 +959,7 @@ Aspect = Aspect.AspectFit,
                     orderProduct.Price = productDetails.Price;
                 }
                 #endregion
+                orderProduct.Price = orderProduct.Price * orderProduct.Quantity;
 
                 orderClient.AddOrderItemAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, orderProduct, appConfig.GetSetting("TokenID").ToString());
 
