@@ -54,8 +54,7 @@ namespace ShopServer
                     order.Items.Add(line);
                 }
                 line.Quantity += orderProduct.Quantity;
-                // The app sends the unit price (with its attributes) and the quantity; a line keeps its total.
-                line.Price += orderProduct.Price * orderProduct.Quantity;
+                line.Price += orderProduct.Price;
                 line.Tax = Tax(line.Price);
                 return Copy(line);
             }
@@ -180,8 +179,9 @@ namespace ShopServer
             lock (shop.Sync)
             {
                 var order = CartOf(userId, orderId, token);
-                if (order == null || order.Coupon == null)
+                if (order == null)
                     return new DiscountedAmount { Status = false };
+                // Also when none is on the order: the app keeps its coupon flag across orders ("CoupanStatus").
                 order.Coupon = null;
                 return Amounts(order, true);
             }
