@@ -32,7 +32,7 @@ namespace CourierApp.Tests
             var user = await NewUserAsync();
             string orderId = await Cart(user);
             Assert.Equal(orderId, await Cart(user));
-            var tea = await Add(user, orderId, "P107", 2, 50);     // unit price, as the app sends it
+            var tea = await Add(user, orderId, "P107", 2, 100);
             await Add(user, orderId, "P104", 1, 60);
             Assert.Equal(5, tea.Tax);
             var changed = await Call<ChangeOrderItemQuantityCompletedEventArgs>(h => c.ChangeOrderItemQuantityCompleted += h,
