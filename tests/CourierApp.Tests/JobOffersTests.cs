@@ -35,5 +35,22 @@ namespace CourierApp.Tests
                 }
             }
         }
+
+        [Fact]
+        public async Task A_guest_adding_from_Offers_is_asked_to_log_in()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                phone.Run("tab 2");
+                phone.TapInRow("Red Velvet Cake", 3);
+                phone.Tap("Choose a size", "Row", "pick");
+                phone.Tap("Small", "Row", "pick");
+                phone.Tap("Done");
+                Assert.Contains("Question: Alert: Please LogIn", phone.Tap("Save"));
+                var start = phone.Run("ok");
+                Assert.Contains("# StartPage", start);
+                Assert.DoesNotContain("Loading", start);
+            }
+        }
     }
 }

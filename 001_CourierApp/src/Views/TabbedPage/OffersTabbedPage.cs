@@ -102,6 +102,7 @@ namespace CourierApp.Views.TabbedPage
                                         {
                                             if (args.Result == null)
                                             {
+                                                UserDialogs.Instance.HideLoading();
                                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                                 {
                                                     UserDialogs.Instance.Confirm(new ConfirmConfig()
