@@ -18,6 +18,15 @@ namespace CourierApp.Tests
                 foreach (var row in new[] { "Daily Deal", "New Product", "Most Viewed", "Most Purchased", "Bakery", "Beverages", "Snacks" })
                     Assert.Contains("Tap \"" + row + " | See All\"", home);
 
+                // A category of the strip and a banner open their products.
+                phone.Tap("Cakes");
+                Assert.Equal(4, phone.Rows().Length);
+                Assert.Contains("Chocolate Chip Cookies | ₹ 160", phone.Rows());
+                phone.Run("back");
+                phone.Tap("banner_beverages.jpg", "Row");
+                Assert.Equal("Masala Chai | ₹ 50", phone.Rows()[0]);
+                phone.Run("back");
+
                 var stores = new[] { ("New Product", "NewProductStore"), ("Most Viewed", "MostViewedStore"),
                     ("Most Purchased", "MostPurchasedStore"), ("Snacks", "OtherCategoryStore") };
                 foreach (var (row, page) in stores)
