@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using CourierApp.ProductService;
 using CourierApp.Views.PopUp;
@@ -23,6 +24,9 @@ namespace CourierApp.Tests
                 phone.Run("type " + phone.Find("SearchBar") + " cake");
                 phone.Run("enter " + phone.Find("SearchBar"));
                 Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Eggless Pineapple Cake | ₹ 480" }, phone.Rows());
+                phone.TapInRow("Red Velvet Cake", 2);
+                Assert.Equal(new[] { "unfilledheart", "filledheart.png", "unfilledheart" },
+                    phone.Items.Where(i => i.Text.Contains("heart")).Select(i => i.Text.Split('"')[1]));
                 phone.Run("back");
 
                 phone.Loop.Invoke(() => { PopupNavigation.PushAsync(new FilterProductPopup(new ProductFilterOptions())); });

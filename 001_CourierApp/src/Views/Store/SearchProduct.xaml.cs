@@ -337,7 +337,7 @@ namespace CourierApp.Views.Store
                             Value = Device.OnPlatform("Icons/filledheart.png", "filledheart.png", "Icons/filledheart.png")
                         });
 
-                        trigger.Binding = new Binding { Path = "WishList", Mode = BindingMode.Default };
+                        trigger.Binding = new Binding { Path = "InWishList", Mode = BindingMode.Default };
 
                         container9.Setters.Add(new Setter
                         {
@@ -345,7 +345,7 @@ namespace CourierApp.Views.Store
                             Value = Device.OnPlatform("Icons/unfilledheart.png", "unfilledheart", "Icons/unfilledheart.png")
                     });
 
-                        container9.Binding = new Binding { Path = "WishList", Mode = BindingMode.Default };
+                        container9.Binding = new Binding { Path = "InWishList", Mode = BindingMode.Default };
 
                         myWishListImage.Triggers.Add(trigger);
                         myWishListImage.Triggers.Add(container9);
@@ -1089,7 +1089,6 @@ namespace CourierApp.Views.Store
         {
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-            myWishListImage.Source = Device.OnPlatform("Icons/unfilledheart.png", "unfilledheart", "Icons/unfilledheart.png");
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string error = null;
@@ -1120,7 +1119,6 @@ namespace CourierApp.Views.Store
 
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-            myWishListImage.Source = Device.OnPlatform("Icons/filledheart.png", "filledheart", "Icons/filledheart.png");
             Device.BeginInvokeOnMainThread(async () =>
                {
                    string error = null;
