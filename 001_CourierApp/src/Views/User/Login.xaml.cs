@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 
 namespace CourierApp.Views.User
 {
-    [XamlCompilation(XamlCompilationOptions.Skip)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Login : ContentPage
     {
         public Login()
