@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Phone;
 using Xunit;
@@ -10,16 +11,43 @@ namespace CourierApp.Tests
     [Collection("Phone")]
     public class StartTests
     {
+        static async Task<Handset> StartAsync()
+        {
+            await ServerFixture.StartAsync();
+            var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
+            phone.Start(() => new App());
+            return phone;
+        }
+
         [Fact]
         public async Task Start_lists_the_stores_and_a_chosen_store_opens_the_menu_tabs()
         {
-            await ServerFixture.StartAsync();
-            using (var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N"))))
+            using (var phone = await StartAsync())
             {
-                phone.Start(() => new App());
-                Assert.Contains("Harbour Street Bakery | Mumbai | Closed", phone.Screen());
-                var screen = phone.Run("pick " + phone.Find("Central Bakehouse", "Row"));
+                Assert.Contains("Row \"Harbour Street Bakery | Mumbai | Closed\"", phone.Screen());
+                // Filtered by city through the location popup.
+                phone.Tap("filterBlack.png");
+                phone.Run("type " + phone.Find("Enter City") + " Pune");
+                phone.Tap("Done");
+                // Riverside Cafe is open from 9 to 21 only: its state is left out.
+                Assert.Equal(new[] { "Central Bakehouse | Pune", "Riverside Cafe | Pune" },
+                    phone.Rows().Select(r => r.Substring(0, r.LastIndexOf(" | "))));
+                var screen = phone.Tap("Central Bakehouse", "Row", "pick");
                 Assert.Contains("Tabs: (1) Home*  (2) Offers  (3) Notification  (4) Profile", screen);
+                Assert.Equal("S1", phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("LocationID").ToString()));
+            }
+        }
+
+        [Fact]
+        public async Task A_search_that_finds_one_store_takes_it_even_when_closed()
+        {
+            using (var phone = await StartAsync())
+            {
+                phone.Screen();
+                phone.Run("type " + phone.Find("Search Store", "SearchBar") + " Harbour");
+                var screen = phone.Run("enter " + phone.Find("Search Store", "SearchBar"));
+                Assert.Contains("Tabs: (1) Home*  (2) Offers  (3) Notification  (4) Profile", screen);
+                Assert.Equal("S3", phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("LocationID").ToString()));
             }
         }
     }
