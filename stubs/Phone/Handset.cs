@@ -71,6 +71,7 @@ namespace Phone
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
+                Ticker.SetDefault(null);   // Forms keeps one animation ticker for good: this phone's loop makes the next one
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 Device.SetFlags(new List<string>());

@@ -88,5 +88,51 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+        [Fact]
+        public async Task Checkout_to_a_new_then_a_saved_address_places_cash_on_delivery_orders_with_the_area_charge()
+        {
+            var (phone, user) = await LoggedInAsync();
+            using (phone)
+            {
+                phone.Run("menu");
+                Do(phone, "tap", "STORES");
+                Do(phone, "pick", "Central Bakehouse", "Row");
+                Do(phone, "tap", "ORDER NOW", "Button");
+                Do(phone, "pick", "Shivaji Nagar", "Row");
+                Assert.Contains("Delivery charges", AddAndOpenCart(phone, "Whole Wheat Bread"));
+                Do(phone, "tap", "CHECKOUT", "Button");
+                Do(phone, "type", "Any Special Instructions?", "Editor", "Leave at the door");
+                Do(phone, "tap", "SUBMIT", "Button");
+                Do(phone, "tap", "Add a New Address", "Button");
+                Do(phone, "type", "Enter Address Here", "Entry", "12 MG Road");
+                phone.Run("type " + (phone.Find("City") + 1) + " Pune");
+                phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
+                Do(phone, "type", "India", "Entry", "India");
+                phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
+                var screen = Do(phone, "tap", "Save", "Button");
+                Assert.Contains("(CheckOut)", screen);
+                Assert.Contains("12 MG Road-411001", screen);
+                Assert.Contains("Leave at the door", screen);
+                Assert.Contains("[14] Label \"₹30\"", screen);      // delivery charge
+                Assert.Contains("₹93", screen);                       // 60 + 3 tax + 30
+                Assert.Contains("Cash On Delivery", Do(phone, "tap", "PROCEED TO PAY", "Button"));
+                Do(phone, "tap", "Cash On Delivery");
+                screen = phone.Run("ok");
+                var placed = (await StoreAsync()).Orders.Single(o => o.UserId == user.UserId && o.Status != "CART");
+                Assert.Contains("Your Order has been confirmed", screen);
+                Assert.Contains(placed.Number, screen);
+                Assert.Equal((30.0, "12 MG Road"), (placed.ShippingAmount, placed.Address.Street));
+
+                Assert.Contains("Tabs:", Do(phone, "tap", "CONTINUE SHOPPING", "Button"));
+                AddAndOpenCart(phone, "Garlic Focaccia");
+                Do(phone, "tap", "CHECKOUT", "Button");
+                Do(phone, "tap", "SUBMIT", "Button");
+                screen = Do(phone, "tap", "Deliver to this Address", "Button");
+                Assert.Contains("12 MG Road-411001", screen);
+                Assert.DoesNotContain("REMARKS", screen);
+                Assert.Equal("12 MG Road", (await CartOrderAsync(user)).Address.Street);
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
