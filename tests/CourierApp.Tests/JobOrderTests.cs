@@ -134,5 +134,56 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+        // An order placed for the user through the shop's OrderClient (as the checkout pages do): its id and number.
+        private static async Task<(string id, string number)> PlacedOrderAsync(UserToken user)
+        {
+            var c = new OrderClient(OrderClient.EndpointConfiguration.wsHttpEndpoint);
+            string id = (await Call<AddOrderCompletedEventArgs>(h => c.AddOrderCompleted += h, () => c.AddOrderAsync(AppId, user.UserId, "S1", user.Token))).Result;
+            await Call<AddOrderItemCompletedEventArgs>(h => c.AddOrderItemCompleted += h, () => c.AddOrderItemAsync(AppId, user.UserId, id,
+                new OrderProduct { ProductId = "P109", Quantity = 2, Price = 260 }, user.Token));
+            await Call<AddOrderRemarksCompletedEventArgs>(h => c.AddOrderRemarksCompleted += h, () => c.AddOrderRemarksAsync(AppId, user.UserId, id, "Extra hot", user.Token));
+            await Call<AddOrderAddressCompletedEventArgs>(h => c.AddOrderAddressCompleted += h, () => c.AddOrderAddressAsync(AppId, user.UserId, id,
+                new CourierApp.OrderService.UserAddress { AddressId = "", Street = "7 Hill Road", City = "Pune", State = "Maharashtra", Country = "India", Pincode = "411004" }, user.Token));
+            await Call<InitiateTransactionCompletedEventArgs>(h => c.InitiateTransactionCompleted += h,
+                () => c.InitiateTransactionAsync(AppId, user.UserId, id, PaymentMode.CashOnDelivery, "device", "S1", user.Token));
+            return (id, (await StoreAsync()).Orders.Single(o => o.Id == id).Number);
+        }
+
+        [Fact]
+        public async Task My_orders_lists_the_placed_order_and_opens_its_detail_with_remarks()
+        {
+            var (phone, user) = await LoggedInAsync();
+            using (phone)
+            {
+                var (_, number) = await PlacedOrderAsync(user);
+                phone.Run("menu");
+                var screen = Do(phone, "tap", "MY ORDERS");
+                Assert.Contains("7 Hill Road, Pune, Maharashtra, India, 411004 | New Order", screen);
+                screen = Do(phone, "pick", "7 Hill Road", "Row");
+                Assert.Contains("# OrderNo:" + number + " (SingleOrderDetail)", screen);
+                Assert.Contains("Cappuccino | 2 | ₹ 260", screen);
+                Assert.Contains("₹273", screen);                       // 260 + 13 tax
+                Assert.Contains("Extra hot", Do(phone, "tap", "REMARKS"));
+                Assert.Empty(phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public async Task Notifications_list_the_order_and_a_pushed_order_notification_shows_and_opens_the_order()
+        {
+            var (phone, user) = await LoggedInAsync();
+            using (phone)
+            {
+                var (id, number) = await PlacedOrderAsync(user);
+                var screen = phone.Run("tab 3");
+                Assert.Contains("Row \"Your order " + number + " has been placed.", screen);
+                Assert.Contains("OrderNo:" + number, Do(phone, "pick", "has been placed", "Row"));
+                phone.Run("back");
+                screen = phone.Run("push 1 " + id + " Your order is on its way");
+                Assert.Contains("[2] Row \"Your order is on its way", screen);
+                Assert.Contains("# OrderNo:" + number + " (SingleOrderDetail)", phone.Run("open 1 " + id));
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
