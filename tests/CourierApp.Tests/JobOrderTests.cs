@@ -1,7 +1,6 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using CourierApp.AppData;
 using CourierApp.OrderService;
 using CourierApp.UserService;
 using Order = ShopServer.Order;
@@ -15,29 +14,18 @@ namespace CourierApp.Tests
     [Collection("Phone")]
     public class JobOrderTests
     {
-        // Taps (or picks, types...) the first element whose line holds the text; the screen after it.
-        private static string Do(Handset phone, string verb, string text, string kind = null, string typed = null)
-        {
-            int n = phone.Find(text, kind);
-            Assert.True(n > 0, "no \"" + text + "\" on the screen:\n" + phone.Screen());
-            return phone.Run(verb + " " + n + (typed == null ? "" : " " + typed));
-        }
+        // Types the text into the first element whose line holds the label; the screen after it.
+        private static string Type(Handset phone, string label, string kind, string text) =>
+            phone.Run("type " + phone.Find(label, kind) + " " + text);
 
-        // A phone on store Central Bakehouse with a new user logged in through Login1; the user's account.
+        // A phone on store Central Bakehouse with a new user signed in; the user's login.
         private static async Task<(Handset phone, UserToken user)> LoggedInAsync()
         {
-            var user = await NewUserAsync("secret12");
-            var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
-            phone.Start(() => new App());
-            phone.Screen();
-            Do(phone, "pick", "Central Bakehouse", "Row");
-            phone.Run("tab 4");
-            phone.Run("ok");
-            var account = (await StoreAsync()).Accounts.First(a => a.Id == user.UserId);
-            Do(phone, "type", "Email Address / Phone No", "Entry", account.Phone);
-            Do(phone, "type", "Password", "Entry", "secret12");
-            var screen = Do(phone, "tap", "LOGIN", "Button");
-            Assert.True(screen.Contains("Tabs:"), screen);
+            var phone = await ShopPhone.AtHomeAsync();
+            var user = phone.Loop.Invoke(() => new UserToken
+            {
+                UserId = new AppConfig().GetSetting("UserID").ToString(), Token = new AppConfig().GetSetting("TokenID").ToString()
+            });
             return (phone, user);
         }
 
@@ -45,10 +33,10 @@ namespace CourierApp.Tests
         private static string AddAndOpenCart(Handset phone, params string[] products)
         {
             phone.Run("tab 1");
-            Do(phone, "tap", "Bakery | See All");
+            phone.Tap("Bakery | See All");
             foreach (var product in products)
-                Assert.Contains("Toast: Item add in cart", phone.Run("tap " + (phone.Find(product, "Row") + 3)));
-            return Do(phone, "tap", "carttab", "Toolbar");
+                Assert.Contains("Toast: Item add in cart", phone.TapInRow(product, 3));
+            return phone.Tap("carttab", "Toolbar");
         }
 
         private static async Task<Order> CartOrderAsync(UserToken user) =>
@@ -62,27 +50,27 @@ namespace CourierApp.Tests
             {
                 var screen = AddAndOpenCart(phone, "Whole Wheat Bread", "Garlic Focaccia");
                 Assert.Contains("Total: ₹210", screen);
-                screen = phone.Run("tap " + (phone.Find("Whole Wheat Bread", "Row") + 3));   // plus
+                screen = phone.TapInRow("Whole Wheat Bread", 3);   // plus
                 Assert.Contains("Whole Wheat Bread | ₹ 120 | 2", screen);
                 Assert.Contains("Total: 273", screen);
-                phone.Run("tap " + (phone.Find("Garlic Focaccia", "Row") + 4));              // delete
+                phone.TapInRow("Garlic Focaccia", 4);              // delete
                 screen = phone.Run("ok");
                 Assert.DoesNotContain("Garlic Focaccia", screen);
                 Assert.Contains("Total: 126", screen);
                 Assert.Equal(new[] { 2.0 }, (await CartOrderAsync(user)).Items.Select(i => i.Quantity));
 
-                Do(phone, "tap", "Have a Promo Code");
-                Do(phone, "type", "Enter Promo Code", "Entry", "WELCOME10");
-                screen = Do(phone, "tap", "APPLY", "Button");
+                phone.Tap("Have a Promo Code");
+                Type(phone, "Enter Promo Code", "Entry", "WELCOME10");
+                screen = phone.Tap("APPLY", "Button");
                 Assert.Contains("Total: ₹113.4", screen);
                 Assert.Equal("WELCOME10", (await CartOrderAsync(user)).Coupon);
-                screen = Do(phone, "tap", "Remove Coupan", "Button");
+                screen = phone.Tap("Remove Coupan", "Button");
                 Assert.Contains("Total: ₹126", screen);
                 Assert.Contains("Have a Promo Code", screen);
 
-                Assert.Contains("CHOOSE DELIVERY TYPE", Do(phone, "tap", "CHECKOUT", "Button"));
-                Do(phone, "type", "Any Special Instructions?", "Editor", "Ring the bell");
-                Assert.Contains("(ListOfAddresses)", Do(phone, "tap", "SUBMIT", "Button"));
+                Assert.Contains("CHOOSE DELIVERY TYPE", phone.Tap("CHECKOUT", "Button"));
+                Type(phone, "Any Special Instructions?", "Editor", "Ring the bell");
+                Assert.Contains("(ListOfAddresses)", phone.Tap("SUBMIT", "Button"));
                 var order = await CartOrderAsync(user);
                 Assert.Equal((DeliveryType.Delivery, "Ring the bell", null), (order.DeliveryType, order.Remarks, order.Coupon));
                 Assert.Empty(phone.Crashes);
@@ -95,39 +83,39 @@ namespace CourierApp.Tests
             using (phone)
             {
                 phone.Run("menu");
-                Do(phone, "tap", "STORES");
-                Do(phone, "pick", "Central Bakehouse", "Row");
-                Do(phone, "tap", "ORDER NOW", "Button");
-                Do(phone, "pick", "Shivaji Nagar", "Row");
+                phone.Tap("STORES");
+                phone.Tap("Central Bakehouse", "Row", "pick");
+                phone.Tap("ORDER NOW", "Button");
+                phone.Tap("Shivaji Nagar", "Row", "pick");
                 Assert.Contains("Delivery charges", AddAndOpenCart(phone, "Whole Wheat Bread"));
-                Do(phone, "tap", "CHECKOUT", "Button");
-                Do(phone, "type", "Any Special Instructions?", "Editor", "Leave at the door");
-                Do(phone, "tap", "SUBMIT", "Button");
-                Do(phone, "tap", "Add a New Address", "Button");
-                Do(phone, "type", "Enter Address Here", "Entry", "12 MG Road");
+                phone.Tap("CHECKOUT", "Button");
+                Type(phone, "Any Special Instructions?", "Editor", "Leave at the door");
+                phone.Tap("SUBMIT", "Button");
+                phone.Tap("Add a New Address", "Button");
+                Type(phone, "Enter Address Here", "Entry", "12 MG Road");
                 phone.Run("type " + (phone.Find("City") + 1) + " Pune");
                 phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
-                Do(phone, "type", "India", "Entry", "India");
+                Type(phone, "India", "Entry", "India");
                 phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
-                var screen = Do(phone, "tap", "Save", "Button");
+                var screen = phone.Tap("Save", "Button");
                 Assert.Contains("(CheckOut)", screen);
                 Assert.Contains("12 MG Road-411001", screen);
                 Assert.Contains("Leave at the door", screen);
                 Assert.Contains("[14] Label \"₹30\"", screen);      // delivery charge
                 Assert.Contains("₹93", screen);                       // 60 + 3 tax + 30
-                Assert.Contains("Cash On Delivery", Do(phone, "tap", "PROCEED TO PAY", "Button"));
-                Do(phone, "tap", "Cash On Delivery");
+                Assert.Contains("Cash On Delivery", phone.Tap("PROCEED TO PAY", "Button"));
+                phone.Tap("Cash On Delivery");
                 screen = phone.Run("ok");
                 var placed = (await StoreAsync()).Orders.Single(o => o.UserId == user.UserId && o.Status != "CART");
                 Assert.Contains("Your Order has been confirmed", screen);
                 Assert.Contains(placed.Number, screen);
                 Assert.Equal((30.0, "12 MG Road"), (placed.ShippingAmount, placed.Address.Street));
 
-                Assert.Contains("Tabs:", Do(phone, "tap", "CONTINUE SHOPPING", "Button"));
+                Assert.Contains("Tabs:", phone.Tap("CONTINUE SHOPPING", "Button"));
                 AddAndOpenCart(phone, "Garlic Focaccia");
-                Do(phone, "tap", "CHECKOUT", "Button");
-                Do(phone, "tap", "SUBMIT", "Button");
-                screen = Do(phone, "tap", "Deliver to this Address", "Button");
+                phone.Tap("CHECKOUT", "Button");
+                phone.Tap("SUBMIT", "Button");
+                screen = phone.Tap("Deliver to this Address", "Button");
                 Assert.Contains("12 MG Road-411001", screen);
                 Assert.DoesNotContain("REMARKS", screen);
                 Assert.Equal("12 MG Road", (await CartOrderAsync(user)).Address.Street);
@@ -157,13 +145,13 @@ namespace CourierApp.Tests
             {
                 var (_, number) = await PlacedOrderAsync(user);
                 phone.Run("menu");
-                var screen = Do(phone, "tap", "MY ORDERS");
+                var screen = phone.Tap("MY ORDERS");
                 Assert.Contains("7 Hill Road, Pune, Maharashtra, India, 411004 | New Order", screen);
-                screen = Do(phone, "pick", "7 Hill Road", "Row");
+                screen = phone.Tap("7 Hill Road", "Row", "pick");
                 Assert.Contains("# OrderNo:" + number + " (SingleOrderDetail)", screen);
                 Assert.Contains("Cappuccino | 2 | ₹ 260", screen);
                 Assert.Contains("₹273", screen);                       // 260 + 13 tax
-                Assert.Contains("Extra hot", Do(phone, "tap", "REMARKS"));
+                Assert.Contains("Extra hot", phone.Tap("REMARKS"));
                 Assert.Empty(phone.Crashes);
             }
         }
@@ -177,7 +165,7 @@ namespace CourierApp.Tests
                 var (id, number) = await PlacedOrderAsync(user);
                 var screen = phone.Run("tab 3");
                 Assert.Contains("Row \"Your order " + number + " has been placed.", screen);
-                Assert.Contains("OrderNo:" + number, Do(phone, "pick", "has been placed", "Row"));
+                Assert.Contains("OrderNo:" + number, phone.Tap("has been placed", "Row", "pick"));
                 phone.Run("back");
                 screen = phone.Run("push 1 " + id + " Your order is on its way");
                 Assert.Contains("[2] Row \"Your order is on its way", screen);
