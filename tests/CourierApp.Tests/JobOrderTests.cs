@@ -173,5 +173,34 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+        [Fact]
+        public async Task Cart_rules_guest_login_unknown_coupon_coupon_flag_after_an_order_and_empty_cart()
+        {
+            using (var guest = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                guest.Tap("Bakery | See All");
+                Assert.Contains("Question: Alert: Please LogIn", guest.Tap("carttab", "Toolbar"));
+                Assert.Contains("# Login1", guest.Run("ok"));
+            }
+            var (phone, user) = await LoggedInAsync();
+            using (phone)
+            {
+                AddAndOpenCart(phone, "Whole Wheat Bread");
+                phone.Tap("Have a Promo Code");
+                Type(phone, "Enter Promo Code", "Entry", "NOSUCHCODE");
+                Assert.Contains("Toast: Coupon not applied..", phone.Tap("APPLY", "Button"));
+                Type(phone, "Enter Promo Code", "Entry", "WELCOME10");
+                phone.Tap("APPLY", "Button");
+                await PlacedOrderAsync(user);          // the cart with its coupon becomes an order elsewhere
+                phone.Run("back");
+                phone.TapInRow("Garlic Focaccia", 3);
+                var screen = phone.Tap("carttab", "Toolbar");
+                Assert.Contains("Remove Coupan", screen);  // the app keeps its coupon flag
+                Assert.Contains("Have a Promo Code", phone.Tap("Remove Coupan", "Button"));
+                phone.TapInRow("Garlic Focaccia", 4);
+                Assert.Contains("No Items Yet", phone.Run("ok"));
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
