@@ -128,7 +128,7 @@ namespace CourierApp.Tests
             var c = new OrderClient(OrderClient.EndpointConfiguration.wsHttpEndpoint);
             string id = (await Call<AddOrderCompletedEventArgs>(h => c.AddOrderCompleted += h, () => c.AddOrderAsync(AppId, user.UserId, "S1", user.Token))).Result;
             await Call<AddOrderItemCompletedEventArgs>(h => c.AddOrderItemCompleted += h, () => c.AddOrderItemAsync(AppId, user.UserId, id,
-                new OrderProduct { ProductId = "P109", Quantity = 2, Price = 130 }, user.Token));
+                new OrderProduct { ProductId = "P109", Quantity = 2, Price = 260 }, user.Token));
             await Call<AddOrderRemarksCompletedEventArgs>(h => c.AddOrderRemarksCompleted += h, () => c.AddOrderRemarksAsync(AppId, user.UserId, id, "Extra hot", user.Token));
             await Call<AddOrderAddressCompletedEventArgs>(h => c.AddOrderAddressCompleted += h, () => c.AddOrderAddressAsync(AppId, user.UserId, id,
                 new CourierApp.OrderService.UserAddress { AddressId = "", Street = "7 Hill Road", City = "Pune", State = "Maharashtra", Country = "India", Pincode = "411004" }, user.Token));
