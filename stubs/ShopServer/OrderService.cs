@@ -109,8 +109,8 @@ namespace ShopServer
                 {
                     Items = new ObservableCollection<OrderProduct>(order.Items.Select(Copy)),
                     TotalAmount = subtotal,
-                    // Negative: the amount the coupon adds to the total (the pages add it to subtotal + tax + shipping).
-                    DiscountAmount = -discount,
+                    // The amount the coupon takes off the subtotal (SingleOrderDetail shows it as "-₹…").
+                    DiscountAmount = discount,
                     TotalTax = Tax(subtotal - discount),
                     ShippingAmount = order.ShippingAmount,
                     Address = order.Address,

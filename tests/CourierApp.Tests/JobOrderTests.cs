@@ -129,6 +129,7 @@ namespace CourierApp.Tests
             string id = (await Call<AddOrderCompletedEventArgs>(h => c.AddOrderCompleted += h, () => c.AddOrderAsync(AppId, user.UserId, "S1", user.Token))).Result;
             await Call<AddOrderItemCompletedEventArgs>(h => c.AddOrderItemCompleted += h, () => c.AddOrderItemAsync(AppId, user.UserId, id,
                 new OrderProduct { ProductId = "P109", Quantity = 2, Price = 260 }, user.Token));
+            await Call<ApplyCouponCompletedEventArgs>(h => c.ApplyCouponCompleted += h, () => c.ApplyCouponAsync(AppId, user.UserId, id, "WELCOME10", user.Token));
             await Call<AddOrderRemarksCompletedEventArgs>(h => c.AddOrderRemarksCompleted += h, () => c.AddOrderRemarksAsync(AppId, user.UserId, id, "Extra hot", user.Token));
             await Call<AddOrderAddressCompletedEventArgs>(h => c.AddOrderAddressCompleted += h, () => c.AddOrderAddressAsync(AppId, user.UserId, id,
                 new CourierApp.OrderService.UserAddress { AddressId = "", Street = "7 Hill Road", City = "Pune", State = "Maharashtra", Country = "India", Pincode = "411004" }, user.Token));
@@ -150,7 +151,8 @@ namespace CourierApp.Tests
                 screen = phone.Tap("7 Hill Road", "Row", "pick");
                 Assert.Contains("# OrderNo:" + number + " (SingleOrderDetail)", screen);
                 Assert.Contains("Cappuccino | 2 | ₹ 260", screen);
-                Assert.Contains("₹273", screen);                       // 260 + 13 tax
+                Assert.Contains("-₹26", screen);                       // WELCOME10
+                Assert.Contains("₹245.7", screen);                     // 260 - 26 + 11.7 tax
                 Assert.Contains("Extra hot", phone.Tap("REMARKS"));
                 Assert.Empty(phone.Crashes);
             }

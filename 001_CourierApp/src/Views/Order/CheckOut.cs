@@ -584,7 +584,7 @@ namespace CourierApp.Views.Order
 
                             }
                               
-                            TotalAmount.Text = "₹" + (e.Result.TotalAmount + e.Result.TotalTax + e.Result.DiscountAmount + DeliveryCharges);
+                            TotalAmount.Text = "₹" + (e.Result.TotalAmount + e.Result.TotalTax - e.Result.DiscountAmount + DeliveryCharges);
                             StackLayoutOfAmount.Children.Add(stackLayouTotalAmount);
                             foreach (OrderProduct item in e.Result.Items)
                             {

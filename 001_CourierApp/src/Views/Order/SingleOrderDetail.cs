@@ -308,7 +308,7 @@ namespace CourierApp.Views.Order
 							LabelDeliveryPrice.Text = "₹" + e.Result.ShippingAmount.ToString();
 							StackLayoutOfAmount.Children.Add(stackLayouDelivery);
 						}
-						TotalAmount.Text = "₹" + (e.Result.TotalAmount + e.Result.TotalTax + e.Result.DiscountAmount + e.Result.ShippingAmount);
+						TotalAmount.Text = "₹" + (e.Result.TotalAmount + e.Result.TotalTax - e.Result.DiscountAmount + e.Result.ShippingAmount);
 						StackLayoutOfAmount.Children.Add(stackLayouTotalAmount);								
 
 						foreach (var item in e.Result.Items)
