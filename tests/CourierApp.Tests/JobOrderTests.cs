@@ -165,6 +165,8 @@ namespace CourierApp.Tests
             using (phone)
             {
                 var (id, number) = await PlacedOrderAsync(user);
+                // The app's notification list is static: a phone's app starts with it empty.
+                phone.Loop.Invoke(() => CourierApp.Views.TabbedPage.NotificationTabbedPage.ListOfNotifications.Clear());
                 var screen = phone.Run("tab 3");
                 Assert.Contains("Row \"Your order " + number + " has been placed.", screen);
                 Assert.Contains("OrderNo:" + number, phone.Tap("has been placed", "Row", "pick"));
