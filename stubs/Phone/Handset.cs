@@ -71,8 +71,7 @@ namespace Phone
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
-                // Forms keeps one ticker for the process: animations must run on this phone's loop, not a put-away one's.
-                typeof(Ticker).GetProperty(nameof(Ticker.Default)).SetValue(null, new PhoneTicker(Loop));
+                Ticker.SetDefault(null);   // Forms keeps one animation ticker for good: this phone's loop makes the next one
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 Device.SetFlags(new List<string>());
@@ -113,7 +112,7 @@ namespace Phone
                 Loop.Invoke(ShowPages);
                 if (!WaitIdle())
                 {
-                    Note("(still busy after " + IdleTimeout.TotalSeconds + " s)" + Loop.Why);
+                    Note("(still busy after " + IdleTimeout.TotalSeconds + " s)");
                     return false;
                 }
                 if (!Loop.Invoke(ShowPages))
