@@ -18,6 +18,10 @@ namespace CourierApp.Tests
             return phone.Run("screen");
         }
 
+        // Pages the app keeps internal, made by name.
+        static string Open(Handset phone, string page) =>
+            Open(phone, () => (Page)Activator.CreateInstance(typeof(App).Assembly.GetType("CourierApp.Views." + page), true));
+
         [Fact]
         public async Task Facebook_sign_in_makes_an_account_then_logs_it_in()
         {
@@ -64,6 +68,54 @@ namespace CourierApp.Tests
                 Open(phone, () => new Views.User.LogInPage());
                 Assert.Contains("# LocationStartPage", phone.Run("screen"));
                 Assert.Equal(userId, phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString()));
+                Assert.Empty(phone.Crashes);
+            }
+        }
+            [Fact]
+        public async Task My_order_tracks_a_placed_order_and_the_wallet_sums_it()
+        {
+            var user = await ServerFixture.NewUserAsync();
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync(user))
+            {
+                string store = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("LocationID").ToString());
+                var orders = new OrderService.OrderClient(OrderService.OrderClient.EndpointConfiguration.wsHttpEndpoint);
+                string orderId = (await ServerFixture.Call<OrderService.AddOrderCompletedEventArgs>(h => orders.AddOrderCompleted += h,
+                    () => orders.AddOrderAsync(ServerFixture.AppId, user.UserId, store, user.Token))).Result;
+                await ServerFixture.Call<OrderService.AddOrderItemCompletedEventArgs>(h => orders.AddOrderItemCompleted += h, () => orders.AddOrderItemAsync(ServerFixture.AppId,
+                    user.UserId, orderId, new OrderService.OrderProduct { ProductId = "P109", Quantity = 2, Price = 260 }, user.Token));
+                await ServerFixture.Call<OrderService.InitiateTransactionCompletedEventArgs>(h => orders.InitiateTransactionCompleted += h, () => orders.InitiateTransactionAsync(
+                    ServerFixture.AppId, user.UserId, orderId, OrderService.PaymentMode.CashOnDelivery, "device", store, user.Token));
+
+                Open(phone, () => new Views.Order.MyOrder());
+                var screen = phone.Run("tap " + phone.Find("Track Order", "Tap"));
+                Assert.Contains("# Track Order (TraceOrder)", screen);
+                screen = phone.Run("pick " + phone.Find("New Order | ₹ 273", "Row"));
+                Assert.Contains("Label \"Status: NEW\"", screen);
+
+                Open(phone, () => new Views.Order.Wallet());
+                Assert.Contains("Label \"₹ 273\"", phone.Run("screen"));
+                Assert.Empty(phone.Crashes);
+            }
+        }
+
+        [Fact]
+        public async Task Category_pages_list_the_shop_categories_and_open_a_category_store()
+        {
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            {
+                var screen = Open(phone, "Category.Category");
+                Assert.Contains("Row \"Cakes\"", screen);
+                Assert.Contains("# OtherCategoryStore", phone.Run("pick " + phone.Find("Cakes", "Row")));
+
+                Open(phone, "Category.Category1");
+                screen = phone.Run("tap " + phone.Find("morecategory", "Toolbar"));
+                Assert.Contains("# All Categories (CategoryPage1)", screen);
+                Assert.Contains("# OtherCategoryStore", phone.Run("pick " + phone.Find("Tea", "Row")));
+
+                Assert.Equal(7, Open(phone, "Category.Category2").Split('\n').Count(l => l.Contains("Row ")));
+                Assert.Equal(7, phone.Run("tap " + phone.Find("category", "Toolbar")).Split('\n').Count(l => l.Contains("Row ")));
+                Assert.Contains("Tap \"Snacks\"", Open(phone, "ProductView.ProductCategory"));
+                Assert.Contains("Label \"Snacks\"", Open(phone, "Menu.MenuCategory"));
                 Assert.Empty(phone.Crashes);
             }
         }

@@ -12,9 +12,9 @@ namespace CourierApp.Tests
     public class JobSupportTests
     {
         /// <summary>A phone with a saved login (as Login1 leaves it) showing the chosen store's menu.</summary>
-        internal static async Task<Handset> LoggedInPhoneAsync()
+        internal static async Task<Handset> LoggedInPhoneAsync(UserService.UserToken user = null)
         {
-            var user = await ServerFixture.NewUserAsync();
+            user = user ?? await ServerFixture.NewUserAsync();
             var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
             phone.Start(() => new App());
             phone.Loop.Invoke(() =>

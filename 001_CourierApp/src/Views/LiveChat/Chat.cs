@@ -293,6 +293,10 @@ namespace CourierApp.Views.LiveChat
             supportMessage.MessageDate = DateTime.Now;
             supportMessage.MessageId = "";
             supportMessage.UserId = appConfig.GetSetting("UserID").ToString();
+            // As OnlineSupport sends it: the store the list is loaded for, and no operator (the
+            // template selector shows the user's own message by its empty operator).
+            supportMessage.StoreLocation = new KeyDictionary() { Id = appConfig.GetSetting("LocationID").ToString(), Name = appConfig.GetSetting("LocationID").ToString() };
+            supportMessage.SupportOperator = new KeyDictionary() { Id = "", Name = "" };
 
             await sendImage.ScaleTo(0.95, 50, Easing.BounceOut);
             await sendImage.ScaleTo(1, 50, Easing.BounceIn);

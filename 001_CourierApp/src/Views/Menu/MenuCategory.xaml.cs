@@ -18,6 +18,9 @@ namespace CourierApp.Views.Menu
         public MenuCategory()
         {
             ProductClient productClient = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
+            // The category request as MenuPage starts it; the client was made but never asked.
+            productClient.GetCategoriesAsync(MelteRia.Security.App.GetAppID(), 0, 10, MelteRia.Security.App.GetAppToken());
+            productClient.GetCategoriesCompleted += ProductClient_GetAllCategoriesCompleted;
 
             pluseParentTapGestureRecognizer.Tapped += (s, args) =>
             {
