@@ -119,5 +119,30 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+            [Fact]
+        public async Task Chat_pages_send_and_load_messages_and_a_bug_report_reaches_the_shop()
+        {
+            var shop = await ServerFixture.StoreAsync();
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            {
+                Open(phone, "LiveChat.Chat");
+                phone.Run("type " + phone.Find("Editor") + " Do you deliver today?");
+                Assert.Contains("Row \"Do you deliver today? | ", phone.Run("tap " + phone.Find("sendicon")));
+                phone.Run("back");
+                Assert.Contains("Row \"Do you deliver today? | ", Open(phone, "LiveChat.Chat"));
+
+                // Chat by store: another store's chat has its own messages.
+                Open(phone, () => new Views.LiveChat.LiveChatByLocation());
+                var screen = phone.Run("pick " + phone.Find("Riverside Cafe", "Row"));
+                Assert.Contains("# OnlineSupport", screen);
+                Assert.DoesNotContain("Do you deliver today?", screen);
+
+                Open(phone, "Order.BugReport");
+                phone.Run("type " + phone.Find("Editor") + " Cart total is wrong");
+                Assert.Contains("Toast: Thankyou for submitting bug report", phone.Run("tap " + phone.Find("SUBMIT")));
+                Assert.Contains("Cart total is wrong", shop.BugReports);
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
