@@ -144,5 +144,26 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+            [Fact]
+        public async Task Product1_and_Product2_add_to_the_cart_with_and_without_attributes()
+        {
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            {
+                Open(phone, () => new Views.SingleProduct.Product1("P101"));
+                Assert.Contains("Alert: Oops!!: Please select Choose a size", phone.Run("tap " + phone.Find("ADD TO CART")));
+                phone.Run("ok");
+                phone.Run("tap " + phone.Find("Choose a size", "Tap"));
+                phone.Run("pick " + phone.Find("Medium", "Row"));
+                Assert.Contains("Tap \"Choose a size | Medium, | 40\"", phone.Run("tap " + phone.Find("Save", "Toolbar")));
+                Assert.Contains("Toast: Item add in cart successfully", phone.Run("tap " + phone.Find("ADD TO CART")));
+
+                Open(phone, () => new Views.SingleProduct.Product2("P104"));
+                Assert.Contains("Toast: Item add in cart successfully", phone.Run("tap " + phone.Find("ADD TO CART")));
+                var cart = phone.Run("tap " + phone.Find("carttab", "Toolbar"));
+                Assert.Contains("Row \"Chocolate Truffle Cake | ₹ 560 | 1\"", cart);
+                Assert.Contains("Row \"Whole Wheat Bread | ₹ 60 | 1\"", cart);
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
