@@ -165,5 +165,23 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+            [Fact]
+        public async Task FilterPopup_with_CategoryPopUp_filters_a_store_list()
+        {
+            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            {
+                Open(phone, () => new Views.Store.MostPurchasedStore());
+                phone.Loop.Invoke(() => Rg.Plugins.Popup.Services.PopupNavigation.PushAsync(new Views.PopUp.FilterPopup()));
+                phone.Run("screen");
+                phone.Run("tap " + phone.Find("Select Product Category", "Tap"));
+                phone.Run("pick " + phone.Find("Tea", "Row"));
+                Assert.Contains("Tap \" Tea\"", phone.Run("tap " + phone.Find("SUBMIT", "Button")));
+                var screen = phone.Run("tap " + phone.Find("SUBMIT", "Button"));
+                Assert.DoesNotContain("Popup", screen);
+                Assert.Contains("Green Tea", screen);
+                Assert.DoesNotContain("Cappuccino", screen);
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
