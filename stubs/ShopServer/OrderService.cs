@@ -54,7 +54,8 @@ namespace ShopServer
                     order.Items.Add(line);
                 }
                 line.Quantity += orderProduct.Quantity;
-                line.Price += orderProduct.Price;
+                // The app sends the unit price (with its attributes) and the quantity; a line keeps its total.
+                line.Price += orderProduct.Price * orderProduct.Quantity;
                 line.Tax = Tax(line.Price);
                 return Copy(line);
             }
@@ -179,8 +180,9 @@ namespace ShopServer
             lock (shop.Sync)
             {
                 var order = CartOf(userId, orderId, token);
-                if (order == null || order.Coupon == null)
+                if (order == null)
                     return new DiscountedAmount { Status = false };
+                // Also when none is on the order: the app keeps its coupon flag across orders ("CoupanStatus").
                 order.Coupon = null;
                 return Amounts(order, true);
             }
