@@ -71,6 +71,8 @@ namespace Phone
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
+                // Xamarin.Forms keeps the first ticker it made; this phone's animations run on this phone's loop.
+                typeof(Ticker).GetProperty("Default").GetSetMethod(true).Invoke(null, new object[] { null });
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 Device.SetFlags(new List<string>());
