@@ -27,7 +27,7 @@ namespace CourierApp.Tests
         {
             string dialog = "https://localhost:" + ServerFixture.Port + "/graph/dialog/oauth?name=Asha%20Fb" + Guid.NewGuid().ToString("N").Substring(0, 6)
                 + "&redirect_uri=http://www.facebook.com/connect/login_success.html";
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 Open(phone, () => new Views.Facebook.FacebookProfilePage());
                 var screen = phone.Run("type " + phone.Find("WebView") + " " + dialog);
@@ -45,7 +45,7 @@ namespace CourierApp.Tests
         public async Task Change_password_then_log_in_with_it_from_the_popup_and_the_login_page()
         {
             var shop = await ServerFixture.StoreAsync();
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 string userId = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString());
                 string name = shop.Accounts.Single(a => a.Id == userId).Phone;
@@ -74,15 +74,15 @@ namespace CourierApp.Tests
             [Fact]
         public async Task My_order_tracks_a_placed_order_and_the_wallet_sums_it()
         {
-            var user = await ServerFixture.NewUserAsync();
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync(user))
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
-                string store = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("LocationID").ToString());
+                var (store, user) = phone.Loop.Invoke(() => (new AppData.AppConfig().GetSetting("LocationID").ToString(), new UserService.UserToken
+                    { UserId = new AppData.AppConfig().GetSetting("UserID").ToString(), Token = new AppData.AppConfig().GetSetting("TokenID").ToString() }));
                 var orders = new OrderService.OrderClient(OrderService.OrderClient.EndpointConfiguration.wsHttpEndpoint);
                 string orderId = (await ServerFixture.Call<OrderService.AddOrderCompletedEventArgs>(h => orders.AddOrderCompleted += h,
                     () => orders.AddOrderAsync(ServerFixture.AppId, user.UserId, store, user.Token))).Result;
                 await ServerFixture.Call<OrderService.AddOrderItemCompletedEventArgs>(h => orders.AddOrderItemCompleted += h, () => orders.AddOrderItemAsync(ServerFixture.AppId,
-                    user.UserId, orderId, new OrderService.OrderProduct { ProductId = "P109", Quantity = 2, Price = 260 }, user.Token));
+                    user.UserId, orderId, new OrderService.OrderProduct { ProductId = "P109", Quantity = 2, Price = 130 }, user.Token));
                 await ServerFixture.Call<OrderService.InitiateTransactionCompletedEventArgs>(h => orders.InitiateTransactionCompleted += h, () => orders.InitiateTransactionAsync(
                     ServerFixture.AppId, user.UserId, orderId, OrderService.PaymentMode.CashOnDelivery, "device", store, user.Token));
 
@@ -101,7 +101,7 @@ namespace CourierApp.Tests
         [Fact]
         public async Task Category_pages_list_the_shop_categories_and_open_a_category_store()
         {
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 var screen = Open(phone, "Category.Category");
                 Assert.Contains("Row \"Cakes\"", screen);
@@ -123,7 +123,7 @@ namespace CourierApp.Tests
         public async Task Chat_pages_send_and_load_messages_and_a_bug_report_reaches_the_shop()
         {
             var shop = await ServerFixture.StoreAsync();
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 Open(phone, "LiveChat.Chat");
                 phone.Run("type " + phone.Find("Editor") + " Do you deliver today?");
@@ -147,7 +147,7 @@ namespace CourierApp.Tests
             [Fact]
         public async Task Product1_and_Product2_add_to_the_cart_with_and_without_attributes()
         {
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 Open(phone, () => new Views.SingleProduct.Product1("P101"));
                 Assert.Contains("Alert: Oops!!: Please select Choose a size", phone.Run("tap " + phone.Find("ADD TO CART")));
@@ -168,7 +168,7 @@ namespace CourierApp.Tests
             [Fact]
         public async Task FilterPopup_with_CategoryPopUp_filters_a_store_list()
         {
-            using (var phone = await JobSupportTests.LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 Open(phone, () => new Views.Store.MostPurchasedStore());
                 phone.Loop.Invoke(() => Rg.Plugins.Popup.Services.PopupNavigation.PushAsync(new Views.PopUp.FilterPopup()));
@@ -181,6 +181,29 @@ namespace CourierApp.Tests
                 Assert.Contains("Green Tea", screen);
                 Assert.DoesNotContain("Cappuccino", screen);
                 Assert.Empty(phone.Crashes);
+            }
+        }
+            [Fact]
+        public async Task Offers_page_wishes_the_tapped_deal_and_adds_to_cart_through_the_slide_menu()
+        {
+            var shop = await ServerFixture.StoreAsync();
+            using (var phone = await ShopPhone.AtHomeAsync())
+            {
+                Open(phone, () => new Views.Offers.Offers());
+                phone.TapInRow("Chocolate Truffle Cake", 1);
+                Assert.Equal(new[] { "filledheart.png", "unfilledheart", "unfilledheart" },
+                    phone.Items.Where(i => i.Text.Contains("heart")).Select(i => i.Text.Split('"')[1]));
+                phone.TapInRow("Cold Coffee", 3);
+                phone.Tap("Milk", "Row", "pick");
+                phone.Tap("Oat milk", "Row", "pick");
+                phone.Tap("Done");
+                Assert.Contains("Toast: Item add in cart successfully..", phone.Tap("Save"));
+                var user = phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString());
+                lock (shop.Sync)
+                {
+                    Assert.Equal(new[] { "P101" }, shop.Accounts.Single(a => a.Id == user).Wishlist);
+                    Assert.Equal("P110", shop.Orders.Single(o => o.UserId == user && o.Status == "CART").Items.Single().ProductId);
+                }
             }
         }
     }

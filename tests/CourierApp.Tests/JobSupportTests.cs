@@ -1,8 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using CourierApp.AppData;
 using Phone;
 using Xunit;
 
@@ -11,24 +9,6 @@ namespace CourierApp.Tests
     [Collection("Phone")]
     public class JobSupportTests
     {
-        /// <summary>A phone with a saved login (as Login1 leaves it) showing the chosen store's menu.</summary>
-        internal static async Task<Handset> LoggedInPhoneAsync(UserService.UserToken user = null)
-        {
-            user = user ?? await ServerFixture.NewUserAsync();
-            var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
-            phone.Start(() => new App());
-            phone.Loop.Invoke(() =>
-            {
-                var settings = new AppConfig();
-                settings.SetSetting("UserID", user.UserId);
-                settings.SetSetting("TokenID", user.Token);
-                settings.SetSetting("Validity", user.Validity);
-            });
-            phone.Screen();
-            phone.Run("pick " + phone.Find("Central Bakehouse", "Row"));
-            return phone;
-        }
-
         static string Support(Handset phone, string row)
         {
             phone.Run("menu");
@@ -41,7 +21,7 @@ namespace CourierApp.Tests
         public async Task Support_menu_FAQ_contact_us_and_live_chat()
         {
             var shop = await ServerFixture.StoreAsync();
-            using (var phone = await LoggedInPhoneAsync())
+            using (var phone = await ShopPhone.AtHomeAsync())
             {
                 Support(phone, "FAQ");
                 var screen = phone.Run("tap " + phone.Find("How do I track my order?", "Tap"));

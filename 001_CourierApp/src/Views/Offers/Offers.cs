@@ -809,7 +809,6 @@ namespace CourierApp.Views.Offers
 	   {
 		   await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
 		   await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-		   myWishListImage.Source = (string) Device.OnPlatform("Icons/unfilledheart.png", "unfilledheart","Icons/unfilledheart.png");
 		   Device.BeginInvokeOnMainThread(async () =>
 		   {
 			   string error = null;
@@ -838,7 +837,6 @@ namespace CourierApp.Views.Offers
 	   {
 		   await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
 		   await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
-		   myWishListImage.Source = (string) Device.OnPlatform("Icons/filledheart.png", "filledheart", "Icons/filledheart.png");
 		   Device.BeginInvokeOnMainThread(async () =>
 		   {
 			   string error = null;
