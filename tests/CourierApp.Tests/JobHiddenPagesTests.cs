@@ -206,5 +206,31 @@ namespace CourierApp.Tests
                 }
             }
         }
+            [Fact]
+        public async Task Otp_page_verifies_a_new_account_with_the_sent_code_and_logs_it_in()
+        {
+            var shop = await ServerFixture.StoreAsync();
+            var user = await ServerFixture.NewUserAsync();
+            string number = shop.Accounts.Single(a => a.Id == user.UserId).Phone;
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                // As SignUp1 leaves them before it shows the OTP page.
+                phone.Loop.Invoke(() =>
+                {
+                    new AppData.AppConfig().SetSetting("Phone", number);
+                    new AppData.AppConfig().SetSetting("Password", "secret1");
+                    Application.Current.MainPage = new Views.User.Otp(number);
+                });
+                phone.Run("screen");
+                phone.Tap("RESEND OTP");
+                string otp = shop.Outbox.Last(m => m.StartsWith("To " + number + ":")).Split(' ').Last();
+                phone.Run("type " + phone.Find("(Enter OTP)") + " " + (otp == "0000" ? "1111" : "0000"));
+                Assert.Contains("Toast: Invalid OTP..", phone.Tap("SUBMIT"));
+                phone.Run("type " + phone.Find("(Enter OTP)") + " " + otp);
+                Assert.Contains("Tabs: (1) Home*", phone.Tap("SUBMIT"));
+                Assert.True(shop.Accounts.Single(a => a.Id == user.UserId).Verified);
+                Assert.Equal(user.UserId, phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString()));
+            }
+        }
     }
 }
