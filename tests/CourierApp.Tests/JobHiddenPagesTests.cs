@@ -232,5 +232,25 @@ namespace CourierApp.Tests
                 Assert.Equal(user.UserId, phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString()));
             }
         }
+            [Fact]
+        public async Task Login_page_opens_the_XAML_menu_whose_home_and_category_rows_load_from_the_shop()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync())
+            {
+                Open(phone, () => new Views.User.Login());
+                var screen = phone.Tap("LOGIN", "Button");
+                Assert.Contains("# Home (HomeTabbedPage1) [menu]", screen);
+                Assert.Contains("Row \"banner_truffle.jpg\"", screen);
+                Assert.Contains("Label \"Chocolate Truffle Cake\"", screen);
+
+                phone.Run("menu");
+                screen = phone.Tap("CATEGORY");
+                Assert.Contains("# \u2630 (MasterPage1)", screen);
+                Assert.Contains("Label \"Beverages\"", screen);
+                phone.Run("menu");
+                Assert.Contains("# Daily Deal", phone.Tap("Daily Deal | See All"));
+                Assert.Empty(phone.Crashes);
+            }
+        }
     }
 }
