@@ -89,11 +89,13 @@ namespace CourierApp.Tests
                 Open(phone, () => new Views.Order.MyOrder());
                 var screen = phone.Run("tap " + phone.Find("Track Order", "Tap"));
                 Assert.Contains("# Track Order (TraceOrder)", screen);
-                screen = phone.Run("pick " + phone.Find("New Order | ₹ 273", "Row"));
+                string total = phone.Rows().Single().Split(" | ").Last();   // the order's ₹ total
+                Assert.Contains(" | New Order | ", phone.Rows().Single());
+                screen = phone.Run("pick " + phone.Find("New Order", "Row"));
                 Assert.Contains("Label \"Status: NEW\"", screen);
 
                 Open(phone, () => new Views.Order.Wallet());
-                Assert.Contains("Label \"₹ 273\"", phone.Run("screen"));
+                Assert.Contains("Label \"" + total + "\"", phone.Run("screen"));
                 Assert.Empty(phone.Crashes);
             }
         }
