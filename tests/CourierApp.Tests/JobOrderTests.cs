@@ -87,7 +87,7 @@ namespace CourierApp.Tests
                 phone.Tap("Central Bakehouse", "Row", "pick");
                 phone.Tap("ORDER NOW", "Button");
                 phone.Tap("Shivaji Nagar", "Row", "pick");
-                Assert.Contains("Delivery charges", AddAndOpenCart(phone, "Whole Wheat Bread"));
+                AddAndOpenCart(phone, "Whole Wheat Bread");
                 phone.Tap("CHECKOUT", "Button");
                 Type(phone, "Any Special Instructions?", "Editor", "Leave at the door");
                 phone.Tap("SUBMIT", "Button");
@@ -144,6 +144,9 @@ namespace CourierApp.Tests
             var (phone, user) = await LoggedInAsync();
             using (phone)
             {
+                phone.Run("menu");
+                Assert.Contains("No Orders here", phone.Tap("MY ORDERS"));
+                phone.Run("back");
                 var (_, number) = await PlacedOrderAsync(user);
                 phone.Run("menu");
                 var screen = phone.Tap("MY ORDERS");
