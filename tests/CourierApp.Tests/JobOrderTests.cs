@@ -76,6 +76,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         [Fact]
         public async Task Checkout_to_a_new_then_a_saved_address_places_cash_on_delivery_orders_with_the_area_charge()
         {
@@ -101,7 +102,7 @@ namespace CourierApp.Tests
                 Assert.Contains("(CheckOut)", screen);
                 Assert.Contains("12 MG Road-411001", screen);
                 Assert.Contains("Leave at the door", screen);
-                Assert.Contains("[14] Label \"₹30\"", screen);      // delivery charge
+                Assert.Matches("Delivery Charge\"\\n\\[\\d+\\] Label \"₹30\"", screen);
                 Assert.Contains("₹93", screen);                       // 60 + 3 tax + 30
                 Assert.Contains("Cash On Delivery", phone.Tap("PROCEED TO PAY", "Button"));
                 phone.Tap("Cash On Delivery");
@@ -122,6 +123,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         // An order placed for the user through the shop's OrderClient (as the checkout pages do): its id and number.
         private static async Task<(string id, string number)> PlacedOrderAsync(UserToken user)
         {
@@ -180,6 +182,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         [Fact]
         public async Task Cart_rules_guest_login_unknown_coupon_coupon_flag_after_an_order_and_empty_cart()
         {
