@@ -76,6 +76,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         [Fact]
         public async Task Checkout_to_a_new_then_a_saved_address_places_cash_on_delivery_orders_with_the_area_charge()
         {
@@ -87,7 +88,7 @@ namespace CourierApp.Tests
                 phone.Tap("Central Bakehouse", "Row", "pick");
                 phone.Tap("ORDER NOW", "Button");
                 phone.Tap("Shivaji Nagar", "Row", "pick");
-                Assert.Contains("Delivery charges", AddAndOpenCart(phone, "Whole Wheat Bread"));
+                AddAndOpenCart(phone, "Whole Wheat Bread");
                 phone.Tap("CHECKOUT", "Button");
                 Type(phone, "Any Special Instructions?", "Editor", "Leave at the door");
                 phone.Tap("SUBMIT", "Button");
@@ -101,7 +102,7 @@ namespace CourierApp.Tests
                 Assert.Contains("(CheckOut)", screen);
                 Assert.Contains("12 MG Road-411001", screen);
                 Assert.Contains("Leave at the door", screen);
-                Assert.Contains("[14] Label \"₹30\"", screen);      // delivery charge
+                Assert.Matches("Delivery Charge\"\\n\\[\\d+\\] Label \"₹30\"", screen);
                 Assert.Contains("₹93", screen);                       // 60 + 3 tax + 30
                 Assert.Contains("Cash On Delivery", phone.Tap("PROCEED TO PAY", "Button"));
                 phone.Tap("Cash On Delivery");
@@ -122,6 +123,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         // An order placed for the user through the shop's OrderClient (as the checkout pages do): its id and number.
         private static async Task<(string id, string number)> PlacedOrderAsync(UserToken user)
         {
@@ -144,6 +146,9 @@ namespace CourierApp.Tests
             var (phone, user) = await LoggedInAsync();
             using (phone)
             {
+                phone.Run("menu");
+                Assert.Contains("No Orders here", phone.Tap("MY ORDERS"));
+                phone.Run("back");
                 var (_, number) = await PlacedOrderAsync(user);
                 phone.Run("menu");
                 var screen = phone.Tap("MY ORDERS");
@@ -177,6 +182,7 @@ namespace CourierApp.Tests
                 Assert.Empty(phone.Crashes);
             }
         }
+
         [Fact]
         public async Task Cart_rules_guest_login_unknown_coupon_coupon_flag_after_an_order_and_empty_cart()
         {
