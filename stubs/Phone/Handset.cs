@@ -71,6 +71,8 @@ namespace Phone
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
+                // Forms keeps one ticker for the process: animations must run on this phone's loop, not a put-away one's.
+                typeof(Ticker).GetProperty(nameof(Ticker.Default)).SetValue(null, new PhoneTicker(Loop));
                 Device.Info = new PhoneDeviceInfo();
                 Device.SetIdiom(TargetIdiom.Phone);
                 Device.SetFlags(new List<string>());
