@@ -17,7 +17,12 @@ namespace CourierApp.Tests
             phone.Run("menu");
             phone.Tap("LOG IN");
             phone.Tap("SIGN UP");
-            phone.Run("type " + phone.Find("Name*") + " Asha");
+            return FillSignUp(phone, "Asha", mobile, password);
+        }
+
+        static string FillSignUp(Handset phone, string name, string mobile, string password)
+        {
+            phone.Run("type " + phone.Find("Name*") + " " + name);
             phone.Run("type " + phone.Find("Mobile*") + " " + mobile);
             phone.Run("type " + phone.Find("Email Address*") + " " + mobile + "@mail.test");
             phone.Run("type " + phone.Find("(Password*)") + " " + password);
@@ -80,6 +85,21 @@ namespace CourierApp.Tests
                 var wrong = LogIn(phone, mobile, "password2");
                 Assert.Contains("# Login1", wrong);
                 Assert.Contains("Toast: Please check login id & password", wrong);
+            }
+        }
+        [Fact]
+        public async Task A_guests_log_out_leads_to_the_start_page_whose_sign_up_carousel_works()
+        {
+            string mobile = NewMobile();
+            using (var phone = await ShopPhone.AtHomeAsync())
+            {
+                // As the Facebook sign-in leaves it.
+                phone.Loop.Invoke(() => Views.User.Login1.IsGest = true);
+                phone.Run("menu");
+                Assert.Contains("# StartPage", phone.Tap("LOG OUT"));
+                Assert.Contains("Tabs: (1) SignUp1*  (2) Login1", phone.Tap("SIGNUP"));
+                Assert.Contains("Tabs: (1) Home*", FillSignUp(phone, "Ravi", mobile, "password1"));
+                Assert.Equal("Ravi", (await ServerFixture.StoreAsync()).FindUser(mobile).Name);
             }
         }
     }

@@ -41,9 +41,15 @@ namespace CourierApp.AppData
             Save();
         }
 
+        /// <summary>
+        /// Forgets every value but the screen size: LocationStartPage measures that once, and the
+        /// sign-in pages (StartPage's LOGIN/SIGNUP after a guest's LOG OUT) read DeviceWidth.
+        /// </summary>
         public void ClearSettings()
         {
-            Settings.Clear();
+            foreach (var key in new List<string>(Settings.Keys))
+                if (key != "DeviceWidth" && key != "DeviceHeight")
+                    Settings.Remove(key);
             Save();
         }
 
