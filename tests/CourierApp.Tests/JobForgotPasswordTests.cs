@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using CourierApp.UserService;
+using Xunit;
+
+namespace CourierApp.Tests
+{
+    [Collection("Phone")]
+    public class JobForgotPasswordTests
+    {
+        [Fact]
+        public async Task An_OTP_is_sent_and_verified_a_new_password_set_and_login_works_with_it()
+        {
+            string mobile = "7" + DateTime.Now.ToString("HHmmssfff");
+            var users = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
+            await ServerFixture.Call<SignupCompletedEventArgs>(h => users.SignupCompleted += h, () => users.SignupAsync(ServerFixture.AppId,
+                new UserDetails { Name = "Mira", Phone = mobile, Email = mobile + "@mail.test", Password = "oldpass123", Ip = "device" }, ServerFixture.AppToken));
+            var shop = await ServerFixture.StoreAsync();
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                phone.Run("menu");
+                phone.Tap("LOG IN");
+                phone.Tap("Forgot Password");
+                phone.Run("type " + phone.Find("Mobile or Email") + " " + mobile);
+                Assert.Contains("# Otp", phone.Tap("SEND OTP"));
+                string otp = shop.Outbox.Last(l => l.StartsWith("To " + mobile + ":")).Split(' ').Last();
+                phone.Run("type " + phone.Find("Enter OTP") + " " + otp);
+                Assert.Contains("# ResetPassword", phone.Tap("SUBMIT"));
+                phone.Run("type " + phone.Find("Enter new password") + " newpass123");
+                phone.Run("type " + phone.Find("Retype new password") + " newpass123");
+                Assert.Contains("Your password has been changed", phone.Tap("Done"));
+                phone.Tap("LogIn", "Button");
+                phone.Run("type " + phone.Find("Email Address / Phone No*") + " " + mobile);
+                phone.Run("type " + phone.Find("Password*") + " newpass123");
+                Assert.Contains("Tabs: (1) Home*", phone.Tap("LOGIN", "Button"));
+                Assert.Equal(shop.FindUser(mobile).Id, phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("UserID").ToString()));
+            }
+        }
+    }
+}
