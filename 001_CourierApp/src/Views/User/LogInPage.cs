@@ -246,7 +246,8 @@ namespace CourierApp.Views.User
         }
         private void BackTapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            Application.Current.MainPage = App.cp1;
+            // App.cp1 is made only by StartPage's carousel; from the menu's LOG IN the way back is Login1.
+            Application.Current.MainPage = (Page)App.cp1 ?? new Login1();
         }
         private async void ResendTapGestureRecognizerOnTapped(object sender, EventArgs eventArgs)
         {
