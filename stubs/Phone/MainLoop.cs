@@ -9,9 +9,10 @@ namespace Phone
 {
     public sealed class MainLoop : SynchronizationContext
     {
-        sealed class Timer { public DateTime Due; public TimeSpan Interval; public Func<bool> Callback; }
+        sealed class Timer { public DateTime Due; public TimeSpan Interval; public Func<bool> Callback; public bool Again; }
 
-        // A timer due within this time keeps the app busy; later ones are left for the next commands.
+        // A timer due within this time keeps the app busy; later ones are left for the next commands. A timer that
+        // asked to run again ticks in the background (clocks, carousels) and keeps nothing busy.
         static readonly TimeSpan Soon = TimeSpan.FromMilliseconds(250);
         static readonly TimeSpan TickerInterval = TimeSpan.FromMilliseconds(16);
 
@@ -100,7 +101,7 @@ namespace Phone
                         return false;
                     var now = DateTime.UtcNow;
                     foreach (var t in timers)
-                        if (t.Due - now < Soon)
+                        if (!t.Again && t.Due - now < Soon)
                             return false;
                     if (Volatile.Read(ref operations) > 0 && !WaitingForUser())
                         return false;
@@ -139,7 +140,7 @@ namespace Phone
                             work = () =>
                             {
                                 if (due.Callback())
-                                    lock (gate) { due.Due = DateTime.UtcNow + due.Interval; timers.Add(due); }
+                                    lock (gate) { due.Due = DateTime.UtcNow + due.Interval; due.Again = true; timers.Add(due); }
                             };
                             break;
                         }
