@@ -41,5 +41,20 @@ namespace CourierApp.Tests
                 Assert.Contains("Please select required attributes", phone.Tap("Add to cart", "Button"));
             }
         }
+
+        [Fact]
+        public async Task Product_pages_seen_one_after_another_leave_the_app_responsive()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                // Each product page keeps its one-second clock running after it closes.
+                phone.IdleTimeout = System.TimeSpan.FromSeconds(3);
+                foreach (var image in new[] { "p101", "p102", "p110", "p113", "p104", "p106", "p102" })
+                {
+                    Assert.DoesNotContain("still busy", phone.Tap(image + "_thumb.jpg", "Image"));
+                    Assert.DoesNotContain("still busy", phone.Run("back"));
+                }
+            }
+        }
     }
 }
