@@ -12,6 +12,14 @@ namespace CourierApp.Tests
         static int numbers;
         static string NewMobile() => "8" + (DateTime.Now.Ticks / 1000 % 100000000).ToString("D8") + (++numbers % 10);
 
+        static async Task<Handset> GuestAsync()
+        {
+            var phone = await ShopPhone.AtHomeAsync(guest: true);
+            // As a new start has it (the Facebook sign-in of another test leaves it set in this process).
+            phone.Loop.Invoke(() => Views.User.Login1.IsGest = false);
+            return phone;
+        }
+
         static string SignUp(Handset phone, string mobile, string password)
         {
             phone.Run("menu");
@@ -41,7 +49,7 @@ namespace CourierApp.Tests
         public async Task Guest_goes_on_without_login_then_signs_up_logs_out_and_logs_in()
         {
             string mobile = NewMobile();
-            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            using (var phone = await GuestAsync())
             {
                 phone.Run("menu");
                 phone.Tap("LOG IN");
@@ -71,7 +79,7 @@ namespace CourierApp.Tests
         public async Task A_wrong_password_and_a_taken_mobile_are_refused()
         {
             string mobile = NewMobile();
-            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            using (var phone = await GuestAsync())
             {
                 SignUp(phone, mobile, "password1");
                 phone.Run("menu");
