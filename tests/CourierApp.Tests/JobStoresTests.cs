@@ -17,6 +17,9 @@ namespace CourierApp.Tests
                 phone.Run("menu");
                 phone.Tap("STORES");
                 Assert.Contains("Harbour Street Bakery | Closed Now | 88 Harbour Street | 3.00 km", phone.Rows());
+                phone.Run("type " + phone.Find("Search Store", "SearchBar") + " River");
+                phone.Run("enter " + phone.Find("Search Store", "SearchBar"));
+                Assert.Single(phone.Rows());
                 var details = phone.Tap("Riverside Cafe", "Row", "pick");
                 Assert.Contains("# Riverside Cafe (StoreDetails)", details);
                 Assert.Contains("Label \"Saturday\"\n[24] Label \"09:00 AM  To  09:00 PM\"", details);

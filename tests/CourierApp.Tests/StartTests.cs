@@ -50,5 +50,20 @@ namespace CourierApp.Tests
                 Assert.Equal("S3", phone.Loop.Invoke(() => new AppData.AppConfig().GetSetting("LocationID").ToString()));
             }
         }
+
+        [Fact]
+        public async Task A_search_that_finds_nothing_says_so_and_clearing_it_lists_every_store()
+        {
+            using (var phone = await StartAsync())
+            {
+                phone.Screen();
+                int bar = phone.Find("Search Store", "SearchBar");
+                phone.Run("type " + bar + " zzz");
+                Assert.Contains("Toast: No Location Found..", phone.Run("enter " + bar));
+                Assert.Empty(phone.Rows());
+                phone.Run("type " + bar);
+                Assert.Equal(3, phone.Rows().Length);
+            }
+        }
     }
 }
