@@ -51,7 +51,7 @@ namespace CourierApp.Tests
         }
 
         [Fact]
-        public async Task A_wrong_OTP_is_refused_and_back_leads_to_sign_in()
+        public async Task A_wrong_OTP_is_refused_another_can_be_sent_and_back_leads_to_sign_in()
         {
             string mobile = await NewAccountAsync();
             using (var phone = await AtOtpAsync(mobile))
@@ -61,6 +61,10 @@ namespace CourierApp.Tests
                 var wrong = phone.Tap("SUBMIT");
                 Assert.Contains("# Otp", wrong);
                 Assert.Contains("Toast: Invalid OTP..", wrong);
+                var shop = await ServerFixture.StoreAsync();
+                int sent = shop.Outbox.Count(l => l.StartsWith("To " + mobile + ":"));
+                Assert.Contains("Toast: OTP resend successfully", phone.Tap("RESEND OTP"));
+                Assert.Equal(sent + 1, shop.Outbox.Count(l => l.StartsWith("To " + mobile + ":")));
                 Assert.Contains("# Login1", phone.Run("tap 1"));
             }
         }
