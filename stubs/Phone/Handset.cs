@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using Xamarin.Forms;
@@ -391,6 +393,28 @@ namespace Phone
             return null;
         }
 
+        // The next app starts as in a new process: the app's static fields get back their first values.
+        // (Types with readonly statics are left as they are: their initializers must not run twice.)
+        // Reflection's Invoke only makes sure a type initializer ran once; a call from IL runs it again.
+        static void ForgetStatics(Assembly app)
+        {
+            foreach (var type in app.GetTypes())
+            {
+                var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(f => !f.IsLiteral).ToList();
+                if (fields.Count == 0 || fields.Any(f => f.IsInitOnly) || type.ContainsGenericParameters
+                    || type.IsDefined(typeof(CompilerGeneratedAttribute))) continue;
+                foreach (var field in fields)
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                if (type.TypeInitializer == null) continue;
+                var init = new DynamicMethod("init", null, Type.EmptyTypes, type, true);
+                var il = init.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                init.Invoke(null, null);
+            }
+        }
+
         public void Dispose()
         {
             try
@@ -402,6 +426,8 @@ namespace Phone
                     // The app's pages go with the phone: their subscriptions must not answer the next app's messages.
                     typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic)
                         ?.Invoke(null, null);
+                    if (App != null)
+                        ForgetStatics(App.GetType().Assembly);
                 });
             }
             catch { }
