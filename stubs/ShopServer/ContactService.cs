@@ -8,7 +8,6 @@ namespace ShopServer
 {
     public class ContactService : IContact
     {
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public ContactService(ShopStore shop) { this.shop = shop; }
@@ -21,7 +20,7 @@ namespace ShopServer
                     return null;
                 var messages = shop.SupportMessages.Where(m => m.UserId == userId && (string.IsNullOrEmpty(locationId) || m.StoreLocation?.Id == locationId))
                     .Reverse();
-                return ShopStore.Result(ShopStore.Page(messages, page, PageSize));
+                return ShopStore.Result(ShopStore.Page(messages, page));
             }
         }
 

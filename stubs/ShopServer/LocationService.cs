@@ -9,7 +9,6 @@ namespace ShopServer
 {
     public class LocationService : ILocation
     {
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public LocationService(ShopStore shop) { this.shop = shop; }
@@ -26,7 +25,7 @@ namespace ShopServer
                     string text = o.Street.Trim();
                     stores = stores.Where(s => new[] { s.Name, s.Street, s.City, s.Pincode }.Any(v => v != null && v.Contains(text, StringComparison.OrdinalIgnoreCase)));
                 }
-                return ShopStore.Result(ShopStore.Page(stores, page, PageSize).Select(Location));
+                return ShopStore.Result(ShopStore.Page(stores, page).Select(Location));
             }
         }
 

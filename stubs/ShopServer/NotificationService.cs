@@ -7,7 +7,6 @@ namespace ShopServer
 {
     public class NotificationService : INotification
     {
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public NotificationService(ShopStore shop) { this.shop = shop; }
@@ -19,7 +18,7 @@ namespace ShopServer
                 if (shop.Authorize(userId, token) == null)
                     return null;
                 var notices = shop.Notifications.Where(n => n.UserId == userId).Select(n => n.Data).Reverse();
-                return ShopStore.Result(ShopStore.Page(notices, page, PageSize));
+                return ShopStore.Result(ShopStore.Page(notices, page));
             }
         }
     }

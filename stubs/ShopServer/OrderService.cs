@@ -11,7 +11,6 @@ namespace ShopServer
     public class OrderService : IOrder
     {
         public const string Cart = "CART", Placed = "NEW";
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public OrderService(ShopStore shop) { this.shop = shop; }
@@ -133,7 +132,7 @@ namespace ShopServer
                 if (shop.Authorize(userId, token) == null)
                     return null;
                 var placed = shop.Orders.Where(o => o.UserId == userId && o.Status != Cart).OrderByDescending(o => o.OrderDate);
-                return ShopStore.Result(ShopStore.Page(placed, page, PageSize).Select(o => new OrderData
+                return ShopStore.Result(ShopStore.Page(placed, page).Select(o => new OrderData
                 {
                     OrderId = o.Id, State = o.Status == Placed ? "New" : o.Status, OrderDate = o.OrderDate, Address = o.Address,
                     TotalAmount = Math.Round(Subtotal(o) - Discount(o) + Tax(Subtotal(o) - Discount(o)) + o.ShippingAmount, 2)

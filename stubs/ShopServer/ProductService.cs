@@ -9,7 +9,6 @@ namespace ShopServer
 {
     public class ProductService : IProduct
     {
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public ProductService(ShopStore shop) { this.shop = shop; }
@@ -63,14 +62,14 @@ namespace ShopServer
                 var account = shop.Authorize(userId, token);
                 if (account == null)
                     return null;
-                return ShopStore.Result(ShopStore.Page(account.Wishlist, page, PageSize).Select(shop.Product).Where(p => p != null).Select(p => Data(p, true)));
+                return ShopStore.Result(ShopStore.Page(account.Wishlist, page).Select(shop.Product).Where(p => p != null).Select(p => Data(p, true)));
             }
         }
 
         public ObservableCollection<ProductCategory> GetCategories(string appID, int page, int pageSize, string appToken)
         {
             lock (shop.Sync)
-                return ShopStore.Result(ShopStore.Page(shop.Data.Categories, page, pageSize > 0 ? pageSize : PageSize).Select(c => new ProductCategory
+                return ShopStore.Result(ShopStore.Page(shop.Data.Categories, page, pageSize > 0 ? pageSize : ShopStore.PageSize).Select(c => new ProductCategory
                 {
                     Id = c.Id, Name = c.Name, Image = c.Image, ParentCategoryId = c.ParentCategoryId, Description = c.Description
                 }));
@@ -116,7 +115,7 @@ namespace ShopServer
                     products = products.Where(p => p.Eggmark);
                 products = Sort(products, f);
                 var account = shop.Accounts.FirstOrDefault(a => a.Id == userId);
-                return ShopStore.Result(ShopStore.Page(products, f.Page, f.PageSize > 0 ? f.PageSize : PageSize)
+                return ShopStore.Result(ShopStore.Page(products, f.Page, f.PageSize > 0 ? f.PageSize : ShopStore.PageSize)
                     .Select(p => Data(p, account != null && account.Wishlist.Contains(p.Id))));
             }
         }

@@ -79,7 +79,10 @@ namespace ShopServer
 
         public StoreSeed Store(string id) => Data.Stores.FirstOrDefault(s => s.Id == id);
 
-        public static List<T> Page<T>(IEnumerable<T> items, int page, int pageSize) =>
+        /// <summary>Rows a page when the caller names no page size.</summary>
+        public const int PageSize = 10;
+
+        public static List<T> Page<T>(IEnumerable<T> items, int page, int pageSize = PageSize) =>
             items.Skip(Math.Max(page, 0) * pageSize).Take(pageSize).ToList();
 
         /// <summary>A list as the callers expect it: null when there is nothing.</summary>

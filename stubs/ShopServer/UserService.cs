@@ -11,7 +11,6 @@ namespace ShopServer
     {
         public static readonly TimeSpan TokenLifetime = TimeSpan.FromDays(7);
         public static readonly TimeSpan OtpLifetime = TimeSpan.FromMinutes(10);
-        private const int PageSize = 10;
         private readonly ShopStore shop;
 
         public UserService(ShopStore shop) { this.shop = shop; }
@@ -166,7 +165,7 @@ namespace ShopServer
                 var account = shop.Authorize(userId, token);
                 if (account == null)
                     return null;
-                return ShopStore.Result(ShopStore.Page(account.Addresses, page, PageSize).Select(a => new UserAddress
+                return ShopStore.Result(ShopStore.Page(account.Addresses, page).Select(a => new UserAddress
                 {
                     AddressId = a.AddressId, Street = a.Street, City = a.City, State = a.State, Country = a.Country, Pincode = a.Pincode, IsDefault = a.IsDefault
                 }));
