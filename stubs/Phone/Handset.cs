@@ -36,7 +36,7 @@ namespace Phone
             Loop = new MainLoop();
             Dialogs = new Dialogs(this);
             Loop.WaitingForUser = () => Dialogs.Pending != null;
-            Loop.Crash += e => Note("Crash: " + e.GetType().Name + ": " + e.Message + " " + FirstFrame(e));
+            Loop.Crash += Crashed;
             screen = new Display(this);
         }
 
@@ -63,13 +63,18 @@ namespace Phone
             return line == null ? "" : "(" + line + ")";
         }
 
+        void Crashed(Exception e)
+        {
+            Crashes.Add(e);
+            Note("Crash: " + e.GetType().Name + ": " + e.Message + " " + FirstFrame(e));
+        }
+
         /// <summary>A line for the next screen (alerts, toasts, crashes...).</summary>
         public void Note(string line) { lock (notes) notes.Add(line); }
 
         /// <summary>Sets up the platform on the main thread, creates the app, starts it and waits until it is idle.</summary>
         public void Start(Func<Application> createApp)
         {
-            Loop.Crash += Crashes.Add;
             Loop.Invoke(() =>
             {
                 Device.PlatformServices = new PlatformServices(this);
@@ -146,18 +151,10 @@ namespace Phone
                 GivePlatform(page);
 
             var shown = new List<Page>();
-            for (var page = root; page != null;)
+            foreach (var page in PathOf(root))
             {
                 shown.Add(page);
-                switch (page)
-                {
-                    case FlyoutPage f:
-                        if (f.Flyout != null) shown.Add(f.Flyout);
-                        page = f.Detail; break;
-                    case NavigationPage n: page = n.CurrentPage; break;
-                    case var m when Display.IsMulti(m): page = Display.CurrentOf(m); break;
-                    default: page = null; break;
-                }
+                if (page is FlyoutPage f && f.Flyout != null) shown.Add(f.Flyout);
             }
             bool changed = false;
             foreach (var gone in appeared.Where(p => !shown.Contains(p)).ToList())
@@ -229,8 +226,7 @@ namespace Phone
             }
             catch (Exception e)
             {
-                Crashes.Add(e);
-                Note("Crash: " + e.GetType().Name + ": " + e.Message + " " + FirstFrame(e));
+                Crashed(e);
                 error = null;
             }
             if (error != null)
@@ -352,18 +348,23 @@ namespace Phone
             }
         }
 
-        static FlyoutPage FindFlyout()
+        // The page and the containers on the way from it to the page shown (a menu's way goes to its detail).
+        static IEnumerable<Page> PathOf(Page page)
         {
-            for (Page page = Display.Root(); page != null;)
+            while (page != null)
+            {
+                yield return page;
                 switch (page)
                 {
-                    case FlyoutPage f: return f;
+                    case FlyoutPage f: page = f.Detail; break;
                     case NavigationPage n: page = n.CurrentPage; break;
                     case var m when Display.IsMulti(m): page = Display.CurrentOf(m); break;
-                    default: return null;
+                    default: page = null; break;
                 }
-            return null;
+            }
         }
+
+        static FlyoutPage FindFlyout() => PathOf(Display.Root()).OfType<FlyoutPage>().FirstOrDefault();
 
         // The back key: closes a question, an overlay or the menu, else the pages handle it.
         string Back()
