@@ -11,12 +11,19 @@ namespace CourierApp.Tests
     /// <summary>The app on a phone, a store chosen (Central Bakehouse), signed in as a new user unless a guest.</summary>
     static class ShopPhone
     {
-        public static async Task<Handset> AtHomeAsync(bool guest = false)
+        /// <summary>The app started on a new phone (its own data folder), the server running.</summary>
+        public static async Task<Handset> StartAsync()
         {
             await ServerFixture.StartAsync();
-            var user = guest ? null : await ServerFixture.NewUserAsync();
             var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
             phone.Start(() => new App());
+            return phone;
+        }
+
+        public static async Task<Handset> AtHomeAsync(bool guest = false)
+        {
+            var user = guest ? null : await ServerFixture.NewUserAsync();
+            var phone = await StartAsync();
             if (user != null)
                 // The login the phone kept from an earlier start.
                 phone.Loop.Invoke(() =>

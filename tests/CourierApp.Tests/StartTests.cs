@@ -1,8 +1,5 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Phone;
 using Xunit;
 
 namespace CourierApp.Tests
@@ -11,18 +8,10 @@ namespace CourierApp.Tests
     [Collection("Phone")]
     public class StartTests
     {
-        static async Task<Handset> StartAsync()
-        {
-            await ServerFixture.StartAsync();
-            var phone = new Handset(Path.Combine(Path.GetTempPath(), "phone-" + Guid.NewGuid().ToString("N")));
-            phone.Start(() => new App());
-            return phone;
-        }
-
         [Fact]
         public async Task Start_lists_the_stores_and_a_chosen_store_opens_the_menu_tabs()
         {
-            using (var phone = await StartAsync())
+            using (var phone = await ShopPhone.StartAsync())
             {
                 Assert.Contains("Row \"Harbour Street Bakery | Mumbai | Closed\"", phone.Screen());
                 // Filtered by city through the location popup.
@@ -41,7 +30,7 @@ namespace CourierApp.Tests
         [Fact]
         public async Task A_search_that_finds_one_store_takes_it_even_when_closed()
         {
-            using (var phone = await StartAsync())
+            using (var phone = await ShopPhone.StartAsync())
             {
                 phone.Screen();
                 phone.Run("type " + phone.Find("Search Store", "SearchBar") + " Harbour");
@@ -54,7 +43,7 @@ namespace CourierApp.Tests
         [Fact]
         public async Task A_search_that_finds_nothing_says_so_and_clearing_it_lists_every_store()
         {
-            using (var phone = await StartAsync())
+            using (var phone = await ShopPhone.StartAsync())
             {
                 phone.Screen();
                 int bar = phone.Find("Search Store", "SearchBar");
