@@ -34,6 +34,25 @@ namespace CourierApp.Tests
         }
 
         [Fact]
+        public async Task A_store_search_finding_nothing_says_so_leaves_the_app_usable_and_clearing_it_lists_the_stores()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                phone.Run("menu");
+                phone.Tap("STORES");
+                int bar = phone.Find("Search Store", "SearchBar");
+                phone.Run("type " + bar + " Nowhere");
+                var screen = phone.Run("enter " + bar);
+                Assert.Contains("Toast: No Location Found..", screen);
+                Assert.DoesNotContain("Loading", screen);
+                Assert.Contains("Menu open", phone.Run("menu"));
+                phone.Run("back");
+                phone.Run("type " + bar);
+                Assert.Equal(3, phone.Rows().Length);
+            }
+        }
+
+        [Fact]
         public async Task Switching_store_with_a_filled_cart_asks_and_moves_the_cart()
         {
             using (var phone = await ShopPhone.AtHomeAsync())

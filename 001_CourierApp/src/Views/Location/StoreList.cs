@@ -89,20 +89,17 @@ namespace CourierApp.Views.Location
                         }
                         else
                         {
-                            if (args.Result != null)
+                            if (args.Result == null || args.Result.Count == 0)
                             {
-                                if (args.Result.Count == 0)
+                                if (ListOfOLocations.Count == 0)
                                 {
-                                    if (ListOfOLocations.Count == 0)
-                                    {
-                                        UserDialogs.Instance.Toast("No Location Found..");
-                                    }
-                                    else
-                                    {
-                                        UserDialogs.Instance.Toast("No More Location Found..");
-                                    }
-
+                                    UserDialogs.Instance.Toast("No Location Found..");
                                 }
+                                else
+                                {
+                                    UserDialogs.Instance.Toast("No More Location Found..");
+                                }
+                                UserDialogs.Instance.HideLoading();
                                 IsBusy = false;
 
                             }
