@@ -32,6 +32,23 @@ namespace CourierApp.Tests
         }
 
         [Fact]
+        public async Task Quantity_chosen_on_the_product_page_reaches_the_cart_for_a_product_with_attributes()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync())
+            {
+                phone.Tap("p101_thumb.jpg", "Image");
+                phone.Tap("plusicon", "Image");
+                phone.Tap("ADD", "Button");
+                phone.Tap("Choose a size", "Row", "pick");
+                phone.Tap("Large", "Row", "pick");
+                phone.Tap("Confirm", "Button");
+                Assert.Contains("Toast: Item add in cart successfully..", phone.Tap("Add to cart", "Button"));
+                phone.Tap("carttab", "Toolbar");
+                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 1200 | 2" }, phone.Rows());
+            }
+        }
+
+        [Fact]
         public async Task Required_attribute_unchosen_adds_nothing()
         {
             using (var phone = await ShopPhone.AtHomeAsync())

@@ -53,7 +53,7 @@ namespace CourierApp.Views.PopUp
 					orderProduct.Price = product.Price;
 				}
 				orderProduct.ProductSku = product.ProductSku;
-				orderProduct.Quantity = 1;
+				orderProduct.Quantity = Math.Max(product.Quantity, 1);
 				orderProduct.Title = product.Title;
 				orderProduct.OrderProductAttributes = new ObservableCollection<OrderProductAttribute>();
 
@@ -492,6 +492,7 @@ namespace CourierApp.Views.PopUp
 				try
 				{
 					var client = new OrderService.OrderClient(CourierApp.OrderService.OrderClient.EndpointConfiguration.wsHttpEndpoint);
+					orderProduct.Price = orderProduct.Price * orderProduct.Quantity;
 
 					client.AddOrderItemAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, orderProduct, appConfig.GetSetting("TokenID").ToString());
 
