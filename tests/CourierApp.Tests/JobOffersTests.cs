@@ -37,6 +37,48 @@ namespace CourierApp.Tests
         }
 
         [Fact]
+        public async Task After_a_guests_refused_save_and_a_sign_up_one_save_adds_one_line()
+        {
+            using (var phone = await ShopPhone.AtHomeAsync(guest: true))
+            {
+                phone.Run("tab 2");
+                phone.TapInRow("Cold Coffee", 3);
+                phone.Tap("Milk", "Row", "pick");
+                phone.Tap("Oat milk", "Row", "pick");
+                phone.Tap("Done");
+                Assert.Contains("Question: Alert: Please LogIn", phone.Tap("Save"));
+                phone.Run("cancel");
+
+                string mobile = "7" + System.DateTime.Now.Ticks.ToString().Substring(9, 9);
+                phone.Run("menu");
+                phone.Tap("LOG IN");
+                phone.Tap("SIGN UP");
+                phone.Run("type " + phone.Find("Name*") + " Mira");
+                phone.Run("type " + phone.Find("Mobile*") + " " + mobile);
+                phone.Run("type " + phone.Find("Email Address*") + " " + mobile + "@mail.test");
+                phone.Run("type " + phone.Find("(Password*)") + " password1");
+                phone.Run("type " + phone.Find("Confirm Password*") + " password1");
+                phone.Tap("SIGN UP", "Button");
+
+                phone.Run("tab 2");
+                phone.TapInRow("Cold Coffee", 3);
+                phone.Tap("Milk", "Row", "pick");
+                phone.Tap("Oat milk", "Row", "pick");
+                phone.Tap("Done");
+                var saved = phone.Tap("Save");
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(saved, "Toast: Item add in cart"));
+
+                var shop = await ServerFixture.StoreAsync();
+                lock (shop.Sync)
+                {
+                    var user = shop.FindUser(mobile).Id;
+                    var line = shop.Orders.Single(o => o.UserId == user && o.Status == "CART").Items.Single();
+                    Assert.Equal(("P110", 140.0, 1.0), (line.ProductId, line.Price, line.Quantity));
+                }
+            }
+        }
+
+        [Fact]
         public async Task A_guest_adding_from_Offers_is_asked_to_log_in()
         {
             using (var phone = await ShopPhone.AtHomeAsync(guest: true))

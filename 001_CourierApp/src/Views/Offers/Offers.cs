@@ -58,6 +58,7 @@ namespace CourierApp.Views.Offers
 
             MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (sender, selectedAttribute) =>
             {
+                if (sender != SlideMenu) return;
                 try
                 {
                     HideMenu();

@@ -74,6 +74,7 @@ namespace CourierApp.Views.Store
                 Title = "Daily Deals";
                 MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (sender, selectedAttribute) =>
                 {
+                    if (sender != SlideMenu) return;
                     try
                     {
                         HideMenu();

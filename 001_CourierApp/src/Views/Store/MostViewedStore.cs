@@ -60,6 +60,7 @@ namespace CourierApp.Views.Store
             Title = "Most Viewed";
             MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (sender, selectedAttribute) =>
             {
+                if (sender != SlideMenu) return;
                 try
                 {
                     HideMenu();

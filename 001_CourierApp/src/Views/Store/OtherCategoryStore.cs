@@ -78,6 +78,7 @@ namespace CourierApp.Views.Store
             }
             MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (sender, selectedAttribute) =>
             {
+                if (sender != SlideMenu) return;
                 try
                 {
                     HideMenu();

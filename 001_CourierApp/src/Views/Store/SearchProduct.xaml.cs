@@ -138,6 +138,7 @@ namespace CourierApp.Views.Store
 
             MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (object sender, ObservableCollection<ProductAttribute> selectedAttribute) =>
            {
+               if (sender != SlideMenu) return;
                try
                {
                    HideMenu();

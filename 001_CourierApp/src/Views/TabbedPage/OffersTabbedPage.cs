@@ -60,6 +60,7 @@ namespace CourierApp.Views.TabbedPage
       
             MessagingCenter.Subscribe<object, ObservableCollection<ProductAttribute>>(this, "SendAttributes", async (sender, selectedAttribute) =>
             {
+                if (sender != SlideMenu) return;
                 try
                 {
                     HideMenu();
