@@ -78,6 +78,32 @@ namespace CourierApp.Tests
         }
 
         [Fact]
+        public async Task Cart_total_with_a_coupon_after_plus_equals_the_order_summary_total()
+        {
+            var (phone, user) = await LoggedInAsync();
+            using (phone)
+            {
+                AddAndOpenCart(phone, "Whole Wheat Bread", "Garlic Focaccia");
+                phone.Tap("Have a Promo Code");
+                Type(phone, "Enter Promo Code", "Entry", "WELCOME10");
+                Assert.Contains("Total: ₹189", phone.Tap("APPLY", "Button"));
+                var cart = phone.TapInRow("Whole Wheat Bread", 3);   // plus
+                Assert.Contains("Total: ₹245.7", cart);
+                phone.Tap("CHECKOUT", "Button");
+                phone.Tap("SUBMIT", "Button");
+                phone.Tap("Add a New Address", "Button");
+                Type(phone, "Enter Address Here", "Entry", "12 MG Road");
+                phone.Run("type " + (phone.Find("City") + 1) + " Pune");
+                phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
+                Type(phone, "India", "Entry", "India");
+                phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
+                var summary = phone.Tap("Save", "Button");
+                Assert.Contains("(CheckOut)", summary);
+                Assert.Contains("Label \"₹245.7\"", summary);
+            }
+        }
+
+        [Fact]
         public async Task Checkout_to_a_new_then_a_saved_address_places_cash_on_delivery_orders_with_the_area_charge()
         {
             var (phone, user) = await LoggedInAsync();

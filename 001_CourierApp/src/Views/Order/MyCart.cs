@@ -334,6 +334,10 @@ namespace CourierApp.Views.Order
                                                     {
                                                         MyCartBlankPageUiDesign();
                                                     }
+                                                    else if (appConfig.GetSetting("CoupanStatus").ToString() == "True")
+                                                    {
+                                                        await getOderDetails();
+                                                    }
                                                 }
                                             });
                                         };
@@ -978,6 +982,10 @@ namespace CourierApp.Views.Order
                             totalLabel.Text = "Total: " + (orderDetails.TotalAmount + orderDetails.TotalTax + DeliveryCharges).ToString();
 
                         }
+                        if (appConfig.GetSetting("CoupanStatus").ToString() == "True")
+                        {
+                            await getOderDetails();
+                        }
 
 
                     });
@@ -1159,7 +1167,7 @@ namespace CourierApp.Views.Order
                                         else
                                         {
                                             MyCartPageUiDesign();
-                                            showSubtotalLabel.Text = "₹" + e.Result.TotalAmount;
+                                            showSubtotalLabel.Text = "₹" + (e.Result.TotalAmount - e.Result.DiscountAmount);
                                             if (orderDetails.TotalTax != 0)
                                             {
                                                 showTaxLabel.Text = "₹" + e.Result.TotalTax;
@@ -1171,7 +1179,7 @@ namespace CourierApp.Views.Order
                                                 mainStackLayout.Children.Add(ShippingAmount);
                                             }
                                             double shiiping = DeliveryCharges;
-                                            totalLabel.Text = "Total: ₹" + (orderDetails.TotalAmount + orderDetails.TotalTax + shiiping);
+                                            totalLabel.Text = "Total: ₹" + (orderDetails.TotalAmount - orderDetails.DiscountAmount + orderDetails.TotalTax + shiiping);
                                             mainStackLayout.Children.Add(totalAMountStackLayout);
                                             mainStackLayout.Children.Add(checkoutButton);
                                             foreach (var item in orderDetails.Items)
@@ -1248,6 +1256,7 @@ namespace CourierApp.Views.Order
                                 showSubtotalLabel.Text = e.Result.Amount.ToString();
                                 showTaxLabel.Text = e.Result.TaxAmount.ToString();
                                 totalLabel.Text = "Total: ₹" + (e.Result.Amount + e.Result.TaxAmount + DeliveryCharges);
+                                await getOderDetails();
                             }
                             else if (e.Error == null && e.Result.Status == false)
                             {
