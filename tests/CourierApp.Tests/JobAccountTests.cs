@@ -10,7 +10,7 @@ namespace CourierApp.Tests
     public class JobAccountTests
     {
         static int numbers;
-        static string NewMobile() => "8" + (DateTime.Now.Ticks / 1000 % 100000000).ToString("D8") + (++numbers % 10);
+        internal static string NewMobile() => "8" + (DateTime.Now.Ticks / 1000 % 100000000).ToString("D8") + (++numbers % 10);
 
         static async Task<Handset> GuestAsync()
         {
@@ -20,7 +20,7 @@ namespace CourierApp.Tests
             return phone;
         }
 
-        static string SignUp(Handset phone, string mobile, string password)
+        internal static string SignUp(Handset phone, string mobile, string password)
         {
             phone.Run("menu");
             phone.Tap("LOG IN");

@@ -41,33 +41,23 @@ namespace CourierApp.Tests
         {
             using (var phone = await ShopPhone.AtHomeAsync(guest: true))
             {
-                phone.Run("tab 2");
-                phone.TapInRow("Cold Coffee", 3);
-                phone.Tap("Milk", "Row", "pick");
-                phone.Tap("Oat milk", "Row", "pick");
-                phone.Tap("Done");
-                Assert.Contains("Question: Alert: Please LogIn", phone.Tap("Save"));
+                // Offers tab: Cold Coffee's cart icon, Oat milk chosen in the slide menu, Save; the screen after it.
+                string SaveColdCoffeeWithOatMilk()
+                {
+                    phone.Run("tab 2");
+                    phone.TapInRow("Cold Coffee", 3);
+                    phone.Tap("Milk", "Row", "pick");
+                    phone.Tap("Oat milk", "Row", "pick");
+                    phone.Tap("Done");
+                    return phone.Tap("Save");
+                }
+                Assert.Contains("Question: Alert: Please LogIn", SaveColdCoffeeWithOatMilk());
                 phone.Run("cancel");
+                string mobile = JobAccountTests.NewMobile();
+                JobAccountTests.SignUp(phone, mobile, "password1");
 
-                string mobile = "7" + System.DateTime.Now.Ticks.ToString().Substring(9, 9);
-                phone.Run("menu");
-                phone.Tap("LOG IN");
-                phone.Tap("SIGN UP");
-                phone.Run("type " + phone.Find("Name*") + " Mira");
-                phone.Run("type " + phone.Find("Mobile*") + " " + mobile);
-                phone.Run("type " + phone.Find("Email Address*") + " " + mobile + "@mail.test");
-                phone.Run("type " + phone.Find("(Password*)") + " password1");
-                phone.Run("type " + phone.Find("Confirm Password*") + " password1");
-                phone.Tap("SIGN UP", "Button");
-
-                phone.Run("tab 2");
-                phone.TapInRow("Cold Coffee", 3);
-                phone.Tap("Milk", "Row", "pick");
-                phone.Tap("Oat milk", "Row", "pick");
-                phone.Tap("Done");
-                var saved = phone.Tap("Save");
+                var saved = SaveColdCoffeeWithOatMilk();
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(saved, "Toast: Item add in cart"));
-
                 var shop = await ServerFixture.StoreAsync();
                 lock (shop.Sync)
                 {

@@ -39,6 +39,18 @@ namespace CourierApp.Tests
             return phone.Tap("carttab", "Toolbar");
         }
 
+        // On the address list: a new address, 12 MG Road in Pune, saved; the screen after it.
+        private static string NewAddress(Handset phone)
+        {
+            phone.Tap("Add a New Address", "Button");
+            Type(phone, "Enter Address Here", "Entry", "12 MG Road");
+            phone.Run("type " + (phone.Find("City") + 1) + " Pune");
+            phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
+            Type(phone, "India", "Entry", "India");
+            phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
+            return phone.Tap("Save", "Button");
+        }
+
         private static async Task<Order> CartOrderAsync(UserToken user) =>
             (await StoreAsync()).Orders.Single(o => o.UserId == user.UserId && o.Status == "CART");
 
@@ -91,13 +103,7 @@ namespace CourierApp.Tests
                 Assert.Contains("Total: ₹245.7", cart);
                 phone.Tap("CHECKOUT", "Button");
                 phone.Tap("SUBMIT", "Button");
-                phone.Tap("Add a New Address", "Button");
-                Type(phone, "Enter Address Here", "Entry", "12 MG Road");
-                phone.Run("type " + (phone.Find("City") + 1) + " Pune");
-                phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
-                Type(phone, "India", "Entry", "India");
-                phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
-                var summary = phone.Tap("Save", "Button");
+                var summary = NewAddress(phone);
                 Assert.Contains("(CheckOut)", summary);
                 Assert.Contains("Label \"₹245.7\"", summary);
             }
@@ -118,13 +124,7 @@ namespace CourierApp.Tests
                 phone.Tap("CHECKOUT", "Button");
                 Type(phone, "Any Special Instructions?", "Editor", "Leave at the door");
                 phone.Tap("SUBMIT", "Button");
-                phone.Tap("Add a New Address", "Button");
-                Type(phone, "Enter Address Here", "Entry", "12 MG Road");
-                phone.Run("type " + (phone.Find("City") + 1) + " Pune");
-                phone.Run("type " + (phone.Find("State/Region") + 1) + " Maharashtra");
-                Type(phone, "India", "Entry", "India");
-                phone.Run("type " + (phone.Find("Pincode") + 1) + " 411001");
-                var screen = phone.Tap("Save", "Button");
+                var screen = NewAddress(phone);
                 Assert.Contains("(CheckOut)", screen);
                 Assert.Contains("12 MG Road-411001", screen);
                 Assert.Contains("Leave at the door", screen);
