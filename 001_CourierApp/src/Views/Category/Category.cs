@@ -24,6 +24,7 @@ namespace CourierApp.Views.Category
         Label LabelCategoryName;
         StackLayout SubMainStackLayout;
         int pages;
+        bool isLoading;
         ListView ListViewOfCategory;
 
         public Category()
@@ -42,6 +43,7 @@ namespace CourierApp.Views.Category
                 Icon = Device.OnPlatform("Icons/morecategory.png", "morecategory", "Icons/morecategory.png")
             };
             btnCart.Clicked += BtnCart_Clicked;
+            ToolbarItems.Add(btnCart);
 
 
 
@@ -112,7 +114,7 @@ namespace CourierApp.Views.Category
                 {
                     return;
                 }
-                if (e.Item == Categories[Categories.Count - 1])
+                if (!isLoading && e.Item == Categories[Categories.Count - 1])
                 {
                     GetProductCategories();
                 }
@@ -161,6 +163,7 @@ namespace CourierApp.Views.Category
         {
             if (DependencyService.Get<INetworkManager>().IsConnectedToInternet())
             {
+                isLoading = true;
                 UserDialogs.Instance.ShowLoading("Loading..");
                 ProductClient _productClient = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
 
@@ -178,8 +181,10 @@ namespace CourierApp.Views.Category
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
+                    isLoading = false;
 
                     string errorMessage = null;
 
