@@ -228,6 +228,12 @@ namespace CourierApp.Views.Category
         {
             try
             {
+                var completedClient = sender as ProductClient;
+                if (completedClient != null)
+                {
+                    completedClient.GetCategoriesCompleted -= ProductClient_GetAllCategoriesCompleted;
+                    completedClient.Abort();
+                }
                 Device.BeginInvokeOnMainThread(async () =>
                 {
 
