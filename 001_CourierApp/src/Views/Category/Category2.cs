@@ -69,7 +69,7 @@ namespace CourierApp.Views.Category
 
             };
 
-            if (i / 2 == 0)
+            if (i % 2 == 1)
                 st.Children.Add(dataImage);
             else
                 st.Children.Add(dataImage2);
