@@ -78,6 +78,7 @@ namespace CourierApp.Views.Facebook
                             if (!string.IsNullOrEmpty(errorMessage))
                             {
                                 //warn user
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 await DisplayAlert("Info", errorMessage, "OK");
                                 return;
                             }
@@ -97,7 +98,6 @@ namespace CourierApp.Views.Facebook
                             return;
                         });
                     };
-                    Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 }
                 else
                 {
@@ -131,7 +131,7 @@ namespace CourierApp.Views.Facebook
         }
         void ContinueButton_Clicked(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(email.Text.Trim()) && string.IsNullOrEmpty(Mobile.Text.Trim()))
+            if (string.IsNullOrWhiteSpace(email.Text) && string.IsNullOrWhiteSpace(Mobile.Text))
             {
                 DisplayAlert("Alert", "Please fill all details", "Ok");
                 return;
