@@ -62,7 +62,7 @@ namespace CourierApp.Views.LiveChat
             var topLayout = new Grid
                 {
                     ColumnSpacing = 5,
-                    InputTransparent = true,
+                    InputTransparent = false,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     RowSpacing = 5,
                     BackgroundColor = Color.White,
@@ -152,7 +152,7 @@ namespace CourierApp.Views.LiveChat
             var messageLayout = new Grid
                 {
                     ColumnSpacing = 5,
-                    InputTransparent = true,
+                    InputTransparent = false,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     RowSpacing = 0,
                     BackgroundColor = Color.White,
@@ -243,10 +243,12 @@ namespace CourierApp.Views.LiveChat
 
                 proxy.GetLiveSupportMessagesCompleted += (o, e) =>
                     {
+                        proxy.Abort();
                         Device.BeginInvokeOnMainThread(
                             async () =>
                                 {
                                     string errorMessage = null;
+                                    isBusy = false;
 
                                     if (e.Error != null)
                                     {
@@ -288,7 +290,7 @@ namespace CourierApp.Views.LiveChat
             string Message = messageEditor.Text;
             messageEditor.Text = "";
 
-             supportMessage = new SupportMessage();
+            var supportMessage = new SupportMessage();
             supportMessage.Message = Message;
             supportMessage.MessageDate = DateTime.Now;
             supportMessage.MessageId = "";
@@ -311,6 +313,7 @@ namespace CourierApp.Views.LiveChat
 
                 proxy.SendLiveSupportMessageCompleted += (o, e) =>
                     {
+                        proxy.Abort();
                         Device.BeginInvokeOnMainThread(
                             async () =>
                                 {
