@@ -41,7 +41,7 @@ namespace CourierApp.Views.LiveChat
                 
             }
            
-            return this;
+            return MeTemplate;
         }
     }
 }
