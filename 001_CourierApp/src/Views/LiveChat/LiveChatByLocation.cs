@@ -204,8 +204,12 @@ namespace CourierApp.Views.LiveChat
                         TextColor = Color.Gray,
                         LineBreakMode = LineBreakMode.WordWrap,
                     };
-                    foreach (var item in ListOfLocations)
+                    Label cellStatus = labelStatus;
+                    cellStatus.BindingContextChanged += (s, a) =>
                     {
+                        var item = cellStatus.BindingContext as StoreLocation;
+                        if (item == null)
+                            return;
                         if (item.Active)
                         {
                             foreach (var time in item.WorkingDays)
@@ -215,22 +219,22 @@ namespace CourierApp.Views.LiveChat
                                 {
                                     if (time.ToTime.TimeOfDay >= DateTime.Now.TimeOfDay)
                                     {
-                                        labelStatus.TextColor = Color.Green;
-                                        labelStatus.Text = "Open ";
+                                        cellStatus.TextColor = Color.Green;
+                                        cellStatus.Text = "Open ";
                                         break;
                                     }
                                 }
-                                labelStatus.Text = "Closed ";
-                                labelStatus.TextColor = Color.Red;
+                                cellStatus.Text = "Closed ";
+                                cellStatus.TextColor = Color.Red;
 
                             }
                         }
                         else
                         {
-                            labelStatus.Text = "Closed ";
-                            labelStatus.TextColor = Color.Red;
+                            cellStatus.Text = "Closed ";
+                            cellStatus.TextColor = Color.Red;
                         }
-                    }
+                    };
 
                     nameLayout.Children.Add(Adress);
                     nameLayout.Children.Add(labelStatus);
@@ -309,7 +313,6 @@ namespace CourierApp.Views.LiveChat
             IsBusy = true;
             UserDialogs.Instance.ShowLoading("Loading..");
             locationClient.GetNearByStoresAsync(MelteRia.Security.App.GetAppID(), storelocation, page, MelteRia.Security.App.GetAppToken());
-            IsBusy = false;
             return true;
         }
 
@@ -336,19 +339,15 @@ namespace CourierApp.Views.LiveChat
                             return;
                         }
 
-                        if (args.Result != null)
+                        if (args.Result == null || args.Result.Count == 0)
                         {
-                            if (args.Result.Count == 0)
+                            if (ListOfLocations.Count == 0)
                             {
-                                if (ListOfLocations.Count == 0)
-                                {
-                                    UserDialogs.Instance.Toast("No Location Found..");
-                                }
-                                else
-                                {
-                                    UserDialogs.Instance.Toast("No More Locations Found..");
-                                }
-
+                                UserDialogs.Instance.Toast("No Location Found..");
+                            }
+                            else
+                            {
+                                UserDialogs.Instance.Toast("No More Locations Found..");
                             }
                             UserDialogs.Instance.HideLoading();
                             IsBusy = false;
@@ -399,6 +398,7 @@ namespace CourierApp.Views.LiveChat
 
                 if (!String.IsNullOrEmpty(message))
                 {
+                    UserDialogs.Instance.HideLoading();
                     await DisplayAlert("Info", message, "OK");
                     return;
                 }
