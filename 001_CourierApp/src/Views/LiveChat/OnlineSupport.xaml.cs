@@ -69,6 +69,7 @@ namespace CourierApp.Views.LiveChat
 				{
 					Device.BeginInvokeOnMainThread(async () =>
 					{
+						isBusy = false;
 						string error = null;
 						if (e.Error != null)
 						{
@@ -109,7 +110,7 @@ namespace CourierApp.Views.LiveChat
 			{
 				string message = messageEditor.Text;
 				messageEditor.Text = "";
-				supportMessage = new SupportMessage();
+				var supportMessage = new SupportMessage();
 				supportMessage.Message = message;
 				supportMessage.StoreLocation = new KeyDictionary() { Id = locationID, Name = locationID };
 				supportMessage.MessageDate = DateTime.Now;
@@ -152,7 +153,9 @@ namespace CourierApp.Views.LiveChat
 				}
 			}
 			catch(Exception ex)
-			{ }
+			{
+				await DisplayAlert("Info", ex.Message, "OK");
+			}
 
 		}
 
