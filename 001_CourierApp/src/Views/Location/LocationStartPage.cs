@@ -158,7 +158,7 @@ namespace CourierApp.Views.Location
                     };
                     lblcity.SetBinding(Label.TextProperty, new Binding("City"));
                    
-                    labelStatus = new Label
+                    Label labelStatus = new Label
                     {
                         FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                         HorizontalOptions = LayoutOptions.End,
@@ -168,7 +168,11 @@ namespace CourierApp.Views.Location
 
                     };
                     /*Choing The status Of the store For Open Or closed According to that Day Working Hours*/
-                    foreach (StoreLocation storelocation in ListOfLocations)
+                    stackLayoutForCell.BindingContextChanged += (cellSender, cellArgs) =>
+                    {
+                    StoreLocation boundStore = stackLayoutForCell.BindingContext as StoreLocation;
+                    if (boundStore == null) return;
+                    foreach (StoreLocation storelocation in new[] { boundStore })
                     {
                         if (storelocation.Active)
                         {
@@ -201,6 +205,7 @@ namespace CourierApp.Views.Location
                             labelStatus.TextColor = Color.Red;
                         }
                     }
+                    };
                     stackLayoutForSlotName.Children.Add(lblcity);
                     stackLayoutForSlotName.Children.Add(labelStatus);
                     stackLayoutForLabels.Children.Add(lblLocationName);
@@ -270,7 +275,6 @@ namespace CourierApp.Views.Location
             if (IsBusy) return false;
             IsBusy = true;
             locationClient.GetNearByStoresAsync(App.GetAppID(), storelocation, page, App.GetAppToken());
-            IsBusy = false;
 
             return true;
         }
@@ -302,9 +306,9 @@ namespace CourierApp.Views.Location
                         }
                         else
                         {
-                            if (args.Result != null)
+                            if (args.Result != null && args.Result.Count > 0)
                             {
-                                if (args.Result.Count == 1)
+                                if (args.Result.Count == 1 && page == 0)
                                 {
 
                                     appConfig.SetSetting("LocationID", args.Result[0].LocationID);
@@ -322,8 +326,11 @@ namespace CourierApp.Views.Location
                                     }
                                     ListViewOfCountry.ItemsSource = ListOfLocations;
                                     page++;
-                                    MainstackLayout.Children.Add(SearchStacklayout);
-                                    MainstackLayout.Children.Add(ListViewOfCountry);
+                                    if (!MainstackLayout.Children.Contains(SearchStacklayout))
+                                    {
+                                        MainstackLayout.Children.Add(SearchStacklayout);
+                                        MainstackLayout.Children.Add(ListViewOfCountry);
+                                    }
                                 }
                                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 IsBusy = false;
@@ -361,6 +368,7 @@ namespace CourierApp.Views.Location
             catch (Exception)
             {
                  
+                IsBusy = false;
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
             }
 
