@@ -58,7 +58,6 @@ namespace CourierApp.Views.Location
             IsBusy = true;
             UserDialogs.Instance.ShowLoading("Loading..");
             locationClient.GetNearByStoresAsync(MelteRia.Security.App.GetAppID(), storelocation, page, MelteRia.Security.App.GetAppToken());
-            IsBusy = false;
             return true;
         }
 
@@ -85,6 +84,7 @@ namespace CourierApp.Views.Location
                         if (!string.IsNullOrEmpty(msg))
                         {
                             IsBusy = false;
+                            UserDialogs.Instance.HideLoading();
                             await DisplayAlert("Info", msg, "OK");
                         }
                         else
@@ -125,6 +125,7 @@ namespace CourierApp.Views.Location
                 else
                 {
 
+                    UserDialogs.Instance.HideLoading();
                     UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     IsBusy = false;
                 }
@@ -300,12 +301,21 @@ namespace CourierApp.Views.Location
                         Opacity = 0.7,
                         Margin = new Thickness(0, 0, 10, 0),
                     };
-                    foreach (var item in ListOfOLocations)
+                    var cellClockIcon = ClockIcon;
+                    var cellLabelTime = labelTime;
+                    var viewCell = new ViewCell();
+                    viewCell.BindingContextChanged += (cellSender, cellArgs) =>
                     {
+                        var item = viewCell.BindingContext as StoreLocation;
+                        if (item == null)
+                        {
+                            return;
+                        }
+
                         if (Convert.ToBoolean(item.DeliveryRadius))
                         {
-                            item.DeliveryRadius = item.DeliveryRadius / 1000;
-                            var distance = item.DeliveryRadius.ToString(CultureInfo.InvariantCulture);
+                            var radius = item.DeliveryRadius / 1000;
+                            var distance = radius.ToString(CultureInfo.InvariantCulture);
                             if (distance.Contains("."))
                             {
                                 distance = distance.Substring(0, distance.IndexOf('.')) +
@@ -320,7 +330,7 @@ namespace CourierApp.Views.Location
 
                         if (item.Active)
                         {
-                            foreach (var day in storeWorkingDay)
+                            foreach (var day in item.WorkingDays)
                             {
                                 if (day.FromTime.TimeOfDay <= DateTime.Now.TimeOfDay)
                                 {
@@ -330,8 +340,8 @@ namespace CourierApp.Views.Location
 
                                         kmLabel.TextColor = Color.Green;
                                         kmLabel.Text = "Open Now";
-                                        labelTime.Text = (day.FromTime.ToString("hh:mm tt")) + " - " + (day.ToTime.ToString("hh:mm tt"));
-                                        ClockIcon.Source = Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
+                                        cellLabelTime.Text = (day.FromTime.ToString("hh:mm tt")) + " - " + (day.ToTime.ToString("hh:mm tt"));
+                                        cellClockIcon.Source = Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
 
                                         break;
 
@@ -340,8 +350,8 @@ namespace CourierApp.Views.Location
 
                                 kmLabel.Text = "Closed Now";
                                 kmLabel.TextColor = Color.Red;
-                                ClockIcon.Source = "";
-                                labelTime.Text = "";
+                                cellClockIcon.Source = "";
+                                cellLabelTime.Text = "";
 
                             }
                         }
@@ -349,12 +359,12 @@ namespace CourierApp.Views.Location
                         {
                             kmLabel.Text = "Closed Now";
                             kmLabel.TextColor = Color.Red;
-                            ClockIcon.Source = "";
+                            cellClockIcon.Source = "";
                             Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
-                            labelTime.Text = "";
+                            cellLabelTime.Text = "";
                         }
 
-                    }
+                    };
 
                     ClockImage.Children.Add(locImage);
                     ClockImage.Children.Add(distanceLabel);
@@ -367,7 +377,8 @@ namespace CourierApp.Views.Location
                     Frame.Children.Add(ClockImage);
 
 
-                    return new ViewCell { View = Frame };
+                    viewCell.View = Frame;
+                    return viewCell;
                 })
             };
 
