@@ -706,6 +706,8 @@ namespace CourierApp.Views.Menu
                         }
                         catch (Exception ex)
                         {
+                            Debug.WriteLine(ex);
+                            UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
                         }
                     };
                     StackLayout main_StackLayout = new StackLayout
@@ -848,6 +850,7 @@ namespace CourierApp.Views.Menu
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Device.BeginInvokeOnMainThread(async () => {
                     var ee = e.Error;
                     string text = null;
