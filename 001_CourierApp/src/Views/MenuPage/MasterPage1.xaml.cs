@@ -388,7 +388,7 @@ namespace CourierApp.Views.MenuPage
 										HorizontalOptions = LayoutOptions.StartAndExpand,
 										LineBreakMode = LineBreakMode.TailTruncation,
 										VerticalOptions = LayoutOptions.Center,
-										Text = "MY WISHLIST",FontAttributes = FontAttributes.Bold
+										Text = "MY WALLET",FontAttributes = FontAttributes.Bold
 									}
 								},
 								GestureRecognizers = { profiletapgesturerecognizer }
@@ -582,7 +582,7 @@ namespace CourierApp.Views.MenuPage
 							case "MY WISHLIST" :
 							{
 								
-						var comeToContactNavigationPage = new NavigationPage (new Order.MyWishList ());
+						await Navigation.PushAsync (new Order.MyWishList ());
 								break;
 							}
 							}
@@ -711,6 +711,7 @@ namespace CourierApp.Views.MenuPage
 										}
 
 								});
+								((System.ServiceModel.ICommunicationObject)productclient1).Close();
 								}
 
 								catch (Exception ) {
