@@ -39,6 +39,7 @@ namespace CourierApp.Views.MenuPage
                         uc.SignoutAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), App.PlayerId, MelteRia.Security.App.GetAppToken());
                         uc.SignoutCompleted += (o, args) =>
                         {
+                            uc.Abort();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 string msg = null;
@@ -81,13 +82,14 @@ namespace CourierApp.Views.MenuPage
                     }
                     else
                     {
-                        Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
+                        masterPage.ListView.SelectedItem = null;
                         return;
                     }
                 }
                 catch (Exception ex)
                 {
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                 }
 
                 masterPage.ListView.SelectedItem = null;
