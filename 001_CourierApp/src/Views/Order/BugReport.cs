@@ -64,6 +64,7 @@ namespace CourierApp.Views.Order
                         client.ReportBugAsync(App.GetAppID(), commentEditor.Text, App.GetAppToken());
                         client.ReportBugCompleted += (o, args) =>
                         {
+                            client.Abort();
                             // The completion event is not guaranteed to run on the UI thread, so
                             // dialogs and navigation are sent to the main thread.
                             Device.BeginInvokeOnMainThread(async () =>
@@ -107,7 +108,7 @@ namespace CourierApp.Views.Order
                     else
                     {
                         UserDialogs.Instance.HideLoading();
-                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     }
                 }
                 catch (Exception)
