@@ -96,7 +96,8 @@ namespace CourierApp.Views.Order
                 var entryText = commentEditor.Text;
                 if (entryText.Length > Limit)
                 {
-                    entryText = entryText.Remove(entryText.Length - 1);
+                    var oldText = args.OldTextValue ?? string.Empty;
+                    entryText = oldText.Length <= Limit && !entryText.StartsWith(oldText, StringComparison.Ordinal) ? oldText : entryText.Substring(0, Limit);
                     commentEditor.Text = entryText;
                 }
             };
@@ -132,6 +133,7 @@ namespace CourierApp.Views.Order
                             appConfig.GetSetting("TokenID").ToString());
                         contactClient.ContactUsCompleted += (o, args) =>
                         {
+                            ((System.ServiceModel.ICommunicationObject)contactClient).Abort();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 string backMessage = null;
@@ -180,6 +182,7 @@ namespace CourierApp.Views.Order
                 catch (Exception)
                 {
                     UserDialogs.Instance.HideLoading();
+                    UserDialogs.Instance.Alert("Unable to contact right now, try again later", "Info", "Ok");
                 }
             };
 
