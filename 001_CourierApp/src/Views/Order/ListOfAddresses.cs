@@ -70,6 +70,7 @@ namespace  CourierApp.Views.Order
             
                 OrderService.OrderClient OrderClient = new OrderService.OrderClient(OrderService.OrderClient.EndpointConfiguration.wsHttpEndpoint);
                 OrderClient.AddOrderAddressAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, AddUserAddress, appConfig.GetSetting("TokenID").ToString());
+            OrderClient.AddOrderAddressCompleted += (s, args) => OrderClient.CloseAsync();
             OrderClient.AddOrderAddressCompleted += (object o, OrderService.AddOrderAddressCompletedEventArgs e) =>
             {
                 Device.BeginInvokeOnMainThread(async () =>
@@ -144,6 +145,7 @@ namespace  CourierApp.Views.Order
                     UserClient Addresswebcall = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
                     Addresswebcall.GetAddressesAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), Pages, appConfig.GetSetting("TokenID").ToString());
                     Addresswebcall.GetAddressesCompleted += Addresswebcall_GetAddressesCompleted;
+                    Addresswebcall.GetAddressesCompleted += (s, args) => Addresswebcall.CloseAsync();
                 }
                 else
                 {
