@@ -344,7 +344,7 @@ namespace CourierApp.Views.Order
                                     }
                                     else
                                     {
-                                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok"); ;
+                                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok"); ;
                                     }
                                 }
                                 IsDelete = false;
@@ -554,6 +554,7 @@ namespace CourierApp.Views.Order
             };
             checkoutButton.Clicked += (object sender, EventArgs args) =>
             {
+                MessagingCenter.Unsubscribe<object, DeliveryPopupObjectSender>(this, "delivery");
                 MessagingCenter.Subscribe<object, DeliveryPopupObjectSender>(this, "delivery", async (ss, deliveryPopupObject) =>
                 {
                     if (deliveryPopupObject == null) { return; }
@@ -719,6 +720,7 @@ namespace CourierApp.Views.Order
             
 
             Content = mainStackLayout;
+            MessagingCenter.Unsubscribe<object, string>(this, "FilterCoupan");
             MessagingCenter.Subscribe<object, string>(this, "FilterCoupan", (sender, Coupan) =>
             {
                 if (!string.IsNullOrEmpty(Coupan))
@@ -1028,6 +1030,7 @@ namespace CourierApp.Views.Order
                                 }
                                 if (!string.IsNullOrEmpty(error))
                                 {
+                                    UserDialogs.Instance.HideLoading();
                                     await DisplayAlert("Info", error, "OK");
                                     return;
                                 }
@@ -1131,6 +1134,10 @@ namespace CourierApp.Views.Order
                 DeliveryCharges = e.Result;
 
                 UserDialogs.Instance.HideLoading();
+                if (DeliveryCharges != 0 && showShippingLabel != null)
+                {
+                    await getOderDetails();
+                }
             });
         }
 
@@ -1270,7 +1277,7 @@ namespace CourierApp.Views.Order
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok"); ;
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok"); ;
                 }
             }
             catch (Exception)
