@@ -378,6 +378,7 @@ namespace CourierApp.Views.Order
             };
             // Subscribed here because the list is built in code rather than taken from the XAML.
             ListViewOfOrder.ItemSelected += ListViewOfOrder_ItemSelected;
+            ListViewOfOrder.Refreshing += (s, e) => ListViewOfOrder.EndRefresh();
 
             stackLayout.Children.Add(ListViewOfOrder); 
             // Replaces whatever InitializeComponent put on the page.
