@@ -23,6 +23,7 @@ namespace CourierApp.Views.Order
         StackLayout MainStackLayoutForBlankPage;
         public ObservableCollection<OrderData> ListOfOrderList = new ObservableCollection<OrderData>();
         int page;
+        int loadVersion;
         Label LabelDateAndTime;
         StackLayout StackLayoutOrderDetail;
 
@@ -105,8 +106,10 @@ namespace CourierApp.Views.Order
                         FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                         FontAttributes = FontAttributes.Bold
                     };
-                    foreach (var detailsAddress in ListOfOrderList)
+                    itemStatus.BindingContextChanged += (s, a) =>
                     {
+                        var detailsAddress = itemStatus.BindingContext as OrderData;
+                        if (detailsAddress == null) return;
                         if (detailsAddress.State.ToString() == "New")
                         {
                             itemStatus.Text = "NEW ORDER";
@@ -120,7 +123,7 @@ namespace CourierApp.Views.Order
                             itemStatus.SetBinding(Label.TextProperty, new Binding("State", stringFormat: "{0} Order "));
                         }
 
-                    }
+                    };
 
                     orderAddressAndAmountLayouts.Children.Add(LabelAddress);
                     orderAddressAndAmountLayouts.Children.Add(itemStatus);
@@ -171,6 +174,7 @@ namespace CourierApp.Views.Order
                     ListViewOfMyOrder.ClearValue(ListView.ItemsSourceProperty);
                     ListOfOrderList.Clear();
                     page = 0;
+                    loadVersion++;
                     GetMyOrderLists();
                
                     ListViewOfMyOrder.ItemsSource = ListOfOrderList;
@@ -245,7 +249,7 @@ namespace CourierApp.Views.Order
         {
             try
             {
-                if (ListViewOfMyOrder.IsRefreshing == false && ListOfOrderList.Count > 0)
+                if (ListViewOfMyOrder.IsRefreshing == false && Indicator.IsRunning == false && ListOfOrderList.Count > 0)
                     if (e.Item == ListOfOrderList[ListOfOrderList.Count - 1])
                     {
                         GetMyOrderLists();
@@ -264,6 +268,7 @@ namespace CourierApp.Views.Order
                     {
                         Indicator.Color = Color.FromHex (AppSettings.DailyDealBackgroundColor);
                         Indicator.IsRunning = true;
+                        int version = loadVersion;
                         OrderClient orderClient = new OrderClient(OrderClient.EndpointConfiguration.wsHttpEndpoint);
 
                         orderClient.GetOrdersAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), page, appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
@@ -271,6 +276,7 @@ namespace CourierApp.Views.Order
                         {
                             Device.BeginInvokeOnMainThread(async () =>
                             {
+                                if (version != loadVersion) return;
                                 string error = null;
 
                                 if (e.Error != null) { error = e.Error.Message; }
@@ -320,12 +326,14 @@ namespace CourierApp.Views.Order
                     }
                     catch (Exception)
                     {
+                        Indicator.IsRunning = false;
+                        Acr.UserDialogs.UserDialogs.Instance.Alert("Unable to load orders", "Info", "Ok");
                         return;
                     }
                 }
                 else
                 {
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception)
