@@ -404,9 +404,9 @@ namespace CourierApp.Views.Order
         private async void DeleteTapGestureRecognizerOnTapped(object sender, EventArgs eventArgs)
         {
 
-            await deleteImage.ScaleTo(0.95, 50, Easing.BounceOut);
+            await ((View)sender).ScaleTo(0.95, 50, Easing.BounceOut);
 
-            await deleteImage.ScaleTo(1, 50, Easing.BounceIn);
+            await ((View)sender).ScaleTo(1, 50, Easing.BounceIn);
 
             var product = ((dynamic)sender).BindingContext as ProductData;
             if (isDeleted)
@@ -424,6 +424,7 @@ namespace CourierApp.Views.Order
 
                 client.RemoveFromWishlistCompleted += (o, e) =>
                 {
+                    ((ICommunicationObject)client).Abort();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
 
@@ -482,6 +483,7 @@ namespace CourierApp.Views.Order
 
                 client.GetWishlistCompleted += (sender, e) =>
                 {
+                    ((ICommunicationObject)client).Abort();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
 
@@ -497,6 +499,7 @@ namespace CourierApp.Views.Order
 
                         if (!string.IsNullOrEmpty(text))
                         {
+                            isBusy = false;
                             Indicator.IsRunning = false;
                             await DisplayAlert("Info", text, "OK");
                         }
