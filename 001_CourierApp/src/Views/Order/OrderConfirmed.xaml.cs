@@ -221,6 +221,8 @@ namespace CourierApp.Views.Order
             }
             catch (Exception ex)
             {
+                UserDialogs.Instance.HideLoading();
+                UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
             }
 
             return true;
@@ -236,6 +238,7 @@ namespace CourierApp.Views.Order
         {
             try
             {
+                (sender as ICommunicationObject)?.Abort();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     string error = null;
