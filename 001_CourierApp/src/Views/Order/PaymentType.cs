@@ -3,6 +3,7 @@ using CourierApp.AppData;
 using CourierApp.OrderService;
 using MelteRia.Security;
 using System;
+using System.ServiceModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -124,6 +125,7 @@ namespace CourierApp.Views.Order
                                             {
                                                 await DisplayAlert("Info", error, "OK");
                                                 UserDialogs.Instance.HideLoading();
+                                                CloseClient(client);
                                                 return;
                                             }
                                             else
@@ -136,6 +138,7 @@ namespace CourierApp.Views.Order
                                                 }
                                                 else
                                                 {
+                                                    CloseClient(client);
                                                     await DisplayAlert("Info", "Sorry your order is not process please try again", "Ok");
                                                 }
                                                
@@ -150,7 +153,7 @@ namespace CourierApp.Views.Order
                             }
                             catch (Exception ex)
                             {
-
+                                UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
                             }
                         }
                         else
@@ -186,8 +189,15 @@ namespace CourierApp.Views.Order
             Content = stackLayout;
         }
 
+        private static void CloseClient(object client)
+        {
+            try { ((ICommunicationObject)client).Close(); }
+            catch (Exception) { ((ICommunicationObject)client).Abort(); }
+        }
+
         private void OrderClient_InitiateTransactionCompleted(object sender, InitiateTransactionCompletedEventArgs e)
         {
+            CloseClient(sender);
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string error = null;
@@ -234,7 +244,8 @@ namespace CourierApp.Views.Order
             }
             catch (Exception ex)
             {
-
+                UserDialogs.Instance.HideLoading();
+                UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
             }
 
             return true;
@@ -251,6 +262,7 @@ namespace CourierApp.Views.Order
 
                     if (!string.IsNullOrEmpty(error))
                     {
+                        UserDialogs.Instance.HideLoading();
                         await DisplayAlert("Info", error, "OK");
                         return;
                     }
