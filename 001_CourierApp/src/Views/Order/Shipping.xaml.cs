@@ -49,7 +49,7 @@ namespace CourierApp.Views.Order
                 PlaceholderColor = Color.Gray,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Placeholder = "Full Name",
+                Placeholder = "Address Line 1",
                 
             };
 
@@ -58,7 +58,7 @@ namespace CourierApp.Views.Order
                 PlaceholderColor = Color.Gray,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Placeholder = "Full Name",
+                Placeholder = "Address Line 2",
                 
             };
 
@@ -67,7 +67,7 @@ namespace CourierApp.Views.Order
                 PlaceholderColor = Color.Gray,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Placeholder = "Full Name",
+                Placeholder = "State",
                 
             };
 
@@ -76,7 +76,7 @@ namespace CourierApp.Views.Order
                 PlaceholderColor = Color.Gray,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Placeholder = "Full Name",
+                Placeholder = "Country",
                 
             };
 
@@ -85,7 +85,7 @@ namespace CourierApp.Views.Order
                 PlaceholderColor = Color.Gray,
                 TextColor = Color.Black,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Placeholder = "Full Name",
+                Placeholder = "Postal Code",
                 
             };
 
