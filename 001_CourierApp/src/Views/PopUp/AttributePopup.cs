@@ -32,6 +32,7 @@ namespace CourierApp.Views.PopUp
         OrderProductAttribute OrderAttribute = new OrderProductAttribute();
         AttributeKeys attributkeyData = new AttributeKeys();
         AttributeKeys user = new AttributeKeys();
+        Dictionary<AttributeKeys, bool> OriginalSelected = new Dictionary<AttributeKeys, bool>();
 
         public AttributePopup(ProductAttribute attribute)
         {
@@ -41,6 +42,7 @@ namespace CourierApp.Views.PopUp
             OrderAttribute.AttributeKey = new ObservableCollection<OrderProductAttributeKey>();
             foreach (AttributeKeys attrkey in Attributedata.AttributeData)
             {
+                OriginalSelected[attrkey] = attrkey.Selected;
                 if (attrkey.Selected)
                 {
                     OrderProductAttributeKey keydata = new OrderProductAttributeKey();
@@ -296,6 +298,11 @@ namespace CourierApp.Views.PopUp
 
         async void ButtonConfirm_Clicked(object sender, EventArgs e)
         {
+            if (Validation && OrderAttribute.AttributeKey.Count == 0)
+            {
+                UserDialogs.Instance.Alert("Please choose at least one option");
+                return;
+            }
             SendDataBack();
             await PopupNavigation.PopAsync();
         }
@@ -330,6 +337,10 @@ namespace CourierApp.Views.PopUp
                 {
                     if (ok)
                     {
+                        foreach (KeyValuePair<AttributeKeys, bool> pair in OriginalSelected)
+                        {
+                            pair.Key.Selected = pair.Value;
+                        }
                         PopupNavigation.PopAsync(true);
                     }
                 })
