@@ -8,6 +8,7 @@
  */
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
@@ -143,7 +144,14 @@ namespace CourierApp.Views.PopUp
         {
                    if (!string.IsNullOrEmpty(Price.Text))
                    {
-                       filter.ProductPriceTo = Convert.ToDouble(Price.Text.Trim());
+                       double price;
+                       if (!double.TryParse(Price.Text.Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out price)
+                           && !double.TryParse(Price.Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out price))
+                       {
+                           await DisplayAlert("Info", "Please enter a valid price", "OK");
+                           return;
+                       }
+                       filter.ProductPriceTo = price;
                    }
                    // A null or empty name becomes "", so the title sent is never null.
                    if (string.IsNullOrEmpty(Name.Text))
