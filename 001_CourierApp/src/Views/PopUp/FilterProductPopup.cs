@@ -145,7 +145,7 @@ namespace CourierApp.Views.PopUp
 
             Image CategoryImage = new Image
             {
-                Source = Device.OnPlatform("Icons/dropleft.png", "dropleft.png", "Icons/cancel.png"),
+                Source = Device.OnPlatform("Icons/dropleft.png", "dropleft.png", "Icons/dropleft.png"),
                 HorizontalOptions = LayoutOptions.EndAndExpand,
                 VerticalOptions = LayoutOptions.Center,
                 IsVisible = true,
@@ -240,7 +240,7 @@ namespace CourierApp.Views.PopUp
             productpricestacklayout.Children.Add(FromLabel);
             EntryPriceFrom = new CustomEntry
             {
-                Placeholder = productFilter.ProductPriceFrom.ToString(),
+                Placeholder = (filter ?? productFilter).ProductPriceFrom.ToString(),
                 BorderRadius = 5,
                 PlaceholderColor = Color.Silver,
                 BorderColor = Color.Gray,
@@ -262,7 +262,7 @@ namespace CourierApp.Views.PopUp
             productpricestacklayout.Children.Add(ToLabel);
             EntryPriceTo = new CustomEntry
             {
-                Placeholder = productFilter.ProductPriceTo.ToString(),
+                Placeholder = (filter ?? productFilter).ProductPriceTo.ToString(),
                 BorderRadius = 5,
                 BorderColor = Color.Gray,
                 BorderWidth = 1,
@@ -298,6 +298,8 @@ namespace CourierApp.Views.PopUp
                 HorizontalOptions = LayoutOptions.EndAndExpand,
                 IsToggled = false
             };
+            SwitchEggMark.Toggled += SwitchEggMark_Toggled;
+            stackLayoutEggMark.Children.Add(SwitchEggMark);
 
             StackLayout stackLayoutBottomEggMark = new StackLayout
             {
@@ -382,6 +384,10 @@ namespace CourierApp.Views.PopUp
             EntryPriceFrom.Text = "";
             EntryPriceTo.Text = "";
             SelectedCategories.Text = "";
+            SwitchVeg.IsToggled = false;
+            SwitchNonVeg.IsToggled = false;
+            LabelCategory.Text = "SELECT CATEGORY";
+            ListOfCategory.Clear();
         }
 
         protected override void OnAppearing()
@@ -463,14 +469,15 @@ namespace CourierApp.Views.PopUp
 
         private async void ButtonSubmit_Clicked(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(EntryPriceFrom.Text))
+            double priceFrom, priceTo;
+            if (!string.IsNullOrEmpty(EntryPriceFrom.Text) && double.TryParse(EntryPriceFrom.Text.Trim(), out priceFrom))
             {
-                filter.ProductPriceFrom = Convert.ToDouble(EntryPriceFrom.Text.Trim());
+                filter.ProductPriceFrom = priceFrom;
                 filter.SetProductPriceFromFilter = true;
             }
-            if (!string.IsNullOrEmpty(EntryPriceTo.Text))
+            if (!string.IsNullOrEmpty(EntryPriceTo.Text) && double.TryParse(EntryPriceTo.Text.Trim(), out priceTo))
             {
-                filter.ProductPriceTo = Convert.ToDouble(EntryPriceTo.Text.Trim());
+                filter.ProductPriceTo = priceTo;
                 filter.SetProductPriceToFilter = true;
             }
             if (SwitchDailyDeal.IsToggled == true)
