@@ -198,6 +198,7 @@ namespace CourierApp.Views.PopUp
                 if (categorySelected.Selected)
                 {
                     categorySelected.Selected = false;
+                    categorySelected = new ProductCategory();
                 }
                 else
                 {
@@ -248,6 +249,12 @@ namespace CourierApp.Views.PopUp
         {    
             try
             {
+                ProductClient completedClient = sender as ProductClient;
+                if (completedClient != null)
+                {
+                    completedClient.GetCategoriesCompleted -= ProductClient_GetCategoriesCompleted;
+                    completedClient.CloseAsync();
+                }
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     string msg = null;
