@@ -13,6 +13,16 @@ namespace Rg.Plugins.Popup.Pages
         /// <summary>Closes the popup unless the page returns false. The host calls it for a tap outside the content.</summary>
         protected virtual bool OnBackgroundClicked() => true;
 
+        /// <summary>Called once the popup has appeared; PopupNavigation awaits it.</summary>
+        protected virtual Task OnAppearingAnimationEnd() => Task.CompletedTask;
+
+        /// <summary>Called as the popup begins to go; PopupNavigation awaits it.</summary>
+        protected virtual Task OnDisappearingAnimationBegin() => Task.CompletedTask;
+
+        internal Task SendAppearingAnimationEnd() => OnAppearingAnimationEnd();
+
+        internal Task SendDisappearingAnimationBegin() => OnDisappearingAnimationBegin();
+
         public void SendBackgroundClick()
         {
             if (OnBackgroundClicked())
@@ -30,13 +40,13 @@ namespace Rg.Plugins.Popup.Services
         /// <summary>Open popups, the top one last.</summary>
         public static IReadOnlyList<PopupPage> PopupStack => popupStack;
 
-        public static Task PushAsync(PopupPage page, bool animate = true)
+        public static async Task PushAsync(PopupPage page, bool animate = true)
         {
             popupStack.Add(page);
             if (page.Parent == null)
                 page.Parent = Application.Current;
             page.SendAppearing();
-            return Task.CompletedTask;
+            await page.SendAppearingAnimationEnd();
         }
 
         public static Task PopAsync(bool animate = true)
@@ -46,15 +56,16 @@ namespace Rg.Plugins.Popup.Services
             return RemovePageAsync(popupStack[popupStack.Count - 1]);
         }
 
-        internal static Task RemovePageAsync(PopupPage page)
+        internal static async Task RemovePageAsync(PopupPage page)
         {
+            if (popupStack.Contains(page))
+                await page.SendDisappearingAnimationBegin();
             if (popupStack.Remove(page))
             {
                 page.SendDisappearing();
                 if (page.Parent == Application.Current)
                     page.Parent = null;
             }
-            return Task.CompletedTask;
         }
     }
 }

@@ -175,6 +175,14 @@ namespace CourierApp.Views.PopUp
                     // all dialog and list work is posted to the main thread.
                     userClient.GetProductDetailsCompleted += (object o, GetProductDetailsCompletedEventArgs e) =>
                     {
+                        try
+                        {
+                            ((System.ServiceModel.ICommunicationObject)userClient).Close();
+                        }
+                        catch (Exception)
+                        {
+                            ((System.ServiceModel.ICommunicationObject)userClient).Abort();
+                        }
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string errorMsg = null;
@@ -227,8 +235,9 @@ namespace CourierApp.Views.PopUp
 
                                         ListViewOfVideo.ItemsSource = ListofImages;
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
+                                        UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
                                     }
                                     UserDialogs.Instance.HideLoading();
                                 }
@@ -340,7 +349,7 @@ namespace CourierApp.Views.PopUp
         /// Fades the content to half opacity over 250 ms; the returned task completes when the fade
         /// ends.
         /// </summary>
-        protected virtual Task OnAppearingAnimationEnd()
+        protected override Task OnAppearingAnimationEnd()
         {
             return Content.FadeTo(0.5, 250, null);
         }
@@ -348,7 +357,7 @@ namespace CourierApp.Views.PopUp
         /// <summary>
         /// Restores full opacity over 250 ms.
         /// </summary>
-        protected virtual Task OnDisappearingAnimationBegin()
+        protected override Task OnDisappearingAnimationBegin()
         {
             return Content.FadeTo(1, 250, null);
         }
