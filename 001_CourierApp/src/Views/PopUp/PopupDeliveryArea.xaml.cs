@@ -253,7 +253,7 @@ namespace CourierApp.Views.PopUp
                             if (e.Result == null) return;
                             if (e.Result != null)
                             {
-                                if (e.Result.Count == 0)
+                                if (e.Result.Count == 0 && searchBox == null)
                                 {
                                     deliveryArea = "No";
                                     MessagingCenter.Send<object, string>(this, "DeliveryArea", deliveryArea);
@@ -261,7 +261,8 @@ namespace CourierApp.Views.PopUp
                                 }
                                 else
                                 {
-                                    UI();
+                                    if (searchBox == null) UI();
+                                    ObservableCollectionDeliveryArea.Clear();
                                     foreach (var item in e.Result)
                                     {
                                         ObservableCollectionDeliveryArea.Add(item);
