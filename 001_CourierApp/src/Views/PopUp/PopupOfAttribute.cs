@@ -69,8 +69,10 @@ namespace CourierApp.Views.PopUp
             // The lambda reads ListViewOfAddress when a message arrives, not when it subscribes,
             // so the list can be created further down this constructor.
             MessagingCenter.Subscribe<object, ProductDetails>(this, "SlideUpMenu", (sender, selectedAttribute) => {
-                // This empties the collection held before the field is pointed at the new one.
-                ListOfAttributes.Clear();
+                // This empties the collection held before the field is pointed at the new one,
+                // unless the new one is that same collection.
+                if (!ReferenceEquals(ListOfAttributes, selectedAttribute.Attributes))
+                    ListOfAttributes.Clear();
                 ListOfAttributes = selectedAttribute.Attributes;
                 ListViewOfAddress.ItemsSource = ListOfAttributes;
             });
