@@ -468,11 +468,12 @@ namespace CourierApp.Views.PopUp
 
 				client.AddOrderCompleted += (object o, AddOrderCompletedEventArgs args) =>
 				{
+					client.CloseAsync();
 					Device.BeginInvokeOnMainThread(async () =>
 					{
 						if (args.Error != null)
 						{
-							await DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
+							await Application.Current.MainPage.DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
 							return;
 						}
 
@@ -498,6 +499,7 @@ namespace CourierApp.Views.PopUp
 
 					client.AddOrderItemCompleted += (object o, AddOrderItemCompletedEventArgs args) =>
 					{
+						client.CloseAsync();
 						Device.BeginInvokeOnMainThread(async () =>
 						{
 							UserDialogs.Instance.HideLoading();
@@ -514,7 +516,7 @@ namespace CourierApp.Views.PopUp
 
 							if (!string.IsNullOrEmpty(msg))
 							{
-								await DisplayAlert("Info", msg, "OK");
+								await Application.Current.MainPage.DisplayAlert("Info", msg, "OK");
 							}
 							else
 							{
