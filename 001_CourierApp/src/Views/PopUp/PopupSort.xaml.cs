@@ -340,6 +340,7 @@ namespace CourierApp.Views.PopUp
 					if (sortkeyValue.Selected)
 					{
 						sortkeyValue.Selected = false;
+						ListViewOfSortkeys.SelectedItem = null;
 					}
 					else
 					{
