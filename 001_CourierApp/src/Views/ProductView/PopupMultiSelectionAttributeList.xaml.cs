@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -19,8 +20,8 @@ namespace CourierApp.Views.ProductView
         {
             InitializeComponent();
             productAttributes = productAttribute;
-            Validation = productAttribute.ValidationRequired;
-            MultiSelection = productAttribute.MultipleSelection;
+            Validation = productAttribute?.ValidationRequired ?? false;
+            MultiSelection = productAttribute?.MultipleSelection ?? false;
             try
             {
             foreach (var item in productAttributes.AttributeData)
@@ -70,6 +71,11 @@ namespace CourierApp.Views.ProductView
 
         private async void GestureDone_Tapped(object sender, EventArgs e)
         {
+            if (Validation && !AttributeKeys.Any(k => k.Selected))
+            {
+                await DisplayAlert(productAttributes?.DisplayName ?? string.Empty, "Please select an option.", "OK");
+                return;
+            }
             SendDataBack();
             await Navigation.PopAsync();
         }
