@@ -23,10 +23,13 @@ namespace CourierApp.Views.ProductView
             client.GetCategoriesAsync(MelteRia.Security.App.GetAppID(),pages,pagesizes, MelteRia.Security.App.GetAppToken());
             client.GetCategoriesCompleted += (sender, e) =>
             {
+                client.Abort();
                 try
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         string errorMessage = null;
                         if (e.Error != null)
                         {
@@ -118,6 +121,12 @@ namespace CourierApp.Views.ProductView
 
                                     // parent on the stack 
                                     var parentStack = stack.Parent as StackLayout;
+
+                                    if (parentStack.Children.Count > 1)
+                                    {
+                                        parentStack.Children.RemoveAt(1);
+                                        return;
+                                    }
 
                                     var imgPlus = stack.Children[0];
 
@@ -242,6 +251,11 @@ namespace CourierApp.Views.ProductView
 
 
 
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            await DisplayAlert("Info", ex.Message, "OK");
                         }
                     });
                 }
