@@ -115,17 +115,16 @@ namespace CourierApp.Views.ProductView
             {
                 // The inner exception is preferred when present, so a wrapped error shows its
                 // underlying cause.
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
-            }
-            finally
-            {
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
             }
 
             return true;
         }
         void GetProductDetailsCompleted(object o, GetProductDetailsCompletedEventArgs e)
         {
+            (o as ProductClient)?.CloseAsync();
+            Device.BeginInvokeOnMainThread(() => Acr.UserDialogs.UserDialogs.Instance.HideLoading());
             // Marshals to the main thread because the handler creates views and changes image
             // sources.
             Device.BeginInvokeOnMainThread(async () =>
