@@ -64,7 +64,7 @@ namespace CourierApp.Tests
         {
             using (var phone = await ShopPhone.AtHomeAsync(guest: true))
             {
-                // Each product page keeps its one-second clock running after it closes.
+                // Each product page runs a one-second clock while it is shown.
                 phone.IdleTimeout = System.TimeSpan.FromSeconds(3);
                 foreach (var image in new[] { "p101", "p102", "p110", "p113", "p104", "p106", "p102" })
                 {

@@ -73,6 +73,8 @@ namespace CourierApp.Views.SingleProduct
         public ObservableCollection<ProductDetails> time =
     new ObservableCollection<ProductDetails>();
         int SlidePosition = 0;
+        Func<bool> slideTimerTick;
+        int slideTimerGeneration;
 
         public Product(string productId, string name)
         {
@@ -81,7 +83,7 @@ namespace CourierApp.Views.SingleProduct
 
             this.Title = name;
 
-            Device.StartTimer(TimeSpan.FromSeconds(1), () => {
+            slideTimerTick = () => {
 
                 if (time.Count == 0)
                 {
@@ -95,7 +97,7 @@ namespace CourierApp.Views.SingleProduct
                 LabelTimeFormat.Text = SlidePosition.ToString();
 
                 return true;
-            });
+            };
 
             widths = Convert.ToDouble(appConfig.GetSetting("DeviceWidth").ToString());
 
@@ -109,9 +111,9 @@ namespace CourierApp.Views.SingleProduct
                     productAtrributePriceLabel.Text = "";
                     productDetails.Attributes[productDetails.Attributes.IndexOf(selectedAttribute)] = selectedAttribute;
 
+                    ListOfProductAttributes.Clear();
                     foreach (var item in selectedAttribute.AttributeData)
                     {
-                        ListOfProductAttributes.Clear();
                         ListOfProductAttributes.Add(item);
 
                         if (item.Selected == true)
@@ -612,7 +614,6 @@ Aspect = Aspect.AspectFit,
                     IsVisible = false,
                     Margin = new Thickness(15, 0)
                 };
-                StackLayoutMain.Children.Add(StackLayoutProductDescription);
 
                 LabelProductDescription = new Label
                 {
@@ -736,6 +737,19 @@ Aspect = Aspect.AspectFit,
 
             }
 
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            int generation = ++slideTimerGeneration;
+            Device.StartTimer(TimeSpan.FromSeconds(1), () => generation == slideTimerGeneration && slideTimerTick());
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            slideTimerGeneration++;
         }
 
         private void ImageIncTapGesture_Tapped(object sender, EventArgs e)
