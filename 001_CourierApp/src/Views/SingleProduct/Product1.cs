@@ -76,7 +76,10 @@ namespace CourierApp.Views.SingleProduct
                             }
                         }
                     }
-                    productPriceLabel.Text = "₹ " + (productDetails.Price + attributesPrice);
+                    if (productDetails.DealActive)
+                        productSpecialPriceLabel.Text = "₹ " + (productDetails.SpecialPrice + attributesPrice);
+                    else
+                        productPriceLabel.Text = "₹ " + (productDetails.Price + attributesPrice);
                 }
                 catch (Exception)
                 {
@@ -355,6 +358,7 @@ namespace CourierApp.Views.SingleProduct
 
                                                 if (!String.IsNullOrEmpty(error))
                                                 {
+                                                    UserDialogs.Instance.HideLoading();
                                                     await DisplayAlert("Info", error, "OK");
                                                 }
                                                 else
@@ -400,6 +404,8 @@ namespace CourierApp.Views.SingleProduct
                                     }
                                     else
                                     {
+                                        UserDialogs.Instance.HideLoading();
+                                        IsBuyNow = false;
                                         UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
                                         return;
                                     }
@@ -468,6 +474,7 @@ namespace CourierApp.Views.SingleProduct
                                                      if (!String.IsNullOrEmpty(error))
                                                      {
                                                          IsBusy = false;
+                                                         UserDialogs.Instance.HideLoading();
                                                          await DisplayAlert("Info", error, "OK");
                                                      }
                                                      else
@@ -529,6 +536,7 @@ namespace CourierApp.Views.SingleProduct
                             }
                             catch (Exception ex)
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
                             }
 
@@ -733,6 +741,7 @@ namespace CourierApp.Views.SingleProduct
                             if (productsStatus == null)
                             {
                                 UserDialogs.Instance.Toast("Problem adding product in cart!!");
+                                UserDialogs.Instance.HideLoading();
                                 return;
                             }
                             else
