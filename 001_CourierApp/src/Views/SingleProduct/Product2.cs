@@ -47,9 +47,9 @@ namespace CourierApp.Views.SingleProduct
                     this.productAtrributePriceLabel.Text = "";
                     productDetails.Attributes[productDetails.Attributes.IndexOf(selectedAttribute)] = selectedAttribute;
 
+                    ListOfProductAttributes.Clear();
                     foreach (var item in selectedAttribute.AttributeData)
                     {
-                        ListOfProductAttributes.Clear();
                         ListOfProductAttributes.Add(item);
 
                         if (item.Selected == true)
@@ -71,7 +71,10 @@ namespace CourierApp.Views.SingleProduct
                             }
                         }
                     }
-                    productPriceLabel.Text = "₹ " + (productDetails.Price + AttributePrice).ToString();
+                    if (productDetails.DealActive)
+                        productSpecialPriceLabel.Text = "₹ " + (productDetails.SpecialPrice + AttributePrice).ToString();
+                    else
+                        productPriceLabel.Text = "₹ " + (productDetails.Price + AttributePrice).ToString();
                 }
                 catch (Exception)
                 {
@@ -301,6 +304,7 @@ namespace CourierApp.Views.SingleProduct
                 quantityStacklayout.Children.Add(plusImage);
 
                 productDetailsLayout.Children.Add(productTitleLabel);
+                productDetailsLayout.Children.Add(priceStackLayout);
                 productDetailsLayout.Children.Add(productQuentityLabel);
                 productDetailsLayout.Children.Add(quantityStacklayout);
 
@@ -376,6 +380,7 @@ namespace CourierApp.Views.SingleProduct
 
                                                     if (!string.IsNullOrEmpty(errorMessage))
                                                     {
+                                                        UserDialogs.Instance.HideLoading();
                                                         await DisplayAlert("Info", errorMessage, "OK");
 
                                                     }
@@ -419,6 +424,8 @@ namespace CourierApp.Views.SingleProduct
                                         }
                                         else
                                         {
+                                            UserDialogs.Instance.HideLoading();
+                                            IsBuyNow = false;
                                             UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
                                             return;
                                         }
@@ -432,7 +439,7 @@ namespace CourierApp.Views.SingleProduct
                             catch (Exception ex)
                             {
                                 UserDialogs.Instance.HideLoading();
-                                UserDialogs.Instance.Alert("Info", ex.InnerException.Message, "Ok");
+                                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
                             }
                             IsBuyNow = false;
                         }
@@ -495,6 +502,7 @@ namespace CourierApp.Views.SingleProduct
                                                     if (!string.IsNullOrEmpty(errorMessage))
                                                     {
                                                         IsBusy = false;
+                                                        UserDialogs.Instance.HideLoading();
                                                         await DisplayAlert("Info", errorMessage, "OK");
 
                                                     }
@@ -550,7 +558,8 @@ namespace CourierApp.Views.SingleProduct
                             }
                             catch (Exception ex)
                             {
-                                UserDialogs.Instance.Alert("Info", ex.InnerException.Message, "Ok");
+                                UserDialogs.Instance.HideLoading();
+                                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
                             }
                             IsBuyNow = false;
                         }
@@ -819,6 +828,7 @@ namespace CourierApp.Views.SingleProduct
                         {
                             if (args.Result == null)
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Toast("Problem adding product in cart!!");
                             }
                             else
