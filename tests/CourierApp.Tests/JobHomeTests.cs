@@ -47,10 +47,10 @@ namespace CourierApp.Tests
                 phone.Tap("sort.png", "Toolbar");
                 phone.Tap("PRICE HIGH TO LOW", "Row", "pick");
                 phone.Tap("SUBMIT");
-                Assert.StartsWith("Red Velvet Cake | ₹ 720 | ₹ 610", phone.Rows()[0]);
-                Assert.StartsWith("Whole Wheat Bread", phone.Rows()[9]);
+                var sortedDeals = new[] { "Red Velvet Cake | ₹ 720 | ₹ 610", "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Cold Coffee | ₹ 150 | ₹ 120" };
+                Assert.Equal(sortedDeals, phone.Rows());
                 phone.Tap("List", "List", "scroll");
-                Assert.Equal(new[] { "Masala Chai | ₹ 50", "Egg Puff | ₹ 40", "Veg Puff | ₹ 35" }, phone.Rows().Skip(10));
+                Assert.Equal(sortedDeals, phone.Rows());
             }
         }
     }

@@ -94,7 +94,7 @@ namespace CourierApp.Views.Store
                                 if (DependencyService.Get<INetworkManager>().IsConnectedToInternet())
                                 {
                                     OrderClient client = new OrderClient(OrderClient.EndpointConfiguration.wsHttpEndpoint);
-                                    client.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TOkenID").ToString());
+                                    client.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                     client.AddOrderCompleted += (ob, args) => Device.BeginInvokeOnMainThread(
                             async () =>
                             {
@@ -162,7 +162,7 @@ namespace CourierApp.Views.Store
                     }
                     catch (Exception e)
                     {
-
+                        UserDialogs.Instance.HideLoading();
                     }
                 });
                 MessagingCenter.Subscribe<object, ProductFilterOptions>(this, "FilterPopUp", (sender, filter) =>
@@ -229,6 +229,7 @@ namespace CourierApp.Views.Store
                         productfilterOption.SortDealStartedSoon = Sortkey.SortDealStartedSoon;
                         productfilterOption.SortDealEndingSoon = Sortkey.SortDealEndingSoon;
                         productfilterOption.SortByRating = Sortkey.SortByRating;
+                        productfilterOption.DailyDeals = true;
                         ListViewOfStore.ClearValue(ItemsView<Cell>.ItemsSourceProperty);
                         ListOfDailyDeal.Clear();
                         DailyDealProduct();
@@ -460,11 +461,13 @@ namespace CourierApp.Views.Store
                                 var tappedImage = sender as CachedImage;
                                 if (tappedImage == null)
                                 {
+                                    productImageTapped = false;
                                     return;
                                 }
                                 var productDetails = tappedImage.BindingContext as ProductData;
                                 if (productDetails == null)
                                 {
+                                    productImageTapped = false;
                                     return;
                                 }
 
@@ -473,7 +476,7 @@ namespace CourierApp.Views.Store
                             }
                             catch (Exception)
                             {
-
+                                productImageTapped = false;
                             }
 
                         };
@@ -549,8 +552,8 @@ namespace CourierApp.Views.Store
                         var CartTapped = new TapGestureRecognizer();
                         CartTapped.Tapped += async (sender, e) =>
                         {
-                            await myCartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                            await myCartImage.ScaleTo(1, 50, Easing.BounceIn);
+                            await ((CachedImage)sender).ScaleTo(0.95, 50, Easing.BounceOut);
+                            await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
                             if (appConfig.GetSetting("UserID").ToString() == "")
                             {
                                 UserDialogs.Instance.Confirm(new ConfirmConfig()
@@ -618,7 +621,7 @@ namespace CourierApp.Views.Store
                                                     else if (es.Result != null)
                                                     {
                                                         productDetails = es.Result;
-                                                        if (productDetails.Attributes.Count == 0)
+                                                        if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                         {
                                                             if (productDetails.Attributes == null || productDetails.Attributes.Count <= 0)
                                                             {
@@ -763,7 +766,7 @@ namespace CourierApp.Views.Store
                 OrderClient cartClient = new OrderClient(OrderClient.EndpointConfiguration.wsHttpEndpoint);
                 OrderProduct product = new OrderProduct();
                 product.ProductId = productDetails.ProductId;
-                product.Price = productDetails.Price;
+                product.Price = productDetails.DealActive ? productDetails.SpecialPrice : productDetails.Price;
                 product.ProductSku = productDetails.ProductSku;
                 product.Quantity = 1;
                 product.Title = productDetails.Title;
@@ -866,8 +869,9 @@ namespace CourierApp.Views.Store
                 ProductClient client = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
                 if (productfilterOption != null)
                 {
-                    var Category = new ObservableCollection<string>();
-                    Category.Add(selectedCategory);
+                    var Category = productfilterOption.Categories ?? new ObservableCollection<string>();
+                    if (productfilterOption.Categories == null && !string.IsNullOrWhiteSpace(selectedCategory))
+                        Category.Add(selectedCategory);
                     client.GetProductsAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), new ProductFilterOptions()
                     {
                         Categories = Category,
@@ -910,7 +914,8 @@ namespace CourierApp.Views.Store
 
                                 DailyDeals = true,
                                 Page = page,
-                                PageSize = 10
+                                PageSize = 10,
+                                ProductTitle = productTitle
                             }, appConfig.GetSetting("LocationID").ToString(), App.GetAppToken());
                     }
                 }
@@ -943,6 +948,7 @@ namespace CourierApp.Views.Store
                         if (!string.IsNullOrEmpty(er))
                         {
                             Indicator.IsRunning = false;
+                            isBusy = false;
                             await DisplayAlert("Info", er, "OK");
                         }
                         else if (e.Result == null)
