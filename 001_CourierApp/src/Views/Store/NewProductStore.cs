@@ -94,7 +94,7 @@ namespace CourierApp.Views.Store
                             if (DependencyService.Get<INetworkManager>().IsConnectedToInternet())
                             {
                                 var orderClient = new OrderService.OrderClient(OrderService.OrderClient.EndpointConfiguration.wsHttpEndpoint);
-                                orderClient.AddOrderAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TOkenID").ToString());
+                                orderClient.AddOrderAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                 orderClient.AddOrderCompleted += (ob, args) =>
                                 {
                                     Device.BeginInvokeOnMainThread(async () =>
@@ -111,12 +111,14 @@ namespace CourierApp.Views.Store
 
                                         if (!String.IsNullOrEmpty(message))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", message, "OK");
                                         }
                                         else
                                         {
                                             if (args.Result == null)
                                             {
+                                                UserDialogs.Instance.HideLoading();
                                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                                 {
                                                     UserDialogs.Instance.Confirm(new ConfirmConfig
@@ -463,6 +465,7 @@ namespace CourierApp.Views.Store
                                 if (product == null)
                                     return;
 
+                                myWishListImage = (CachedImage)sender;
                                 if (product.InWishList)
                                 {
                                     product.InWishList = !product.InWishList;
@@ -627,8 +630,9 @@ namespace CourierApp.Views.Store
                         var TapGestureRecognizer = new TapGestureRecognizer();
                         TapGestureRecognizer.Tapped += async (sender, e) =>
                         {
-                            await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                            await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                            var cartImage = sender as CachedImage ?? mycartImage;
+                            await cartImage.ScaleTo(0.95, 50, Easing.BounceOut);
+                            await cartImage.ScaleTo(1, 50, Easing.BounceIn);
                             if (appConfig.GetSetting("UserID").ToString() == "")
                             {
                                 UserDialogs.Instance.Confirm(new ConfirmConfig
@@ -693,7 +697,7 @@ namespace CourierApp.Views.Store
                                                     if ((es.Result != null))
                                                     {
                                                         productDetails = es.Result;
-                                                        if (productDetails.Attributes.Count == 0)
+                                                        if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                         {
                                                             if (productDetails.Attributes == null || productDetails.Attributes.Count <= 0)
                                                             {
@@ -839,7 +843,7 @@ namespace CourierApp.Views.Store
                 var orderProductModel = new OrderProduct
                 {
                     ProductId = productDetails.ProductId,
-                    Price = productDetails.Price,
+                    Price = productDetails.DealActive == true ? productDetails.SpecialPrice : productDetails.Price,
                     ProductSku = productDetails.ProductSku,
                     Quantity = 1,
                     Title = productDetails.Title,
@@ -935,7 +939,7 @@ namespace CourierApp.Views.Store
                             Page = page,
                             PageSize = pagesize,
                             ProductPriceTo = productfilterOption.ProductPriceTo,
-                            ProductTitle = productfilterOption.ProductTitle,
+                            ProductTitle = string.IsNullOrWhiteSpace(productTitle) ? productfilterOption.ProductTitle : productTitle,
                             SortByRating = productfilterOption.SortByRating,
                             SortDealStartedSoon = productfilterOption.SortDealStartedSoon,
                             SortDealEndingSoon = productfilterOption.SortDealEndingSoon,
@@ -996,6 +1000,7 @@ namespace CourierApp.Views.Store
                     if (!String.IsNullOrEmpty(message))
                     {
                         Indicator.IsRunning = false;
+                        isBusy = false;
                         await DisplayAlert("Info", message, "OK");
                     }
                     else if (e.Result == null)
