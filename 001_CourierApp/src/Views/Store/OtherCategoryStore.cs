@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
@@ -59,6 +60,7 @@ namespace CourierApp.Views.Store
         SearchBar productSearchBar;
         ProductFilterOptions productfilterOption = new ProductFilterOptions();
         int columnCount = 2;
+        List<CachedImage> productImages = new List<CachedImage>();
         public OtherCategoryStore(string id, ProductFilterOptions filter = null)
         {
             Title = "";
@@ -110,11 +112,13 @@ namespace CourierApp.Views.Store
                                             error = "Cancelled";
                                         if (!string.IsNullOrEmpty(error))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", error, "OK");
                                             return;
                                         }
                                         if (args.Result == null)
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             if (appConfig.GetSetting("UserID").ToString() == "")
                                             {
                                                 UserDialogs.Instance.Confirm(new ConfirmConfig
@@ -143,7 +147,11 @@ namespace CourierApp.Views.Store
                                     });
                                 };
                             }
-                            else UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                            else
+                            {
+                                UserDialogs.Instance.HideLoading();
+                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                            }
                         }
                         else
                         {
@@ -171,13 +179,16 @@ namespace CourierApp.Views.Store
                 else
                 {
                     IsGrid = true;
-                    if (widths <= 350)
+                    foreach (var image in productImages)
                     {
-                        productImage.HeightRequest = 133;
-                    }
-                    else if (widths > 350)
-                    {
-                        productImage.HeightRequest = 173;
+                        if (widths <= 350)
+                        {
+                            image.HeightRequest = 133;
+                        }
+                        else if (widths > 350)
+                        {
+                            image.HeightRequest = 173;
+                        }
                     }
                     ButtonGrid.Icon = Device.OnPlatform("Icons/GridUI.png", "GridUI.png", "Icons/GridUI.png");
                     columnCount = 1;
@@ -371,6 +382,7 @@ namespace CourierApp.Views.Store
                                     {
                                         return;
                                     }
+                                    myWishListImage = d;
                                     if (p.InWishList)
                                     {
                                         p.InWishList = !p.InWishList;
@@ -421,6 +433,7 @@ namespace CourierApp.Views.Store
                             productImage.HeightRequest = 153;
                         }
                         productImage.SetBinding(CachedImage.SourceProperty, new Binding("ThumbnailImage"));
+                        productImages.Add(productImage);
                         var tap = new TapGestureRecognizer();
                         tap.Tapped +=
                             async (sender, e) =>
@@ -512,8 +525,8 @@ namespace CourierApp.Views.Store
                         mytap.Tapped +=
                             async (sender, e) =>
                             {
-                                await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                                await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                                await ((CachedImage)sender).ScaleTo(0.95, 50, Easing.BounceOut);
+                                await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                 {
                                     UserDialogs.Instance.HideLoading();
@@ -570,7 +583,7 @@ namespace CourierApp.Views.Store
                                                     if (es.Result != null)
                                                     {
                                                         productDetails = es.Result;
-                                                        if (productDetails.Attributes.Count == 0)
+                                                        if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                         {
                                                             if (productDetails.Attributes == null || productDetails.Attributes.Count <= 0)
                                                             {
@@ -582,6 +595,7 @@ namespace CourierApp.Views.Store
                                                                     {
                                                                         if (args.Error != null)
                                                                         {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                             await DisplayAlert("Oops!",
                                                                                 "Unable to add product in cart", "Ok");
                                                                             return;
@@ -590,6 +604,10 @@ namespace CourierApp.Views.Store
                                                                         {
                                                                             OrderId = args.Result;
                                                                             addToCart();
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                         }
                                                                     });
                                                                 };
@@ -762,7 +780,7 @@ namespace CourierApp.Views.Store
             int headercount = ((ListViewOfStore.HeaderTemplate == null) || ListViewOfStore.IsStickyHeader) ? 0 : 1;
             int footercount = ((ListViewOfStore.FooterTemplate == null) || ListViewOfStore.IsStickyFooter) ? 0 : 1;
             int count = ListViewOfStore.DataSource.DisplayItems.Count + headercount + footercount;
-            if (last == ((count / 2) - 1) && !isBusy)
+            if (last == ((count / columnCount) - 1) && !isBusy)
             {
                 if (ListOfProducts.Count < 10)
                 {
@@ -843,6 +861,7 @@ namespace CourierApp.Views.Store
                     if (e.Result == null)
                     {
                         Indicator.IsRunning = false;
+                        isBusy = false;
                     }
                     else
                     {
@@ -1139,7 +1158,7 @@ namespace CourierApp.Views.Store
             pageSize = 40;
             ListOfProducts.Clear();
             ListViewOfStore.ClearValue(SfListView.ItemsSourceProperty);
-            productfilterOption.ProductTitle = productSearchBar.Text.Trim();
+            productfilterOption.ProductTitle = (productSearchBar.Text ?? "").Trim();
             DailyDealProduct();
         }
     }
