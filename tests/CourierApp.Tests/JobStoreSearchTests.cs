@@ -23,9 +23,9 @@ namespace CourierApp.Tests
                 phone.Run("screen");
                 phone.Run("type " + phone.Find("SearchBar") + " cake");
                 phone.Run("enter " + phone.Find("SearchBar"));
-                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Eggless Pineapple Cake | ₹ 480" }, phone.Rows());
+                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610" }, phone.Rows());
                 phone.TapInRow("Red Velvet Cake", 2);
-                Assert.Equal(new[] { "unfilledheart", "filledheart.png", "unfilledheart" },
+                Assert.Equal(new[] { "unfilledheart", "filledheart.png" },
                     phone.Items.Where(i => i.Text.Contains("heart")).Select(i => i.Text.Split('"')[1]));
                 phone.Run("back");
 

@@ -224,7 +224,8 @@ namespace CourierApp.Views.Store
                            else
                            {
                              
-                               UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                               UserDialogs.Instance.HideLoading();
+                               UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                            }
 
                        }
@@ -234,8 +235,10 @@ namespace CourierApp.Views.Store
                        }
                    }
                }
-               catch (Exception)
+               catch (Exception k)
                {
+                   UserDialogs.Instance.HideLoading();
+                   UserDialogs.Instance.Alert((k.InnerException ?? k).Message, "Info", "Ok");
 
                }
            });
@@ -518,8 +521,8 @@ namespace CourierApp.Views.Store
                         var tapGesture4 = new TapGestureRecognizer();
                         tapGesture4.Tapped += async (sender, e) =>
                         {
-                            await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                            await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                            await ((CachedImage)sender).ScaleTo(0.95, 50, Easing.BounceOut);
+                            await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
 
                             UserDialogs.Instance.ShowLoading("Loading..");
 
@@ -843,7 +846,8 @@ namespace CourierApp.Views.Store
                 Content = mainStackLayout;
 
                 SlideMenu = new PopupOfAttribute();
-                Caller = "MostViewed";
+                if (string.IsNullOrEmpty(Caller))
+                    Caller = "MostViewed";
                 SearchingProduct();
             }
             catch (Exception)
@@ -987,6 +991,7 @@ namespace CourierApp.Views.Store
                 if (!String.IsNullOrEmpty(error))
                 {
                     Indicator.IsRunning = false;
+                    isBusy = false;
                     await DisplayAlert("Info", error, "OK");
                 }
                 else if (e.Result == null)
@@ -1245,11 +1250,8 @@ namespace CourierApp.Views.Store
             }
             catch (Exception)
             {
-               
-            }
-            finally
-            {
                 UserDialogs.Instance.HideLoading();
+               
             }
 
         }
