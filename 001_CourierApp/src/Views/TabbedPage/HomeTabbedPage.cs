@@ -554,6 +554,7 @@ namespace CourierApp.Views.TabbedPage
                     if (!string.IsNullOrEmpty(error))
                     {
                         Indicator.IsRunning = false;
+                        DisplayAlert("Info", error, "OK");
                         return;
                     }
 
@@ -769,7 +770,7 @@ namespace CourierApp.Views.TabbedPage
                                                             Aspect = Aspect.AspectFill,
                                                             DownsampleToViewSize = true,
                                                             HeightRequest = widths / 4.5,
-                                                            WidthRequest = HeightRequest * 4 / 3,
+                                                            WidthRequest = widths / 4.5 * 4 / 3,
                                                             CacheDuration = TimeSpan.FromDays(30),
                                                             RetryCount = 3,
                                                             RetryDelay = 500,
@@ -984,7 +985,8 @@ namespace CourierApp.Views.TabbedPage
                     if (e.Result == null || e.Result.Count <= 0)
                     {
                         dailyDealStackLayout.IsVisible = false;
-                        dailyDealStackLayout.Children.Add(dailyDealSubStackLyaout);
+                        if (!dailyDealStackLayout.Children.Contains(dailyDealSubStackLyaout))
+                            dailyDealStackLayout.Children.Add(dailyDealSubStackLyaout);
                         return;
                     }
                     if (e.Result != null)
@@ -1042,7 +1044,7 @@ namespace CourierApp.Views.TabbedPage
                                 Aspect = Aspect.AspectFill,
                                 DownsampleToViewSize = true,
                                 HeightRequest = widths / 4.5,
-                                WidthRequest = HeightRequest * 4 / 3,
+                                WidthRequest = widths / 4.5 * 4 / 3,
                                 CacheDuration = TimeSpan.FromDays(30),
                                 RetryCount = 3,
                                 RetryDelay = 500,
@@ -1227,7 +1229,7 @@ namespace CourierApp.Views.TabbedPage
                                 Aspect = Aspect.AspectFill,
                                 DownsampleToViewSize = true,
                                 HeightRequest = widths / 4.5,
-                                WidthRequest = HeightRequest * 4 / 3,
+                                WidthRequest = widths / 4.5 * 4 / 3,
                                 CacheDuration = TimeSpan.FromDays(30),
                                 RetryCount = 3,
                                 RetryDelay = 500,
@@ -1410,7 +1412,7 @@ namespace CourierApp.Views.TabbedPage
                                 Aspect = Aspect.AspectFill,
                                 DownsampleToViewSize = true,
                                 HeightRequest = widths / 4.5,
-                                WidthRequest = HeightRequest * 4 / 3,
+                                WidthRequest = widths / 4.5 * 4 / 3,
                                 CacheDuration = TimeSpan.FromDays(30),
                                 RetryCount = 3,
                                 RetryDelay = 500,
@@ -1594,7 +1596,7 @@ namespace CourierApp.Views.TabbedPage
                                 Aspect = Aspect.AspectFill,
                                 DownsampleToViewSize = true,
                                 HeightRequest = widths / 4.5,
-                                WidthRequest = HeightRequest * 4 / 3,
+                                WidthRequest = widths / 4.5 * 4 / 3,
                                 CacheDuration = TimeSpan.FromDays(30),
                                 RetryCount = 3,
                                 RetryDelay = 500,
