@@ -545,6 +545,7 @@ namespace CourierApp.Views.TabbedPage
 
                 client.GetMainScreenProductListNamesAsync(MelteRia.Security.App.GetAppID(), MelteRia.Security.App.GetAppToken());
                 client.GetMainScreenProductListNamesCompleted += ProductClientOnGetMainScreenProductListNamesCompleted;
+                client.GetMainScreenProductListNamesCompleted += (s, a) => client.CloseAsync();
                 return;
             }
             HomePageBlankUIDesign();
@@ -632,6 +633,7 @@ namespace CourierApp.Views.TabbedPage
                                         MelteRia.Security.App.GetAppToken());
                                     client.GetProductsCompleted += (o, e) =>
                                     {
+                                        client.CloseAsync();
                                         try
                                         {
                                         Device.BeginInvokeOnMainThread(async () =>
