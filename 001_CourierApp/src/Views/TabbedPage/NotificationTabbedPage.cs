@@ -177,6 +177,7 @@ namespace CourierApp.Views.TabbedPage
                     if (appConfig.GetSetting("UserID").ToString() == "")
                     {
                         NotificationPageEmptyDesign();
+                        isBusy = false;
                         return true;
                     }
                     UserDialogs.Instance.ShowLoading("Loading..");
@@ -188,6 +189,8 @@ namespace CourierApp.Views.TabbedPage
                         {
                             Device.BeginInvokeOnMainThread(async () =>
                             {
+                              try
+                              {
                                 string msg = null;
                                 if (e.Error != null)
                                 {
@@ -199,6 +202,7 @@ namespace CourierApp.Views.TabbedPage
                                 }
                                 if (!string.IsNullOrEmpty(msg))
                                 {
+                                    isBusy = false;
                                     UserDialogs.Instance.HideLoading();
                                     await DisplayAlert("Info", msg, "OK");
                                 }
@@ -207,6 +211,7 @@ namespace CourierApp.Views.TabbedPage
                                  if (e.Result==null)
                                     {
                                         NotificationPageEmptyDesign();
+                                        isBusy = false;
                                         UserDialogs.Instance.HideLoading();
                                         return;
                                       
@@ -228,20 +233,34 @@ namespace CourierApp.Views.TabbedPage
                                     }
                                     UserDialogs.Instance.HideLoading();
                                 }
+                              }
+                              catch (Exception ex)
+                              {
+                                  isBusy = false;
+                                  UserDialogs.Instance.HideLoading();
+                                  await DisplayAlert("Info", ex.Message, "OK");
+                              }
                             });
                         }
                         catch (Exception ex)
                         {
+                            isBusy = false;
                             UserDialogs.Instance.HideLoading();
+                            UserDialogs.Instance.Alert(ex.Message, "Info", "OK");
                         }
                     };
                 }
                 catch (Exception e)
                 {
+                    isBusy = false;
                     UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("Info", e.Message, "OK");
                 }
             }
-            isBusy = false;
+            else
+            {
+                isBusy = false;
+            }
             return true;
         }
     }
