@@ -275,6 +275,7 @@ namespace CourierApp.Views.TabbedPage
                             if (selectedItem == null)
                                 return;
 
+                            myWishListImage = (CachedImage)sender;
                             if (k.InWishList)
                             {
                                 k.InWishList = !k.InWishList;
@@ -434,8 +435,8 @@ namespace CourierApp.Views.TabbedPage
                     var TapOnAddToCart = new TapGestureRecognizer();
                     TapOnAddToCart.Tapped += async (sender, e) =>
                     {
-                        await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                        await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                        await ((CachedImage)sender).ScaleTo(0.95, 50, Easing.BounceOut);
+                        await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
 
            UserDialogs.Instance.ShowLoading("Loading..");
 
@@ -494,6 +495,7 @@ namespace CourierApp.Views.TabbedPage
                                                                             else if (args.Cancelled) error1 = "Cancelled";
                                                                             if (!string.IsNullOrEmpty(error1))
                                                                             {
+                                                                                UserDialogs.Instance.HideLoading();
                                                                                 await DisplayAlert("Info", error1, "OK");
                                                                             }
                                                                             else
@@ -531,7 +533,10 @@ namespace CourierApp.Views.TabbedPage
                                                                     };
                                                                 }
                                                                 else
+                                                                {
+                                                                    UserDialogs.Instance.HideLoading();
                                                                     UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                                                }
                                                             }
                                                             else
                                                             {
@@ -541,7 +546,8 @@ namespace CourierApp.Views.TabbedPage
                                                     }
                                                     catch (Exception ex)
                                                     {
-                                                        UserDialogs.Instance.Alert("Info", ex.InnerException.Message, "Ok");
+                                                        UserDialogs.Instance.HideLoading();
+                                                        UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
                                                     }
                                                 }
                                                 else
@@ -766,6 +772,7 @@ namespace CourierApp.Views.TabbedPage
                 if (!string.IsNullOrEmpty(error))
                 {
                     Indicator.IsRunning = false;
+                    isBusy = false;
                     await DisplayAlert("Info", error, "OK");
                     return;
 
@@ -967,9 +974,6 @@ namespace CourierApp.Views.TabbedPage
                 };
             }
             catch (Exception)
-            {
-            }
-            finally
             {
                 UserDialogs.Instance.HideLoading();
             }
