@@ -431,6 +431,7 @@ namespace CourierApp.Views.TabbedPage
 						userClient.GetUserDetailsCompleted +=
 							 (object o, GetUserDetailsCompletedEventArgs args) =>
 							 {
+								 userClient.CloseAsync();
 								 // The handler's work is posted to the main thread because view
 								 // properties must be changed there.
 								 Device.BeginInvokeOnMainThread(() =>
@@ -508,6 +509,7 @@ namespace CourierApp.Views.TabbedPage
 						);
 						userClient.GetAddressesCompleted += (object o, GetAddressesCompletedEventArgs args) =>
 						{
+							userClient.CloseAsync();
 							Device.BeginInvokeOnMainThread(() =>
 							{
 								string error = null;
