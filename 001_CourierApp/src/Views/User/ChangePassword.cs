@@ -90,6 +90,7 @@ namespace CourierApp.Views.User
                 HeightRequest = 40,
                 PlaceholderColor = Color.Black,
                 Placeholder = "Old Password",
+                IsPassword = true,
                 TextColor = Color.Black,
                 BackgroundColor = Color.FromHex("FAFAFA"),
                 BorderRadius = 5,
@@ -108,6 +109,7 @@ namespace CourierApp.Views.User
                 TextColor = Color.Black,
                 PlaceholderColor = Color.Black,
                 Placeholder = "New Password",
+                IsPassword = true,
                 BackgroundColor = Color.FromHex("FAFAFA"),
                 BorderRadius = 5,
                 BorderWidth = 1,
@@ -124,6 +126,7 @@ namespace CourierApp.Views.User
                 BorderRadius = 5,
                 PlaceholderColor = Color.Black,
                 Placeholder = "Retype Password",
+                IsPassword = true,
                 BorderWidth = 1,
                 BorderColor = Color.Gray
             };
@@ -173,7 +176,7 @@ namespace CourierApp.Views.User
                 else
                 {
                     Validator Validate = new Validator();
-                    if ( NewPassword.Text.Length < 1)
+                    if ( NewPassword.Text.Length < 8)
                     {
                         UserDialogs.Instance.Alert("Password minimum 8 characters");
                     }
@@ -196,6 +199,7 @@ namespace CourierApp.Views.User
                                 {
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
+                                        UserDialogs.Instance.HideLoading();
                                         String errormessage = null;
                                         if (args.Error != null)
                                         {
@@ -231,13 +235,10 @@ namespace CourierApp.Views.User
                                 };
                             }
 
-                            catch (Exception)
-                            {
-
-                            }
-                            finally
+                            catch (Exception ex)
                             {
                                 UserDialogs.Instance.HideLoading();
+                                UserDialogs.Instance.Alert(ex.InnerException != null ? ex.InnerException.Message : ex.Message, "Info", "Ok");
                             }
                         }
 
