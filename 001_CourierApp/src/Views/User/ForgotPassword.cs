@@ -192,6 +192,7 @@ namespace CourierApp.Views.User
                         userClient.SendOTPAsync(MelteRia.Security.App.GetAppID(), MobileOrEmail.Text.Trim(), MelteRia.Security.App.GetAppToken());
                         userClient.SendOTPCompleted += (o, args) =>
                                   {
+                                      userClient.CloseAsync();
                                       Device.BeginInvokeOnMainThread(async () =>
                                             {
                                                 String errormessage = null;
