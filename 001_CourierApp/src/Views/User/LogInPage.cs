@@ -44,6 +44,7 @@ namespace CourierApp.Views.User
                                 exceptionError = "Cancelled";
                             if (!string.IsNullOrEmpty(exceptionError))
                             {
+                                UserDialogs.Instance.HideLoading();
                                 await UserDialogs.Instance.AlertAsync(exceptionError, "Info", "Ok");
                                 return;
 
@@ -59,6 +60,7 @@ namespace CourierApp.Views.User
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Toast("Please check login id & password");
                             }
                         });
@@ -66,7 +68,7 @@ namespace CourierApp.Views.User
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     Application.Current.MainPage = new StartPage();
                 }
             }
@@ -370,11 +372,13 @@ namespace CourierApp.Views.User
                     }
                     else
                     {
+                        UserDialogs.Instance.HideLoading();
                         UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
                     }
                 }
                 catch (Exception e)
                 {
+                    UserDialogs.Instance.HideLoading();
                     UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
                 }
             }
@@ -423,8 +427,8 @@ namespace CourierApp.Views.User
                                     }
                                     if (args.Result)
                                     {
-                                        LogIn();
                                         UserDialogs.Instance.HideLoading();
+                                        LogIn();
                                     }
                                     else {
                                         UserDialogs.Instance.HideLoading();
@@ -437,10 +441,12 @@ namespace CourierApp.Views.User
                         catch (Exception e)
                         {
                             UserDialogs.Instance.HideLoading();
+                            UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                         }
                     }
                     else
                     {
+                        UserDialogs.Instance.HideLoading();
                         UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
                     }
                 }
