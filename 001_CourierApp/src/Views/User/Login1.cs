@@ -431,6 +431,7 @@ namespace CourierApp.Views.User
 
                         client.LoginCompleted += (o, args) =>
                         {
+                            ((System.ServiceModel.ICommunicationObject)client).Abort();
                             Device.BeginInvokeOnMainThread(async() =>
                             {
                                 string errorMessage = null;
@@ -475,16 +476,17 @@ namespace CourierApp.Views.User
                     catch (Exception ex)
                     {
                         UserDialogs.Instance.HideLoading();
+                        UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
                     }
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception exception)
             {
-                UserDialogs.Instance.Alert("Info", exception.InnerException.Message, "Ok");
+                UserDialogs.Instance.Alert((exception.InnerException ?? exception).Message, "Info", "Ok");
             }
         }
 
