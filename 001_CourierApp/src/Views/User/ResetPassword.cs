@@ -152,6 +152,7 @@ namespace CourierApp.Views.User
                     client.ForgotPasswordAsync(MelteRia.Security.App.GetAppID(), UserName, OTP, NewPassword.Text.Trim(), MelteRia.Security.App.GetAppToken());
                     client.ForgotPasswordCompleted += (object o, ForgotPasswordCompletedEventArgs args) =>
                     {
+                        ((System.ServiceModel.ICommunicationObject)client).Abort();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string message = null;
@@ -176,6 +177,10 @@ namespace CourierApp.Views.User
 
                                 Application.Current.MainPage = new ResetSuccessful();
                             }
+                                else
+                                {
+                                    await DisplayAlert("Info", "Unable to reset password. Please try again.", "OK");
+                                }
                             }
                         });
                     };
