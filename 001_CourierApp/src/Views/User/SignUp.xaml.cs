@@ -128,6 +128,7 @@ namespace CourierApp.Views.User
                         {
                             HorizontalOptions=LayoutOptions.FillAndExpand,
                             Placeholder="Password*",
+                            IsPassword = true,
                             PlaceholderColor = Color.Gray,
                             TextColor = Color.Gray
                         },
@@ -135,6 +136,7 @@ namespace CourierApp.Views.User
                         {
                             HorizontalOptions=LayoutOptions.FillAndExpand,
                             Placeholder="Confirm Password*",
+                            IsPassword = true,
                             PlaceholderColor = Color.Gray,
                             TextColor = Color.Gray
                         }, new StackLayout()
