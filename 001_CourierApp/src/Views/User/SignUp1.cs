@@ -297,7 +297,7 @@ namespace CourierApp.Views.User
 				Content=ParentGrid,
 			};
 			var mainLayout = new StackLayout();
-			mainLayout.Children.Add(ParentGrid);
+			mainLayout.Children.Add(scrollView);
             if (Device.OS == TargetPlatform.Android)
             {
                 this.BackgroundImage = Device.OnPlatform("Icons/BackgroundLogin.png", "BackgroundLogin", "Icons/BackgroundLogin.png");
@@ -373,6 +373,7 @@ namespace CourierApp.Views.User
                     cs.SignupAsync(MelteRia.Security.App.GetAppID(), userDetails, MelteRia.Security.App.GetAppToken());
                     cs.SignupCompleted += (o, args) =>
                     {
+                        cs.CloseAsync();
 
                         Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                         {
@@ -427,13 +428,13 @@ namespace CourierApp.Views.User
                 else
                 {
                     Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception e)
             {
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
         }
         public void SendOTP()
