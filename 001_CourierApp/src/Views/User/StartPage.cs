@@ -90,6 +90,7 @@ namespace CourierApp.Views.User
             GuestUserButton.Clicked += GuestUserButton_Clicked;
             ButtonsStack.Children.Add(logInButton);
             ButtonsStack.Children.Add(SignUpButton);
+            ButtonsStack.Children.Add(GuestUserButton);
 
             mainGrid.Children.Add(BackgroundImage, 0, 0);
             mainGrid.Children.Add(ButtonsStack, 0, 0);
