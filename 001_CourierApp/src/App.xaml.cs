@@ -255,14 +255,14 @@ namespace CourierApp
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception er)
             {
                 // Shows the inner exception's message when there is one, otherwise the exception's
                 // own message.
-                UserDialogs.Instance.Alert("Info", (er.InnerException ?? er).Message, "Ok");
+                UserDialogs.Instance.Alert((er.InnerException ?? er).Message, "Info", "Ok");
             }
         }
 

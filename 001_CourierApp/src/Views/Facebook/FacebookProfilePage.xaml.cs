@@ -102,7 +102,7 @@ namespace CourierApp.Views.Facebook
                 else
                 {
 
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
 
                 }
 
@@ -110,7 +110,7 @@ namespace CourierApp.Views.Facebook
             }
             catch (Exception ex)
             {
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
             }
         }
         private string ExtractAccessTokenFromUrl(string url)
@@ -210,7 +210,7 @@ namespace CourierApp.Views.Facebook
                 else
                 {
 
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     return;
                 }
 
@@ -218,7 +218,7 @@ namespace CourierApp.Views.Facebook
             }
             catch (Exception ex)
             {
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
             }
         }
 
@@ -286,7 +286,7 @@ namespace CourierApp.Views.Facebook
                 else
                 {
 
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     return;
                 }
 
@@ -294,7 +294,7 @@ namespace CourierApp.Views.Facebook
             }
             catch (Exception ex)
             {
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
             }
         }
     }

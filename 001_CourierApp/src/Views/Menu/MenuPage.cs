@@ -842,7 +842,7 @@ namespace CourierApp.Views.Menu
             else
             {
                 UserDialogs.Instance.HideLoading();
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
             return true;
         }

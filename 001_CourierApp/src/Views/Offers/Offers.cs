@@ -135,7 +135,7 @@ namespace CourierApp.Views.Offers
                             }
                             else
                             {
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection","Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info","Ok");
                             }
                         }
                         else
@@ -545,7 +545,7 @@ namespace CourierApp.Views.Offers
 																	}
 																	else
 																	{
-																		UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+																		UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
 																	}
 																}
 																else
@@ -556,7 +556,7 @@ namespace CourierApp.Views.Offers
 														}
 														catch (Exception exception)
 														{
-															UserDialogs.Instance.Alert("Info", (exception.InnerException ?? exception).Message, "Ok");
+															UserDialogs.Instance.Alert((exception.InnerException ?? exception).Message, "Info", "Ok");
 														}	
 													}
 													else
@@ -716,7 +716,7 @@ namespace CourierApp.Views.Offers
 			}
 		   else
 		   {
-				 UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+				 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
 		   }
 	   }
 	   private void ScrollRows_Changed(object sender, ScrollChangedEventArgs e)

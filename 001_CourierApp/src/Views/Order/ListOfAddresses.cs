@@ -149,13 +149,13 @@ namespace  CourierApp.Views.Order
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info","Please Check Your Internet Connection","Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection","Info","Ok");
                 }
             }
 
             catch (Exception ex)
             {
-               UserDialogs.Instance.Alert("Info",(ex.InnerException ?? ex).Message,"Ok");
+               UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message,"Info","Ok");
             }
             return true;
           

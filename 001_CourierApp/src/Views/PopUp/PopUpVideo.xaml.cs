@@ -248,7 +248,7 @@ namespace CourierApp.Views.PopUp
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     // Every path returns true, and the task has already completed before the
                     // service answers, so the result says nothing about whether data loaded.
                     return true;
@@ -259,7 +259,7 @@ namespace CourierApp.Views.PopUp
                 UserDialogs.Instance.HideLoading();
                 // Shows the inner exception's message when there is one, otherwise the exception's
                 // own message.
-                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
             }
             return true;
         }

@@ -107,7 +107,7 @@ namespace CourierApp.Views.ProductView
                 }
                 else
                 {
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     return true;
                 }
             }
@@ -116,7 +116,7 @@ namespace CourierApp.Views.ProductView
                 // The inner exception is preferred when present, so a wrapped error shows its
                 // underlying cause.
                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
             }
 
             return true;

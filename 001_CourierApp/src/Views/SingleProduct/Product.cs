@@ -1209,7 +1209,7 @@ Aspect = Aspect.AspectFit,
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
         }
     }

@@ -322,7 +322,7 @@ namespace CourierApp.Views.SingleProduct
                         {
                             await addtoCartLabel.ScaleTo(0.95, 50, Easing.BounceOut);
                             await addtoCartLabel.ScaleTo(1, 50, Easing.BounceIn);
-                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             return;
                         }
                         if (IsBuyNow)
@@ -406,7 +406,7 @@ namespace CourierApp.Views.SingleProduct
                                     {
                                         UserDialogs.Instance.HideLoading();
                                         IsBuyNow = false;
-                                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                         return;
                                     }
                                 }
@@ -418,7 +418,7 @@ namespace CourierApp.Views.SingleProduct
                         catch (Exception ex)
                         {
                             UserDialogs.Instance.HideLoading();
-                            UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                            UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                         }
                         IsBuyNow = false;
                     }
@@ -436,7 +436,7 @@ namespace CourierApp.Views.SingleProduct
                         {
                             await buyNowLabel.ScaleTo(0.95, 50, Easing.BounceOut);
                             await buyNowLabel.ScaleTo(1, 50, Easing.BounceIn);
-                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             return;
                         }
                         if (!IsBuyNow)
@@ -519,7 +519,7 @@ namespace CourierApp.Views.SingleProduct
                                         }
                                         else
                                         {
-                                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                             return;
                                         }
                                     }
@@ -537,14 +537,14 @@ namespace CourierApp.Views.SingleProduct
                             catch (Exception ex)
                             {
                                 UserDialogs.Instance.HideLoading();
-                                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                                UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                             }
 
                             IsBuyNow = false;
                         }
                         else
                         {
-                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");                          
+                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");                          
                         }
                     }
 
@@ -706,7 +706,7 @@ namespace CourierApp.Views.SingleProduct
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
         }
 

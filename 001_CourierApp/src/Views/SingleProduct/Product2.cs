@@ -426,7 +426,7 @@ namespace CourierApp.Views.SingleProduct
                                         {
                                             UserDialogs.Instance.HideLoading();
                                             IsBuyNow = false;
-                                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                             return;
                                         }
                                     }
@@ -439,14 +439,14 @@ namespace CourierApp.Views.SingleProduct
                             catch (Exception ex)
                             {
                                 UserDialogs.Instance.HideLoading();
-                                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                                UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                             }
                             IsBuyNow = false;
                         }
                     }
                     else
                     {
-                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     }
                 };
                 addToCartLayout.GestureRecognizers.Add(addToCartTap);
@@ -546,7 +546,7 @@ namespace CourierApp.Views.SingleProduct
                                         }
                                         else
                                         {
-                                            UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                            UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                             return;
                                         }
                                     }
@@ -559,14 +559,14 @@ namespace CourierApp.Views.SingleProduct
                             catch (Exception ex)
                             {
                                 UserDialogs.Instance.HideLoading();
-                                UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                                UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                             }
                             IsBuyNow = false;
                         }
                     }
                     else
                     {
-                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     }
                 };
                 buyNowLayout.Children.Add(buyNowLabel);
@@ -792,7 +792,7 @@ namespace CourierApp.Views.SingleProduct
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
 
         }

@@ -151,7 +151,7 @@ namespace CourierApp.Views.Store
                                 }
                                 else
                                 {
-                                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                 }
                             }
                             else
@@ -924,7 +924,7 @@ namespace CourierApp.Views.Store
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
         }
         private void ProductClient_GetProductsCompleted1(object sender, GetProductsCompletedEventArgs e)

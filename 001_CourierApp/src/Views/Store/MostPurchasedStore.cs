@@ -135,7 +135,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
                         }
                         else
@@ -958,7 +958,7 @@ namespace CourierApp.Views.Store
 
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 return;
             }
         }

@@ -138,7 +138,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
                         }
                         else
@@ -818,7 +818,7 @@ namespace CourierApp.Views.Store
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
         }
 

@@ -154,7 +154,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
 
                         }
@@ -976,7 +976,7 @@ namespace CourierApp.Views.Store
             }
             else
             {
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
 
         }

@@ -150,7 +150,7 @@ namespace CourierApp.Views.Store
                             else
                             {
                                 UserDialogs.Instance.HideLoading();
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
                         }
                         else
@@ -838,7 +838,7 @@ namespace CourierApp.Views.Store
                 }
                 client.GetProductsCompleted += ProductClient_GetProductsCompleted;
             }
-            else UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+            else UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
         }
         private void ProductClient_GetProductsCompleted(object sender, GetProductsCompletedEventArgs e)
         {

@@ -672,7 +672,7 @@ namespace CourierApp.Views.Store
                                                                 }
                                                                 else
                                                                 {
-                                                                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                                                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                                                 }
 
                                                             }
@@ -687,7 +687,7 @@ namespace CourierApp.Views.Store
                                                     catch (Exception k)
                                                     {
                                                        
-                                                        UserDialogs.Instance.Alert("Info", (k.InnerException ?? k).Message, "Ok");
+                                                        UserDialogs.Instance.Alert((k.InnerException ?? k).Message, "Info", "Ok");
                                                     }
                                                 }
                                                 else
@@ -950,7 +950,7 @@ namespace CourierApp.Views.Store
             else
             {
              
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
             }
 
         }

@@ -133,7 +133,7 @@ namespace CourierApp.Views.TabbedPage
                                 };
                             }
                             else
-                                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                         }
                         else
                         {
@@ -535,7 +535,7 @@ namespace CourierApp.Views.TabbedPage
                                                                 else
                                                                 {
                                                                     UserDialogs.Instance.HideLoading();
-                                                                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                                                                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                                                 }
                                                             }
                                                             else
@@ -547,7 +547,7 @@ namespace CourierApp.Views.TabbedPage
                                                     catch (Exception ex)
                                                     {
                                                         UserDialogs.Instance.HideLoading();
-                                                        UserDialogs.Instance.Alert("Info", (ex.InnerException ?? ex).Message, "Ok");
+                                                        UserDialogs.Instance.Alert((ex.InnerException ?? ex).Message, "Info", "Ok");
                                                     }
                                                 }
                                                 else
@@ -730,7 +730,7 @@ namespace CourierApp.Views.TabbedPage
                 searchProductByCategoryClient.GetProductsCompleted += ProductClient_GetProductsCompleted;
             }
             else
-                UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
         }
 
         private void ScrollRows_Changed(object sender, ScrollChangedEventArgs e)

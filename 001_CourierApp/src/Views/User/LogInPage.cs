@@ -74,7 +74,7 @@ namespace CourierApp.Views.User
             }
             catch (Exception e)
             {
-                UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                 Application.Current.MainPage = new StartPage();
             }
         }
@@ -293,12 +293,12 @@ namespace CourierApp.Views.User
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception e)
             {
-                UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
         }
         private void OtpOnTextChanged(object sender, TextChangedEventArgs e)
@@ -373,13 +373,13 @@ namespace CourierApp.Views.User
                     else
                     {
                         UserDialogs.Instance.HideLoading();
-                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     }
                 }
                 catch (Exception e)
                 {
                     UserDialogs.Instance.HideLoading();
-                    UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                    UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                 }
             }
             else
@@ -447,12 +447,12 @@ namespace CourierApp.Views.User
                     else
                     {
                         UserDialogs.Instance.HideLoading();
-                        UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                        UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                     }
                 }
                 catch (Exception e)
                 {
-                    UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                    UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                 }
             }
         }
@@ -502,12 +502,12 @@ namespace CourierApp.Views.User
                 }
                 else
                 {
-                    UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception e)
             {
-                UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
         }
         #endregion

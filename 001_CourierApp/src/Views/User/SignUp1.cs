@@ -490,12 +490,12 @@ namespace CourierApp.Views.User
                 }
                 else
                 {
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception e)
             {
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
         }
 
@@ -558,12 +558,12 @@ namespace CourierApp.Views.User
                 }
                 else
                 {
-                    Acr.UserDialogs.UserDialogs.Instance.Alert("Info", "Please Check Your Internet Connection", "Ok");
+                    Acr.UserDialogs.UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                 }
             }
             catch (Exception e)
             {
-                Acr.UserDialogs.UserDialogs.Instance.Alert("Info", (e.InnerException ?? e).Message, "Ok");
+                Acr.UserDialogs.UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
 
 
