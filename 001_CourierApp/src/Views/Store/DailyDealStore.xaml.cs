@@ -110,13 +110,14 @@ namespace CourierApp.Views.Store
                                 }
                                 if (!string.IsNullOrEmpty(er))
                                 {
-
+                                    UserDialogs.Instance.HideLoading();
                                     await DisplayAlert("Info", er, "OK");
                                 }
                                 else
                                 {
                                     if (args.Result == null)
                                     {
+                                        UserDialogs.Instance.HideLoading();
                                         if (appConfig.GetSetting("UserID").ToString() == "")
                                         {
                                             UserDialogs.Instance.Confirm(new ConfirmConfig()
@@ -151,6 +152,7 @@ namespace CourierApp.Views.Store
                                 }
                                 else
                                 {
+                                    UserDialogs.Instance.HideLoading();
                                     UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                 }
                             }
@@ -398,6 +400,7 @@ namespace CourierApp.Views.Store
                                     return;
                                 }
 
+                                myWishListImage = tappedImage;
                                 if (productDetails.InWishList)
                                 {
                                     productDetails.InWishList = !productDetails.InWishList;
@@ -633,6 +636,7 @@ namespace CourierApp.Views.Store
                                                             {
                                                                 if (args.Error != null)
                                                                 {
+                                                                    UserDialogs.Instance.HideLoading();
                                                                     await DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
                                                                     return;
                                                                 }
@@ -640,6 +644,10 @@ namespace CourierApp.Views.Store
                                                                 {
                                                                     OrderId = args.Result;
                                                                     addToCart();
+                                                                }
+                                                                else
+                                                                {
+                                                                    UserDialogs.Instance.HideLoading();
                                                                 }
                                                             }
                                                         );
@@ -651,6 +659,10 @@ namespace CourierApp.Views.Store
                                                             UserDialogs.Instance.HideLoading();
                                                         }
 
+                                                    }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
                                                     }
 
 
@@ -664,7 +676,6 @@ namespace CourierApp.Views.Store
                                         }
 
                                     };
-                                    UserDialogs.Instance.HideLoading();
                                 }
                                 catch (Exception)
                                 {
@@ -879,7 +890,7 @@ namespace CourierApp.Views.Store
                         Page = page,
                         PageSize = pagesize,
                         ProductPriceTo = productfilterOption.ProductPriceTo,
-                        ProductTitle = productfilterOption.ProductTitle,
+                        ProductTitle = string.IsNullOrWhiteSpace(productTitle) ? productfilterOption.ProductTitle : productTitle,
                         SortByRating = productfilterOption.SortByRating,
                         SortDealStartedSoon = productfilterOption.SortDealStartedSoon,
                         SortDealEndingSoon = productfilterOption.SortDealEndingSoon,

@@ -154,6 +154,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
 
@@ -711,6 +712,7 @@ namespace CourierApp.Views.Store
                                                                     {
                                                                         if (args.Error != null)
                                                                         {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                             await DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
                                                                             return;
                                                                         }
@@ -718,6 +720,10 @@ namespace CourierApp.Views.Store
                                                                         {
                                                                             OrderId = args.Result;
                                                                             addToCart();
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                         }
                                                                     });
                                                                 };
@@ -1345,6 +1351,7 @@ namespace CourierApp.Views.Store
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        UserDialogs.Instance.HideLoading();
                         string message = null;
                         if (args.Error != null)
                         {
@@ -1378,10 +1385,6 @@ namespace CourierApp.Views.Store
             }
 
             catch (Exception ex)
-            {
-
-            }
-            finally
             {
                 UserDialogs.Instance.HideLoading();
             }

@@ -179,7 +179,7 @@ namespace CourierApp.Views.Store
                                        }
                                        if (!String.IsNullOrEmpty(error))
                                        {
-
+                                           UserDialogs.Instance.HideLoading();
                                            await DisplayAlert("Info", error, "OK");
                                        }
                                        else if (args.Result != null)
@@ -190,6 +190,7 @@ namespace CourierApp.Views.Store
                                        }
                                        else
                                        {
+                                           UserDialogs.Instance.HideLoading();
                                            if (appConfig.GetSetting("UserID").ToString() == "")
                                            {
                                                UserDialogs.Instance.Confirm(new ConfirmConfig
@@ -364,6 +365,7 @@ namespace CourierApp.Views.Store
                                 if (data1 == null)
                                     return;
 
+                                myWishListImage = (CachedImage)sender;
                                 if (data1.InWishList)
                                 {
                                     data1.InWishList = !data1.InWishList;
@@ -594,7 +596,7 @@ namespace CourierApp.Views.Store
                                             else if (es.Result != null)
                                             {
                                                 this.productDetails = es.Result;
-                                                if (productDetails.Attributes.Count == 0)
+                                                if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                 {
                                                     try
                                                     {
@@ -627,7 +629,7 @@ namespace CourierApp.Views.Store
                                                                             }
                                                                             if (!String.IsNullOrEmpty(error))
                                                                             {
-
+                                                                                UserDialogs.Instance.HideLoading();
                                                                                 await DisplayAlert("Info", error, "OK");
                                                                             }
                                                                             else if (args.Result != null)
@@ -672,6 +674,7 @@ namespace CourierApp.Views.Store
                                                                 }
                                                                 else
                                                                 {
+                                                                    UserDialogs.Instance.HideLoading();
                                                                     UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                                                 }
 

@@ -97,6 +97,7 @@ namespace CourierApp.Views.TabbedPage
                                         }
                                         if (!string.IsNullOrEmpty(error))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", error, "OK");
                                         }
                                         else
@@ -133,7 +134,10 @@ namespace CourierApp.Views.TabbedPage
                                 };
                             }
                             else
+                            {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
+                            }
                         }
                         else
                         {
@@ -473,7 +477,7 @@ namespace CourierApp.Views.TabbedPage
                                             if (es.Result != null)
                                             {
                                                 productDetails = es.Result;
-                                                if (productDetails.Attributes.Count == 0)
+                                                if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                 {
                                                     try
                                                     {
