@@ -87,8 +87,8 @@ namespace CourierApp.Views.Facebook
                             if (args.Result)
                             {
                                
-                                ExitsUserFbLogin();
                                 Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                                ExitsUserFbLogin();
                             }
                             else
                             {
@@ -182,6 +182,7 @@ namespace CourierApp.Views.Facebook
                             if (!string.IsNullOrEmpty(errorMessage))
                             {
                             //warn user
+                            Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                             await DisplayAlert("Info", errorMessage, "OK");
 
                               
@@ -191,6 +192,7 @@ namespace CourierApp.Views.Facebook
                             var result = args.Result;
                             if (args.Result == null)
                             {
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 Acr.UserDialogs.UserDialogs.Instance.Toast("Please check login id & password");
                                 return;
                             }
@@ -205,7 +207,6 @@ namespace CourierApp.Views.Facebook
                             return;
                         });
                     };
-                    Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 }
                 else
                 {
@@ -259,6 +260,7 @@ namespace CourierApp.Views.Facebook
                             if (!string.IsNullOrEmpty(errorMessage))
                             {
                                 //warn user
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 await DisplayAlert("Info", errorMessage, "OK");
                                
                                 return;
@@ -267,6 +269,7 @@ namespace CourierApp.Views.Facebook
                             var result = args.Result;
                             if (args.Result == null)
                             {
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                                 Acr.UserDialogs.UserDialogs.Instance.Toast("Please check login id & password");
                                 return;
                             }
@@ -281,7 +284,6 @@ namespace CourierApp.Views.Facebook
                             return;
                         });
                     };
-                    Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 }
                 else
                 {

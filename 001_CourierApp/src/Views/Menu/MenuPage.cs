@@ -801,6 +801,7 @@ namespace CourierApp.Views.Menu
                 dd.SignoutAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), App.PlayerId, appConfig.GetSetting("TokenID").ToString());
                 dd.SignoutCompleted += (object o, SignoutCompletedEventArgs args) =>
                 {
+                    dd.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         var e = args.Error;

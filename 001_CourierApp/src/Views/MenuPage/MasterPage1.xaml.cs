@@ -521,7 +521,7 @@ namespace CourierApp.Views.MenuPage
 						}
 					};
 						// Async handler shared by all menu rows. Any exception, including a failed
-						// cast or a navigation error, is caught and discarded, so a bad tap leaves
+						// cast or a navigation error, is caught and shown in an alert, so a bad tap leaves
 						// the page unchanged.
 						profiletapgesturerecognizer.Tapped += async (sender, e) => {
 						try
@@ -588,8 +588,10 @@ namespace CourierApp.Views.MenuPage
 							}
 							}
 						}
-						catch (Exception)
+						catch (Exception ex)
 						{
+							System.Diagnostics.Debug.WriteLine(ex);
+							Acr.UserDialogs.UserDialogs.Instance.Alert(ex.Message, "Info", "Ok");
 						}
 
 						};

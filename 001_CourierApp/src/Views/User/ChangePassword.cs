@@ -197,6 +197,7 @@ namespace CourierApp.Views.User
 
                                 userclient.ChangePasswordCompleted += (o, args) =>
                                 {
+                                    userclient.CloseAsync();
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
                                         UserDialogs.Instance.HideLoading();

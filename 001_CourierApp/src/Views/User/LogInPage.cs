@@ -35,6 +35,7 @@ namespace CourierApp.Views.User
 
                     client.LoginCompleted += (object o, CourierApp.UserService.LoginCompletedEventArgs args) =>
                     {
+                        client.CloseAsync();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string exceptionError = null;
@@ -74,6 +75,7 @@ namespace CourierApp.Views.User
             }
             catch (Exception e)
             {
+                UserDialogs.Instance.HideLoading();
                 UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                 Application.Current.MainPage = new StartPage();
             }
@@ -264,6 +266,7 @@ namespace CourierApp.Views.User
 
                     client.SendOTPCompleted += (object o, CourierApp.UserService.SendOTPCompletedEventArgs args) =>
                     {
+                        client.CloseAsync();
 
                         Device.BeginInvokeOnMainThread(async () =>
                         {
@@ -340,6 +343,7 @@ namespace CourierApp.Views.User
 
                         client.VerifyOTPCompleted += (object o, CourierApp.UserService.VerifyOTPCompletedEventArgs args) =>
                         {
+                            client.CloseAsync();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 string exceptionError = null;
@@ -411,6 +415,7 @@ namespace CourierApp.Views.User
 
                             client.VerifyAccountCompleted += (object o, VerifyAccountCompletedEventArgs args) =>
                             {
+                                client.CloseAsync();
 
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
@@ -452,6 +457,7 @@ namespace CourierApp.Views.User
                 }
                 catch (Exception e)
                 {
+                    UserDialogs.Instance.HideLoading();
                     UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
                 }
             }
@@ -469,6 +475,7 @@ namespace CourierApp.Views.User
 
                     client.LoginCompleted += (object o, CourierApp.UserService.LoginCompletedEventArgs args) =>
                     {
+                        client.CloseAsync();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string exceptionError = null;
@@ -507,6 +514,7 @@ namespace CourierApp.Views.User
             }
             catch (Exception e)
             {
+                UserDialogs.Instance.HideLoading();
                 UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
         }

@@ -449,6 +449,7 @@ namespace CourierApp.Views.User
                     cs.SendOTPAsync(MelteRia.Security.App.GetAppID(), Mobile.Text.Trim(), MelteRia.Security.App.GetAppToken());
                     cs.SendOTPCompleted += (o, args) =>
                     {
+                        cs.CloseAsync();
                         try
                         {
                             Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
@@ -516,6 +517,7 @@ namespace CourierApp.Views.User
                     cs.LoginAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("Phone").ToString(), appConfig.GetSetting("Password").ToString(), App.PlayerId, DependencyService.Get<IDevice>().GetIdentifier(), MelteRia.Security.App.GetAppToken());
                     cs.LoginCompleted += (o, args) =>
                     {
+                        cs.CloseAsync();
                         Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                         {
                             string error = null;
@@ -563,6 +565,7 @@ namespace CourierApp.Views.User
             }
             catch (Exception e)
             {
+                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 Acr.UserDialogs.UserDialogs.Instance.Alert((e.InnerException ?? e).Message, "Info", "Ok");
             }
 
