@@ -82,6 +82,7 @@ namespace CourierApp.Views.Offers
                                 orderClient.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                 orderClient.AddOrderCompleted += (ob, args) =>
                                 {
+                                    (ob as OrderClient)?.CloseAsync();
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
                                         string error = null;
@@ -97,12 +98,14 @@ namespace CourierApp.Views.Offers
 
                                         if (!string.IsNullOrEmpty(error))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", error, "OK");
                                         }
                                         else
                                         {
                                             if (args.Result == null)
                                             {
+                                                UserDialogs.Instance.HideLoading();
                                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                                 {
                                                     UserDialogs.Instance.Confirm(new ConfirmConfig()
@@ -135,6 +138,7 @@ namespace CourierApp.Views.Offers
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info","Ok");
                             }
                         }
@@ -268,6 +272,7 @@ namespace CourierApp.Views.Offers
 
                             if (wishDetails == null)
                                 return;
+                            myWishListImage = (CachedImage) sender;
                             if (wishDetails.InWishList)
                             {
                                 wishDetails.InWishList = !wishDetails.InWishList;
@@ -436,8 +441,8 @@ namespace CourierApp.Views.Offers
                     var cartTap = new TapGestureRecognizer();
                     cartTap.Tapped += async (sender, e) =>
                     {
-					    await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-					    await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+					    await ((CachedImage) sender).ScaleTo(0.95, 50, Easing.BounceOut);
+					    await ((CachedImage) sender).ScaleTo(1, 50, Easing.BounceIn);
 					    UserDialogs.Instance.ShowLoading("Loading..");
 					    try
 					    {
@@ -454,6 +459,7 @@ namespace CourierApp.Views.Offers
 						    {
 							    try
 							    {
+								    (o as ProductClient)?.CloseAsync();
 								    Device.BeginInvokeOnMainThread(async () =>
 								    {
 									    string error = null;
@@ -476,7 +482,7 @@ namespace CourierApp.Views.Offers
 										    if (es.Result != null)
 										    {
 													productDetails = es.Result;
-													if (productDetails.Attributes.Count == 0)
+													if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
 													{
 														try
 														{
@@ -490,6 +496,7 @@ namespace CourierApp.Views.Offers
 																		orderClient.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
 																		orderClient.AddOrderCompleted += (ob, args) =>
 																		{
+																			(ob as OrderClient)?.CloseAsync();
 																			Device.BeginInvokeOnMainThread(async () =>
 																			{
 																				string orderError = null;
@@ -504,6 +511,7 @@ namespace CourierApp.Views.Offers
 
 																				if (!string.IsNullOrEmpty(orderError))
 																				{
+																					UserDialogs.Instance.HideLoading();
 																					await DisplayAlert("Info", orderError, "OK");
 																				}
 																				else
@@ -545,6 +553,7 @@ namespace CourierApp.Views.Offers
 																	}
 																	else
 																	{
+																		UserDialogs.Instance.HideLoading();
 																		UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
 																	}
 																}
@@ -740,6 +749,7 @@ namespace CourierApp.Views.Offers
 	   }
 	   private void ProductClient_GetProductsCompleted(object sender, GetProductsCompletedEventArgs e)
 	   {
+		   (sender as ProductClient)?.CloseAsync();
 		   Device.BeginInvokeOnMainThread(async () =>
 		   {
 			   string error = null;
@@ -755,6 +765,7 @@ namespace CourierApp.Views.Offers
 			   if (!string.IsNullOrEmpty(error))
 			   {
 				   Indicator.IsRunning = false;
+				   isBusy = false;
 				   await DisplayAlert("Info", error, "OK");
 			   }
 			   else if (e.Result == null)
@@ -808,6 +819,7 @@ namespace CourierApp.Views.Offers
 
 	   private async void ProductClientOnRemoveFromWishlistCompleted(object sender, RemoveFromWishlistCompletedEventArgs e)
 	   {
+		   (sender as ProductClient)?.CloseAsync();
 		   await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
 		   await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
 		   Device.BeginInvokeOnMainThread(async () =>
@@ -836,6 +848,7 @@ namespace CourierApp.Views.Offers
 
 	   private async void ProductClientOnAddToWishlistCompleted(object sender, AddToWishlistCompletedEventArgs e)
 	   {
+		   (sender as ProductClient)?.CloseAsync();
 		   await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
 		   await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
 		   Device.BeginInvokeOnMainThread(async () =>
@@ -913,6 +926,7 @@ namespace CourierApp.Views.Offers
 				  remoteServiceOrder.AddOrderItemAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(),OrderId, orderProduct,appConfig.GetSetting("TokenID").ToString());
 				  remoteServiceOrder.AddOrderItemCompleted += (o, args) =>
 				  {
+					  (o as OrderClient)?.CloseAsync();
 					  Device.BeginInvokeOnMainThread(async () =>
 					  {
 						  string error = null;

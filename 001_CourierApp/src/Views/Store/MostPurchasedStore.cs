@@ -91,6 +91,7 @@ namespace CourierApp.Views.Store
                                 client.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                 client.AddOrderCompleted += (ob, args) =>
                                 {
+                                    (ob as OrderClient)?.CloseAsync();
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
                                         string error = null;
@@ -104,12 +105,14 @@ namespace CourierApp.Views.Store
                                         }
                                         if (!string.IsNullOrEmpty(error))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", error, "OK");
                                         }
                                         else
                                         {
                                             if (args.Result == null)
                                             {
+                                                UserDialogs.Instance.HideLoading();
                                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                                 {
                                                     Acr.UserDialogs.UserDialogs.Instance.Confirm(new ConfirmConfig
@@ -135,6 +138,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
                         }
@@ -463,6 +467,7 @@ namespace CourierApp.Views.Store
                                     return;
                                 }
 
+                                myWishListImage = (CachedImage)sender;
                                 if (product.InWishList)
                                 {
                                     product.InWishList = !product.InWishList;
@@ -626,8 +631,8 @@ namespace CourierApp.Views.Store
                         var addToCartGesture = new TapGestureRecognizer();
                         addToCartGesture.Tapped += async (sender, e) =>
                         {
-                            await mycartImage.ScaleTo(.95, 50, Easing.BounceOut);
-                            await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                            await ((CachedImage)sender).ScaleTo(.95, 50, Easing.BounceOut);
+                            await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
                             if (appConfig.GetSetting("UserID").ToString() == "")
                             {
                                 UserDialogs.Instance.HideLoading();
@@ -660,6 +665,7 @@ namespace CourierApp.Views.Store
                                     {
                                         try
                                         {
+                                            (o as ProductClient)?.CloseAsync();
                                             Device.BeginInvokeOnMainThread(async () =>
                                             {
                                                 string error = null;
@@ -681,7 +687,7 @@ namespace CourierApp.Views.Store
                                                     if (es.Result != null)
                                                     {
                                                         productDetails = es.Result;
-                                                        if (productDetails.Attributes.Count == 0)
+                                                        if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                         {
                                                             if (productDetails.Attributes == null || productDetails.Attributes.Count <= 0)
                                                             {
@@ -689,10 +695,12 @@ namespace CourierApp.Views.Store
                                                                 serviceClient.AddOrderAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                                                 serviceClient.AddOrderCompleted += (s, args) =>
                                                                 {
+                                                                    (s as OrderClient)?.CloseAsync();
                                                                     Device.BeginInvokeOnMainThread(async () =>
                                                                     {
                                                                         if (args.Error != null)
                                                                         {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                             await DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
                                                                             return;
                                                                         }
@@ -701,6 +709,10 @@ namespace CourierApp.Views.Store
                                                                             OrderId = args.Result;
 
                                                                             addToCart();
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            UserDialogs.Instance.HideLoading();
                                                                         }
                                                                     });
                                                                 };
@@ -817,7 +829,7 @@ namespace CourierApp.Views.Store
                 var orderProduct = new OrderProduct();
 
                 orderProduct.ProductId = productDetails.ProductId;
-                orderProduct.Price = productDetails.Price;
+                orderProduct.Price = productDetails.DealActive ? productDetails.SpecialPrice : productDetails.Price;
                 orderProduct.ProductSku = productDetails.ProductSku;
                 orderProduct.Quantity = 1;
                 orderProduct.Title = productDetails.Title;
@@ -827,6 +839,7 @@ namespace CourierApp.Views.Store
 
                 client.AddOrderItemCompleted += (o, args) =>
                 {
+                    (o as OrderClient)?.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
 
@@ -969,6 +982,7 @@ namespace CourierApp.Views.Store
                 try
                 {
 
+                    (sender as ProductClient)?.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         string error = null;
@@ -982,6 +996,7 @@ namespace CourierApp.Views.Store
                         }
                         if (!string.IsNullOrEmpty(error))
                         {
+                            isBusy = false;
                             await DisplayAlert("Info", error, "OK");
                         }
                         else if (e.Result == null)
@@ -1044,6 +1059,7 @@ namespace CourierApp.Views.Store
 
         async void ProductClientOnRemoveFromWishlistCompleted(object sender, RemoveFromWishlistCompletedEventArgs e)
         {
+            (sender as ProductClient)?.CloseAsync();
             await myWishListImage.ScaleTo(.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
             Device.BeginInvokeOnMainThread(async () =>
@@ -1070,6 +1086,7 @@ namespace CourierApp.Views.Store
 
         async void ProductClientOnAddToWishlistCompleted(object sender, AddToWishlistCompletedEventArgs e)
         {
+            (sender as ProductClient)?.CloseAsync();
             await myWishListImage.ScaleTo(.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
             Device.BeginInvokeOnMainThread(async () =>
@@ -1106,6 +1123,7 @@ namespace CourierApp.Views.Store
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     string error = null;
@@ -1319,6 +1337,7 @@ namespace CourierApp.Views.Store
 
                 client.AddOrderItemCompleted += (o, args) =>
                 {
+                    (o as OrderClient)?.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         string error = null;

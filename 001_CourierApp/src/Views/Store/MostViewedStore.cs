@@ -84,6 +84,7 @@ namespace CourierApp.Views.Store
                                 orderService.AddOrderAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                 orderService.AddOrderCompleted += (ob, args) =>
                                 {
+                                    (ob as OrderClient)?.CloseAsync();
                                     Device.BeginInvokeOnMainThread(async () =>
                                     {
                                         string error1 = null;
@@ -97,12 +98,14 @@ namespace CourierApp.Views.Store
                                         }
                                         if (!string.IsNullOrEmpty(error1))
                                         {
+                                            UserDialogs.Instance.HideLoading();
                                             await DisplayAlert("Info", error1, "OK");
                                         }
                                         else
                                         {
                                             if (args.Result == null)
                                             {
+                                                UserDialogs.Instance.HideLoading();
                                                 if (appConfig.GetSetting("UserID").ToString() == "")
                                                 {
                                                     UserDialogs.Instance.Confirm(new ConfirmConfig()
@@ -138,6 +141,7 @@ namespace CourierApp.Views.Store
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                             }
                         }
@@ -375,6 +379,7 @@ namespace CourierApp.Views.Store
                                 var selectedItemData = ((BindableObject)sender).BindingContext as ProductData;
                                 if (selectedItemData != null)
                                 {
+                                    myWishListImage = (CachedImage)sender;
                                     if (selectedItemData.InWishList == true)
                                     {
                                         selectedItemData.InWishList = !selectedItemData.InWishList;
@@ -512,8 +517,8 @@ namespace CourierApp.Views.Store
                         var tapGestureRecognizerCart = new TapGestureRecognizer();
                         tapGestureRecognizerCart.Tapped += async (object sender, EventArgs e) =>
                         {
-                            await mycartImage.ScaleTo(0.95, 50, Easing.BounceOut);
-                            await mycartImage.ScaleTo(1, 50, Easing.BounceIn);
+                            await ((CachedImage)sender).ScaleTo(0.95, 50, Easing.BounceOut);
+                            await ((CachedImage)sender).ScaleTo(1, 50, Easing.BounceIn);
 
                             if (appConfig.GetSetting("UserID").ToString() == "")
                             {
@@ -554,6 +559,7 @@ namespace CourierApp.Views.Store
                                     {
                                         try
                                         {
+                                            (o as ProductClient)?.CloseAsync();
                                             Device.BeginInvokeOnMainThread(async () =>
                                             {
                                                 string error1 = null;
@@ -573,7 +579,7 @@ namespace CourierApp.Views.Store
                                                 else if (es.Result != null)
                                                 {
                                                     productDetails = es.Result;
-                                                    if (productDetails.Attributes.Count == 0)
+                                                    if (productDetails.Attributes == null || productDetails.Attributes.Count == 0)
                                                     {
                                                         if (productDetails.Attributes == null || productDetails.Attributes.Count <= 0)
                                                         {
@@ -581,10 +587,12 @@ namespace CourierApp.Views.Store
                                                             orderService.AddOrderAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                                                             orderService.AddOrderCompleted += (s, args) =>
                                                             {
+                                                                (s as OrderClient)?.CloseAsync();
                                                                 Device.BeginInvokeOnMainThread(async () =>
                                                                 {
                                                                     if (args.Error != null)
                                                                     {
+                                                                        UserDialogs.Instance.HideLoading();
                                                                         await DisplayAlert("Oops!", "Unable to add product in cart", "Ok");
                                                                         return;
                                                                     }
@@ -592,6 +600,10 @@ namespace CourierApp.Views.Store
                                                                     {
                                                                         OrderId = (string)args.Result;
                                                                         addToCart();
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        UserDialogs.Instance.HideLoading();
                                                                     }
 
                                                                 });
@@ -720,7 +732,7 @@ namespace CourierApp.Views.Store
                 CourierApp.OrderService.OrderProduct OrderProduct = new OrderService.OrderProduct()
                 {
                     ProductId = productDetails.ProductId,
-                    Price = productDetails.Price,
+                    Price = productDetails.DealActive ? productDetails.SpecialPrice : productDetails.Price,
                     ProductSku = productDetails.ProductSku,
                     Quantity = 1,
                     Title = productDetails.Title,
@@ -730,6 +742,7 @@ namespace CourierApp.Views.Store
                 orderService.AddOrderItemAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, OrderProduct, appConfig.GetSetting("TokenID").ToString());
                 orderService.AddOrderItemCompleted += (o, args) =>
                 {
+                    (o as OrderClient)?.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         UserDialogs.Instance.HideLoading();
@@ -826,6 +839,7 @@ namespace CourierApp.Views.Store
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     string error1 = null;
@@ -839,6 +853,7 @@ namespace CourierApp.Views.Store
                     }
                     if (!string.IsNullOrEmpty(error1))
                     {
+                        isBusy = false;
                         await DisplayAlert("Info", error1, "OK");
                     }
 
@@ -916,6 +931,7 @@ namespace CourierApp.Views.Store
 
         private async void ProductClientOnRemoveFromWishlistCompleted(object sender, RemoveFromWishlistCompletedEventArgs e)
         {
+            (sender as ProductClient)?.CloseAsync();
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
 
@@ -943,6 +959,7 @@ namespace CourierApp.Views.Store
 
         private async void ProductClientOnAddToWishlistCompleted(object sender, AddToWishlistCompletedEventArgs e)
         {
+            (sender as ProductClient)?.CloseAsync();
             await myWishListImage.ScaleTo(0.9, 50, Easing.BounceOut);
             await myWishListImage.ScaleTo(1, 50, Easing.BounceIn);
 
@@ -978,6 +995,7 @@ namespace CourierApp.Views.Store
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     string error1 = null;
@@ -1186,6 +1204,7 @@ namespace CourierApp.Views.Store
                 orderService.AddOrderItemAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, orderProduct, appConfig.GetSetting("TokenID").ToString());
                 orderService.AddOrderItemCompleted += (o, args) =>
                 {
+                    (o as OrderClient)?.CloseAsync();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         string error1 = null;
