@@ -201,6 +201,7 @@ namespace CourierApp.Views.Category
         {
             try
             {
+                (sender as ProductClient)?.CloseAsync();
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                {
                    string info = null;

@@ -67,6 +67,7 @@ namespace CourierApp.Views.LiveChat
 				contactService.GetLiveSupportMessagesAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), page, locationID,appConfig.GetSetting("TokenID").ToString());
 				contactService.GetLiveSupportMessagesCompleted += (o, e) =>
 				{
+					contactService.Abort();
 					Device.BeginInvokeOnMainThread(async () =>
 					{
 						isBusy = false;
@@ -126,6 +127,7 @@ namespace CourierApp.Views.LiveChat
 					contactService.SendLiveSupportMessageAsync(App.GetAppID(), supportMessage, appConfig.GetSetting("TokenID").ToString());
 					contactService.SendLiveSupportMessageCompleted += (o, e) =>
 					{
+						contactService.Abort();
 						Device.BeginInvokeOnMainThread(async () =>
 						{
 							string error = null;

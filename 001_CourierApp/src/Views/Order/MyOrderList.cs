@@ -274,6 +274,7 @@ namespace CourierApp.Views.Order
                         orderClient.GetOrdersAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), page, appConfig.GetSetting("LocationID").ToString(), appConfig.GetSetting("TokenID").ToString());
                         orderClient.GetOrdersCompleted += ((obj, e) =>
                         {
+                            orderClient.CloseAsync();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 if (version != loadVersion) return;

@@ -21,6 +21,7 @@ namespace CourierApp.Views.Order
         ListView ListViewOfMyWishList;
         public ObservableCollection<ProductData> WishLists = new ObservableCollection<ProductData>();
         private int page;
+        int loadVersion;
         private AppConfig appConfig = new AppConfig();
         private double widths;
         StackLayout ratingStackLayout,mainStackLayout;
@@ -230,6 +231,7 @@ namespace CourierApp.Views.Order
 
                     WishLists.Clear();
                     page = 0;
+                    loadVersion++;
                     GetWishList();
                     ListViewOfMyWishList.ItemsSource = WishLists;
 
@@ -476,6 +478,7 @@ namespace CourierApp.Views.Order
                 isBusy = true;
                 Indicator.Color = Color.FromHex(AppSettings.DailyDealBackgroundColor);
                 Indicator.IsRunning = true;
+                int version = loadVersion;
                 ProductClient client;
                     client = new ProductClient(ProductClient.EndpointConfiguration.wsHttpEndpoint);
                 client.GetWishlistAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), page,
@@ -486,6 +489,7 @@ namespace CourierApp.Views.Order
                     ((ICommunicationObject)client).Abort();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        if (version != loadVersion) return;
 
                         var text = (string)null;
                         if (e.Error != null)

@@ -252,6 +252,7 @@ namespace CourierApp.Views.Order
         }
         private void downloadUserFollowingSetsCompleted(object sender, GetOrderDetailsCompletedEventArgs e)
         {
+            CloseClient(sender);
             try
             {
                 Device.BeginInvokeOnMainThread(async () =>

@@ -137,6 +137,12 @@ namespace CourierApp.Views.PopUp
 
         private void ProductClient_GetCategoriesCompleted(object sender, GetCategoriesCompletedEventArgs e)
         {
+            ProductClient completedClient = sender as ProductClient;
+            if (completedClient != null)
+            {
+                completedClient.GetCategoriesCompleted -= ProductClient_GetCategoriesCompleted;
+                completedClient.CloseAsync();
+            }
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string msg = null;

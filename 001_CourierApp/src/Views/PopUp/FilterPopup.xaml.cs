@@ -135,7 +135,7 @@ namespace CourierApp.Views.PopUp
         /// <summary>
         /// Fades the content to half opacity; OnDisappearingAnimationBegin brings it back to full.
         /// </summary>
-        protected virtual async Task OnAppearingAnimationEnd()
+        protected override async Task OnAppearingAnimationEnd()
         {
             await Content.FadeTo(0.5);
         }
@@ -214,7 +214,7 @@ namespace CourierApp.Views.PopUp
         /// Called when disappearing animation begin
         /// </summary>
         /// <returns></returns>
-        protected virtual async Task OnDisappearingAnimationBegin()
+        protected override async Task OnDisappearingAnimationBegin()
         {
             await Content.FadeTo(1);
         }

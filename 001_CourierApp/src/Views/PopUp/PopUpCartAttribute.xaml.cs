@@ -183,7 +183,7 @@ namespace CourierApp.Views.PopUp
         /// Fades the whole content to half opacity over 250 ms and returns the animation task, so a
         /// caller can await its end.
         /// </summary>
-        protected virtual Task OnAppearingAnimationEnd()
+        protected override Task OnAppearingAnimationEnd()
         {
             return Content.FadeTo(0.5, 250);
         }
@@ -191,7 +191,7 @@ namespace CourierApp.Views.PopUp
         /// <summary>
         /// Returns the content to full opacity over 250 ms, the reverse of the fade above.
         /// </summary>
-        protected virtual Task OnDisappearingAnimationBegin()
+        protected override Task OnDisappearingAnimationBegin()
         {
             return Content.FadeTo(1, 250);
         }

@@ -333,13 +333,13 @@ namespace CourierApp.Views.PopUp
             PopupNavigation.PopAsync(true);
         }
 
-        protected virtual Task OnAppearingAnimationEnd()
+        protected override Task OnAppearingAnimationEnd()
         {
             // Fades the content to half opacity over 250 ms.
             return Content.FadeTo(0.5, 250);
         }
 
-        protected virtual Task OnDisappearingAnimationBegin()
+        protected override Task OnDisappearingAnimationBegin()
         {
             // Fades the content back to full opacity over 250 ms.
             return Content.FadeTo(1, 250);

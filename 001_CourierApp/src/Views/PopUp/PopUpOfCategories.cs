@@ -199,6 +199,7 @@ namespace CourierApp.Views.PopUp
                 {
                     categorySelected.Selected = false;
                     categorySelected = new ProductCategory();
+                    ListViewOfategories.SelectedItem = null;
                 }
                 else
                 {

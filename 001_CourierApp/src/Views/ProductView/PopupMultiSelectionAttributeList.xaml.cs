@@ -19,6 +19,7 @@ namespace CourierApp.Views.ProductView
          public PopupMultiSelectionAttributeList(ProductAttribute productAttribute = null)
         {
             InitializeComponent();
+            ListViewOfAttribute.Refreshing += (s, e) => ListViewOfAttribute.EndRefresh();
             productAttributes = productAttribute;
             Validation = productAttribute?.ValidationRequired ?? false;
             MultiSelection = productAttribute?.MultipleSelection ?? false;

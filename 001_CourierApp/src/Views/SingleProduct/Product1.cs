@@ -54,9 +54,9 @@ namespace CourierApp.Views.SingleProduct
                     double attributesPrice = 0;
                     productAtrributePriceLabel.Text = "";
                     productDetails.Attributes[productDetails.Attributes.IndexOf(selectedAttribute)] = selectedAttribute;
+                    ListOfProductAttributes.Clear();
                     foreach (var item in selectedAttribute.AttributeData)
                     {
-                        ListOfProductAttributes.Clear();
                         ListOfProductAttributes.Add(item);
                         if (item.Selected)
                         {
@@ -519,6 +519,8 @@ namespace CourierApp.Views.SingleProduct
                                         }
                                         else
                                         {
+                                            UserDialogs.Instance.HideLoading();
+                                            IsBuyNow = false;
                                             UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                             return;
                                         }

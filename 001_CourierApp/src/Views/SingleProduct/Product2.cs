@@ -546,6 +546,8 @@ namespace CourierApp.Views.SingleProduct
                                         }
                                         else
                                         {
+                                            UserDialogs.Instance.HideLoading();
+                                            IsBuyNow = false;
                                             UserDialogs.Instance.Alert("Please Check Your Internet Connection", "Info", "Ok");
                                             return;
                                         }

@@ -526,6 +526,7 @@ namespace CourierApp.Views.TabbedPage
                 client.GetMainScreenProductListNamesAsync(MelteRia.Security.App.GetAppID(),
                     MelteRia.Security.App.GetAppToken());
                 client.GetMainScreenProductListNamesCompleted += ProductClientOnGetMainScreenProductListNamesCompleted;
+                client.GetMainScreenProductListNamesCompleted += (s, a) => client.CloseAsync();
             }
             else
             {
@@ -636,6 +637,7 @@ namespace CourierApp.Views.TabbedPage
                                         MelteRia.Security.App.GetAppToken());
                                     clients.GetProductsCompleted += (o, e) =>
                                     {
+                                        clients.CloseAsync();
                                         try
                                         {
                                             Device.BeginInvokeOnMainThread(async () =>

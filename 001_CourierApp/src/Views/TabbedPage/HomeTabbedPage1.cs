@@ -572,6 +572,7 @@ namespace CourierApp.Views.TabbedPage
                     if (!string.IsNullOrEmpty(error))
                     {
                         Indicator.IsRunning = false;
+                        await DisplayAlert("Info", error, "OK");
                         return;
                     }
 
@@ -770,7 +771,7 @@ namespace CourierApp.Views.TabbedPage
                                                                 Aspect = Aspect.AspectFit,
                                                                 DownsampleToViewSize = true,
                                                                 HeightRequest = widths / 4.5,
-                                                                WidthRequest = HeightRequest * 4 / 3,
+                                                                WidthRequest = widths / 4.5 * 4 / 3,
 								CacheDuration = TimeSpan.FromDays(30),
 								RetryCount = 3,
 								RetryDelay = 500,
@@ -1052,7 +1053,7 @@ namespace CourierApp.Views.TabbedPage
                                     Aspect = Aspect.AspectFit,
                                     DownsampleToViewSize = true,
                                     HeightRequest = widths / 4.5,
-                                    WidthRequest = HeightRequest * 4 / 3,
+                                    WidthRequest = widths / 4.5 * 4 / 3,
                                     CacheDuration = TimeSpan.FromDays(30),
                                     RetryCount = 3,
                                     RetryDelay = 500,
@@ -1249,7 +1250,7 @@ namespace CourierApp.Views.TabbedPage
                                     Aspect = Aspect.AspectFit,
                                     DownsampleToViewSize = true,
                                     HeightRequest = widths/4.5,
-                                    WidthRequest = HeightRequest*4/3,
+                                    WidthRequest = widths/4.5*4/3,
                                     CacheDuration = TimeSpan.FromDays(30),
                                     RetryCount = 3,
                                     RetryDelay = 500,
@@ -1441,7 +1442,7 @@ namespace CourierApp.Views.TabbedPage
                                     Aspect = Aspect.AspectFit,
                                     DownsampleToViewSize = true,
                                     HeightRequest = widths/4.5,
-                                    WidthRequest = HeightRequest*4/3,
+                                    WidthRequest = widths/4.5*4/3,
                                     CacheDuration = TimeSpan.FromDays(30),
                                     RetryCount = 3,
                                     RetryDelay = 500,
@@ -1634,7 +1635,7 @@ namespace CourierApp.Views.TabbedPage
                                     Aspect = Aspect.AspectFit,
                                     DownsampleToViewSize = true,
                                     HeightRequest = widths/4.5,
-                                    WidthRequest = HeightRequest*4/3,
+                                    WidthRequest = widths/4.5*4/3,
                                     CacheDuration = TimeSpan.FromDays(30),
                                     RetryCount = 3,
                                     RetryDelay = 500,
