@@ -51,6 +51,9 @@ namespace CourierApp.Tests
                 string name = shop.Accounts.Single(a => a.Id == userId).Phone;
                 Open(phone, () => new Views.User.ChangePassword());
                 phone.Run("type " + phone.Find("(Old Password)") + " secret1");
+                phone.Run("type " + phone.Find("(New Password)") + " short7");
+                phone.Run("type " + phone.Find("(Retype Password)") + " short7");
+                Assert.Contains("Alert: Password minimum 8 characters", phone.Run("tap " + phone.Find("DONE")));
                 phone.Run("type " + phone.Find("(New Password)") + " newsecret2");
                 phone.Run("type " + phone.Find("(Retype Password)") + " newsecret2");
                 Assert.Contains("Toast: Password Changed Successfully..", phone.Run("tap " + phone.Find("DONE")));
@@ -156,7 +159,10 @@ namespace CourierApp.Tests
                 phone.Run("ok");
                 phone.Run("tap " + phone.Find("Choose a size", "Tap"));
                 phone.Run("pick " + phone.Find("Medium", "Row"));
-                Assert.Contains("Tap \"Choose a size | Medium, | 40\"", phone.Run("tap " + phone.Find("Save", "Toolbar")));
+                var chosen = phone.Run("tap " + phone.Find("Save", "Toolbar"));
+                Assert.Contains("Tap \"Choose a size | Medium, | 40\"", chosen);
+                // During the deal the shown total is the deal price with the attribute's, as the cart charges.
+                Assert.Contains("Label \"₹ 560\"", chosen);
                 Assert.Contains("Toast: Item add in cart successfully", phone.Run("tap " + phone.Find("ADD TO CART")));
 
                 Open(phone, () => new Views.SingleProduct.Product2("P104"));
