@@ -713,7 +713,7 @@ namespace CourierApp.Views.MenuPage
 										}
 
 								});
-								((System.ServiceModel.ICommunicationObject)productclient1).Close();
+								productclient1.Close();
 								}
 
 								catch (Exception ) {

@@ -133,7 +133,7 @@ namespace CourierApp.Views.Order
                             appConfig.GetSetting("TokenID").ToString());
                         contactClient.ContactUsCompleted += (o, args) =>
                         {
-                            ((System.ServiceModel.ICommunicationObject)contactClient).Abort();
+                            contactClient.Abort();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 string backMessage = null;

@@ -426,7 +426,7 @@ namespace CourierApp.Views.Order
 
                 client.RemoveFromWishlistCompleted += (o, e) =>
                 {
-                    ((ICommunicationObject)client).Abort();
+                    client.Abort();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
 
@@ -486,7 +486,7 @@ namespace CourierApp.Views.Order
 
                 client.GetWishlistCompleted += (sender, e) =>
                 {
-                    ((ICommunicationObject)client).Abort();
+                    client.Abort();
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         if (version != loadVersion) return;

@@ -410,7 +410,7 @@ namespace CourierApp.Views.PopUp
                         client.LoginAsync(MelteRia.Security.App.GetAppID(), UserName.Text.Trim(), UserPassword.Text.Trim(), App.PlayerId, DependencyService.Get<IDevice>().GetIdentifier(), MelteRia.Security.App.GetAppToken());
                         client.LoginCompleted += (o, args) =>
                         {
-                            ((System.ServiceModel.ICommunicationObject)client).Abort();
+                            client.Abort();
                             Device.BeginInvokeOnMainThread(async () =>
                             {
                                 string errorString = null;

@@ -177,11 +177,11 @@ namespace CourierApp.Views.PopUp
                     {
                         try
                         {
-                            ((System.ServiceModel.ICommunicationObject)userClient).Close();
+                            userClient.Close();
                         }
                         catch (Exception)
                         {
-                            ((System.ServiceModel.ICommunicationObject)userClient).Abort();
+                            userClient.Abort();
                         }
                         Device.BeginInvokeOnMainThread(async () =>
                         {

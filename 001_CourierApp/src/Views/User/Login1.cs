@@ -431,7 +431,7 @@ namespace CourierApp.Views.User
 
                         client.LoginCompleted += (o, args) =>
                         {
-                            ((System.ServiceModel.ICommunicationObject)client).Abort();
+                            client.Abort();
                             Device.BeginInvokeOnMainThread(async() =>
                             {
                                 string errorMessage = null;

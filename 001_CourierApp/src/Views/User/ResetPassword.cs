@@ -152,7 +152,7 @@ namespace CourierApp.Views.User
                     client.ForgotPasswordAsync(MelteRia.Security.App.GetAppID(), UserName, OTP, NewPassword.Text.Trim(), MelteRia.Security.App.GetAppToken());
                     client.ForgotPasswordCompleted += (object o, ForgotPasswordCompletedEventArgs args) =>
                     {
-                        ((System.ServiceModel.ICommunicationObject)client).Abort();
+                        client.Abort();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string message = null;
