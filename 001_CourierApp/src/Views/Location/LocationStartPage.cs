@@ -20,7 +20,6 @@ namespace CourierApp.Views.Location
         AppConfig appConfig = new AppConfig();
         bool IsBusy;
         SearchBar searchBox;
-        Label labelStatus;
         string Caller;
         StackLayout MainstackLayout;
         StackLayout SearchStacklayout;
@@ -170,10 +169,8 @@ namespace CourierApp.Views.Location
                     /*Choing The status Of the store For Open Or closed According to that Day Working Hours*/
                     stackLayoutForCell.BindingContextChanged += (cellSender, cellArgs) =>
                     {
-                    StoreLocation boundStore = stackLayoutForCell.BindingContext as StoreLocation;
-                    if (boundStore == null) return;
-                    foreach (StoreLocation storelocation in new[] { boundStore })
-                    {
+                    StoreLocation storelocation = stackLayoutForCell.BindingContext as StoreLocation;
+                    if (storelocation == null) return;
                         if (storelocation.Active)
                         {
                             foreach (StoreWorkingDay workingDay in storelocation.WorkingDays)
@@ -204,7 +201,6 @@ namespace CourierApp.Views.Location
                             labelStatus.Text = "Closed ";
                             labelStatus.TextColor = Color.Red;
                         }
-                    }
                     };
                     stackLayoutForSlotName.Children.Add(lblcity);
                     stackLayoutForSlotName.Children.Add(labelStatus);
