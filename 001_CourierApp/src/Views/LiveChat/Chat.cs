@@ -13,7 +13,6 @@ namespace CourierApp.Views.LiveChat
         private Image sendImage;
 
         public ObservableCollection<SupportMessage> ListOfChat = new ObservableCollection<SupportMessage>();
-        private SupportMessage supportMessage = new SupportMessage();
         private readonly AppConfig appConfig = new AppConfig();
         private MyEditor messageEditor;
         private ListView ChatList;

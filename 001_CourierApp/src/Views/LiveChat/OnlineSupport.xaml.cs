@@ -15,7 +15,6 @@ namespace CourierApp.Views.LiveChat
 	public partial class OnlineSupport : ContentPage
 	{
 		bool SendMessage;
-		SupportMessage supportMessage = new SupportMessage();
 		AppConfig appConfig = new AppConfig();
 		int page;
 		private bool isBusy;
