@@ -925,7 +925,7 @@ namespace CourierApp.Views.Store
 
                                 DailyDeals = true,
                                 Page = page,
-                                PageSize = 10,
+                                PageSize = pagesize,
                                 ProductTitle = productTitle
                             }, appConfig.GetSetting("LocationID").ToString(), App.GetAppToken());
                     }

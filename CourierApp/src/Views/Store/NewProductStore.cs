@@ -969,7 +969,7 @@ namespace CourierApp.Views.Store
                     }
                     else
                     {
-                        ProductClient.GetProductsAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), new ProductFilterOptions { Page = page, PageSize = 10, ProductTitle = productTitle }, appConfig.GetSetting("LocationID").ToString(), MelteRia.Security.App.GetAppToken());
+                        ProductClient.GetProductsAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("UserID").ToString(), new ProductFilterOptions { Page = page, PageSize = pagesize, ProductTitle = productTitle }, appConfig.GetSetting("LocationID").ToString(), MelteRia.Security.App.GetAppToken());
 
 
                     }
