@@ -22,7 +22,6 @@ namespace CourierApp.Views.LiveChat
         int page;
         bool IsBusy;
         SearchBar searchBox;
-        Label labelStatus;
         string Caller;
         #region webservice object's
         LocationClient locationClient = new LocationClient(LocationClient.EndpointConfiguration.wsHttpEndpoint);
@@ -196,7 +195,7 @@ namespace CourierApp.Views.LiveChat
 
                     Adress.SetBinding(Label.TextProperty, "City", BindingMode.Default);
 
-                    labelStatus = new Label
+                    Label labelStatus = new Label
                     {
                         FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                         HorizontalOptions = LayoutOptions.End,
@@ -204,10 +203,9 @@ namespace CourierApp.Views.LiveChat
                         TextColor = Color.Gray,
                         LineBreakMode = LineBreakMode.WordWrap,
                     };
-                    Label cellStatus = labelStatus;
-                    cellStatus.BindingContextChanged += (s, a) =>
+                    labelStatus.BindingContextChanged += (s, a) =>
                     {
-                        var item = cellStatus.BindingContext as StoreLocation;
+                        var item = labelStatus.BindingContext as StoreLocation;
                         if (item == null)
                             return;
                         if (item.Active)
@@ -219,20 +217,20 @@ namespace CourierApp.Views.LiveChat
                                 {
                                     if (time.ToTime.TimeOfDay >= DateTime.Now.TimeOfDay)
                                     {
-                                        cellStatus.TextColor = Color.Green;
-                                        cellStatus.Text = "Open ";
+                                        labelStatus.TextColor = Color.Green;
+                                        labelStatus.Text = "Open ";
                                         break;
                                     }
                                 }
-                                cellStatus.Text = "Closed ";
-                                cellStatus.TextColor = Color.Red;
+                                labelStatus.Text = "Closed ";
+                                labelStatus.TextColor = Color.Red;
 
                             }
                         }
                         else
                         {
-                            cellStatus.Text = "Closed ";
-                            cellStatus.TextColor = Color.Red;
+                            labelStatus.Text = "Closed ";
+                            labelStatus.TextColor = Color.Red;
                         }
                     };
 

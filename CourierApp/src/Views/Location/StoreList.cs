@@ -20,8 +20,6 @@ namespace CourierApp.Views.Location
         public ObservableCollection<StoreWorkingDay> storeWorkingDay = new ObservableCollection<StoreWorkingDay>();
         StoreLocation storelocation = new StoreLocation();
         int page;
-        Label labelTime;
-        FFImageLoading.Forms.CachedImage ClockIcon;
         public StoreList()
         {
             Title = " Stores";
@@ -276,7 +274,7 @@ namespace CourierApp.Views.Location
                         TextColor = Color.Gray
                     };
 
-                    ClockIcon = new FFImageLoading.Forms.CachedImage()
+                    FFImageLoading.Forms.CachedImage ClockIcon = new FFImageLoading.Forms.CachedImage()
                     {
                         Aspect = Aspect.AspectFill,
                         DownsampleToViewSize = true,
@@ -292,7 +290,7 @@ namespace CourierApp.Views.Location
                     };
 
 
-                    labelTime = new Label
+                    Label labelTime = new Label
                     {
                         FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
                         HorizontalOptions = LayoutOptions.End,
@@ -301,8 +299,6 @@ namespace CourierApp.Views.Location
                         Opacity = 0.7,
                         Margin = new Thickness(0, 0, 10, 0),
                     };
-                    var cellClockIcon = ClockIcon;
-                    var cellLabelTime = labelTime;
                     var viewCell = new ViewCell();
                     viewCell.BindingContextChanged += (cellSender, cellArgs) =>
                     {
@@ -340,8 +336,8 @@ namespace CourierApp.Views.Location
 
                                         kmLabel.TextColor = Color.Green;
                                         kmLabel.Text = "Open Now";
-                                        cellLabelTime.Text = (day.FromTime.ToString("hh:mm tt")) + " - " + (day.ToTime.ToString("hh:mm tt"));
-                                        cellClockIcon.Source = Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
+                                        labelTime.Text = (day.FromTime.ToString("hh:mm tt")) + " - " + (day.ToTime.ToString("hh:mm tt"));
+                                        ClockIcon.Source = Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
 
                                         break;
 
@@ -350,8 +346,8 @@ namespace CourierApp.Views.Location
 
                                 kmLabel.Text = "Closed Now";
                                 kmLabel.TextColor = Color.Red;
-                                cellClockIcon.Source = "";
-                                cellLabelTime.Text = "";
+                                ClockIcon.Source = "";
+                                labelTime.Text = "";
 
                             }
                         }
@@ -359,9 +355,9 @@ namespace CourierApp.Views.Location
                         {
                             kmLabel.Text = "Closed Now";
                             kmLabel.TextColor = Color.Red;
-                            cellClockIcon.Source = "";
+                            ClockIcon.Source = "";
                             Device.OnPlatform<string>("Icons/addressProfile.png", "clock.png", "Icons/addressProfile.png");
-                            cellLabelTime.Text = "";
+                            labelTime.Text = "";
                         }
 
                     };
