@@ -713,7 +713,7 @@ namespace CourierApp.Views.MenuPage
 										}
 
 								});
-								productclient1.Close();
+								productclient1.CloseAsync();
 								}
 
 								catch (Exception ) {

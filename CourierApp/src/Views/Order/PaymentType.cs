@@ -3,7 +3,6 @@ using CourierApp.AppData;
 using CourierApp.OrderService;
 using MelteRia.Security;
 using System;
-using System.ServiceModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -125,7 +124,7 @@ namespace CourierApp.Views.Order
                                             {
                                                 await DisplayAlert("Info", error, "OK");
                                                 UserDialogs.Instance.HideLoading();
-                                                CloseClient(client);
+                                                client.CloseAsync();
                                                 return;
                                             }
                                             else
@@ -138,7 +137,7 @@ namespace CourierApp.Views.Order
                                                 }
                                                 else
                                                 {
-                                                    CloseClient(client);
+                                                    client.CloseAsync();
                                                     await DisplayAlert("Info", "Sorry your order is not process please try again", "Ok");
                                                 }
                                                
@@ -189,15 +188,9 @@ namespace CourierApp.Views.Order
             Content = stackLayout;
         }
 
-        private static void CloseClient(object client)
-        {
-            try { ((ICommunicationObject)client).Close(); }
-            catch (Exception) { ((ICommunicationObject)client).Abort(); }
-        }
-
         private void OrderClient_InitiateTransactionCompleted(object sender, InitiateTransactionCompletedEventArgs e)
         {
-            CloseClient(sender);
+            (sender as OrderClient)?.CloseAsync();
             Device.BeginInvokeOnMainThread(async () =>
             {
                 string error = null;
@@ -252,7 +245,7 @@ namespace CourierApp.Views.Order
         }
         private void downloadUserFollowingSetsCompleted(object sender, GetOrderDetailsCompletedEventArgs e)
         {
-            CloseClient(sender);
+            (sender as OrderClient)?.CloseAsync();
             try
             {
                 Device.BeginInvokeOnMainThread(async () =>

@@ -175,14 +175,7 @@ namespace CourierApp.Views.PopUp
                     // all dialog and list work is posted to the main thread.
                     userClient.GetProductDetailsCompleted += (object o, GetProductDetailsCompletedEventArgs e) =>
                     {
-                        try
-                        {
-                            userClient.Close();
-                        }
-                        catch (Exception)
-                        {
-                            userClient.Abort();
-                        }
+                        userClient.CloseAsync();
                         Device.BeginInvokeOnMainThread(async () =>
                         {
                             string errorMsg = null;

@@ -124,11 +124,11 @@ namespace CourierApp.Views.ProductView
         void GetProductDetailsCompleted(object o, GetProductDetailsCompletedEventArgs e)
         {
             (o as ProductClient)?.CloseAsync();
-            Device.BeginInvokeOnMainThread(() => Acr.UserDialogs.UserDialogs.Instance.HideLoading());
             // Marshals to the main thread because the handler creates views and changes image
             // sources.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
                 string info = null;
                 // Error is checked before Cancelled. Either case produces an alert and no
                 // thumbnails.
