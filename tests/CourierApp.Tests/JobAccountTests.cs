@@ -61,6 +61,7 @@ namespace CourierApp.Tests
                 var account = (await ServerFixture.StoreAsync()).FindUser(mobile);
                 Assert.Equal("Asha", account.Name);
                 Assert.Equal(account.Id, phone.Loop.Invoke(() => new AppConfig().GetSetting("UserID").ToString()));
+                Assert.Equal("", phone.Loop.Invoke(() => new AppConfig().GetSetting("Password").ToString()));
 
                 phone.Run("menu");
                 var start = phone.Tap("LOG OUT");

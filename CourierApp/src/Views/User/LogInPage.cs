@@ -472,6 +472,7 @@ namespace CourierApp.Views.User
 
                     var client = new UserClient(UserClient.EndpointConfiguration.wsHttpEndpoint);
                     client.LoginAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("Phone").ToString(), appConfig.GetSetting("Password").ToString(), App.PlayerId, DependencyService.Get<IDevice>().GetIdentifier(), MelteRia.Security.App.GetAppToken());
+                    appConfig.SetSetting("Password", "");
 
                     client.LoginCompleted += (object o, CourierApp.UserService.LoginCompletedEventArgs args) =>
                     {

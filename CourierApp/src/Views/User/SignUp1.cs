@@ -515,6 +515,7 @@ namespace CourierApp.Views.User
                     Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Loading..");
                     var cs = new UserService.UserClient(UserService.UserClient.EndpointConfiguration.wsHttpEndpoint);
                     cs.LoginAsync(MelteRia.Security.App.GetAppID(), appConfig.GetSetting("Phone").ToString(), appConfig.GetSetting("Password").ToString(), App.PlayerId, DependencyService.Get<IDevice>().GetIdentifier(), MelteRia.Security.App.GetAppToken());
+                    appConfig.SetSetting("Password", "");
                     cs.LoginCompleted += (o, args) =>
                     {
                         cs.CloseAsync();
