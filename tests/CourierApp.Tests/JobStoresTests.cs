@@ -70,6 +70,16 @@ namespace CourierApp.Tests
                 phone.Tap("Riverside Cafe", "Row", "pick");
                 phone.Tap("ORDER NOW");
                 Assert.Contains("switching the location", phone.Tap("Kothrud", "Row", "pick"));
+                // Cancel keeps the store of the cart.
+                Assert.Contains("Tabs: (1) Home*", phone.Run("cancel"));
+                Assert.Equal(new[] { "S1", "" }, phone.Loop.Invoke(() =>
+                    new[] { new AppConfig().GetSetting("LocationID").ToString(), new AppConfig().GetSetting("AreaID").ToString() }));
+
+                phone.Run("menu");
+                phone.Tap("STORES");
+                phone.Tap("Riverside Cafe", "Row", "pick");
+                phone.Tap("ORDER NOW");
+                Assert.Contains("switching the location", phone.Tap("Kothrud", "Row", "pick"));
                 Assert.Contains("Tabs: (1) Home*", phone.Run("ok"));
                 var order = (await ServerFixture.StoreAsync()).Orders.Single(o => o.Id == orderId);
                 Assert.Equal("S2", order.LocationId);

@@ -39,6 +39,7 @@ namespace CourierApp.Views.Location
         public ObservableCollection<StoreWorkingDay> listOfWorkindDays = new ObservableCollection<StoreWorkingDay>();
         public ActivityIndicator Indicator = new ActivityIndicator();
         AppConfig appConfig = new AppConfig();
+        string areaID;
         #endregion
 
         #region Constructors
@@ -331,6 +332,7 @@ namespace CourierApp.Views.Location
         private void ButtonOrder_Clicked(object sender, EventArgs e)
         {
             UserDialogs.Instance.ShowLoading("");
+            areaID = appConfig.GetSetting("AreaID").ToString();
             MessagingCenter.Subscribe<object, string>(this, "DeliveryArea", (ss, deliveryarea) =>
             {
                 try
@@ -482,6 +484,12 @@ namespace CourierApp.Views.Location
                                                                     {
                                                                         orderClient.UpdateOrderLocationAsync(App.GetAppID(), appConfig.GetSetting("UserID").ToString(), OrderId, locationID, appConfig.GetSetting("TokenID").ToString());
                                                                         orderClient.UpdateOrderLocationCompleted += Order_UpdateOrderLocationCompleted;
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        appConfig.SetSetting("LocationID", e.Result.OrderLocation.LocationID);
+                                                                        appConfig.SetSetting("AreaID", areaID);
+                                                                        Application.Current.MainPage = new Menu.MenuPage();
                                                                     }
                                                                     UserDialogs.Instance.HideLoading();
                                                                 }
