@@ -31,9 +31,13 @@ namespace CourierApp.Tests
 
                 phone.Loop.Invoke(() => { PopupNavigation.PushAsync(new FilterProductPopup(new ProductFilterOptions())); });
                 phone.Run("screen");
-                Assert.Contains("Row \"Beverages\"", phone.Tap("SELECT CATEGORY"));
-                phone.Tap("Beverages", "Row", "pick");
-                Assert.Contains("Label \"Beverages\"", phone.Tap("SUBMIT", "Button"));
+                Assert.Contains("Row \"Cakes\"", phone.Tap("SELECT CATEGORY"));
+                phone.Tap("Cakes", "Row", "pick");
+                phone.Tap("SUBMIT", "Button");
+                phone.Run("tap " + (phone.Find("NONVEG") + 1));
+                phone.Tap("SUBMIT", "Button");
+                // The egg-marked products of the chosen category: the eggless cake is left out.
+                Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Chocolate Chip Cookies | ₹ 160" }, phone.Rows());
             }
         }
     }

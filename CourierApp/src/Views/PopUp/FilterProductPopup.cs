@@ -484,9 +484,10 @@ namespace CourierApp.Views.PopUp
             {
                 filter.DailyDeals = true;
             }
+            filter.Eggmark = SwitchNonVeg.IsToggled;
 
-            if (filter.Categories == null || filter.Categories.Count <= 0)
-                return;
+            if (ListOfCategory.Count > 0)
+                filter.Categories = ListOfCategory;
 
             MessagingCenter.Send<object, ProductFilterOptions>(new object(), "FilterPopUp", filter);
             await PopupNavigation.PopAsync();
@@ -501,6 +502,8 @@ namespace CourierApp.Views.PopUp
                 page = 0;
                 isBusy = true;
                 SelectedCategories.Text = category.Name;
+                ListOfCategory.Clear();
+                ListOfCategory.Add(category.Id);
                 MessagingCenter.Unsubscribe<object, ProductCategory>(this, "selectedCategory");
             });
             PopupNavigation.PushAsync(new PopUpOfCategories());

@@ -179,6 +179,7 @@ namespace CourierApp.Views.Store
 
 
                     productfilterOption.DailyDeals = filter.DailyDeals;
+                    productfilterOption.Eggmark = filter.Eggmark;
                     productfilterOption.SortMostViewedProducts = filter.SortMostViewedProducts;
                     productfilterOption.SortMostPurchasedProducts = filter.SortMostPurchasedProducts;
                     productfilterOption.Categories = filter.Categories;
@@ -887,6 +888,7 @@ namespace CourierApp.Views.Store
                     {
                         Categories = Category,
                         DailyDeals = productfilterOption.DailyDeals,
+                        Eggmark = productfilterOption.Eggmark,
                         Page = page,
                         PageSize = pagesize,
                         ProductPriceTo = productfilterOption.ProductPriceTo,

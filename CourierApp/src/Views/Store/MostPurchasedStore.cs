@@ -162,6 +162,7 @@ namespace CourierApp.Views.Store
                 }
                 this.page = 0; isBusy = true;
                 productfilterOption.DailyDeals = filter.DailyDeals;
+                productfilterOption.Eggmark = filter.Eggmark;
                 productfilterOption.SortMostViewedProducts = filter.SortMostViewedProducts;
                 productfilterOption.SortMostPurchasedProducts = filter.SortMostPurchasedProducts;
                 productfilterOption.Categories = filter.Categories;
@@ -925,6 +926,7 @@ namespace CourierApp.Views.Store
                     {
                         Categories = productfilterOption.Categories,
                         DailyDeals = productfilterOption.DailyDeals,
+                        Eggmark = productfilterOption.Eggmark,
                         Page = page,
                         PageSize = pagesizes,
                         ProductPriceTo = productfilterOption.ProductPriceTo,

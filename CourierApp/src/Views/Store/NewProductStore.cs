@@ -184,6 +184,7 @@ namespace CourierApp.Views.Store
                     isBusy = true;
 
                     productfilterOption.DailyDeals = filter.DailyDeals;
+                    productfilterOption.Eggmark = filter.Eggmark;
                     productfilterOption.SortMostViewedProducts = filter.SortMostViewedProducts;
                     productfilterOption.SortMostPurchasedProducts = filter.SortMostPurchasedProducts;
                     productfilterOption.Categories = filter.Categories;
@@ -942,6 +943,7 @@ namespace CourierApp.Views.Store
                         {
                             Categories = Catlist,
                             DailyDeals = productfilterOption.DailyDeals,
+                            Eggmark = productfilterOption.Eggmark,
                             Page = page,
                             PageSize = pagesize,
                             ProductPriceTo = productfilterOption.ProductPriceTo,

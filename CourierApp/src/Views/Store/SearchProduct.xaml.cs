@@ -113,6 +113,7 @@ namespace CourierApp.Views.Store
                    page = 0;
                    isBusy = true;
                    productfilterOption.DailyDeals = filter.DailyDeals;
+                   productfilterOption.Eggmark = filter.Eggmark;
                    productfilterOption.SortMostViewedProducts = filter.SortMostViewedProducts;
                    productfilterOption.SortMostPurchasedProducts = filter.SortMostPurchasedProducts;
                    productfilterOption.Categories = filter.Categories;
@@ -917,6 +918,7 @@ namespace CourierApp.Views.Store
                     {
                         Categories = productfilterOption.Categories,
                         DailyDeals = productfilterOption.DailyDeals,
+                        Eggmark = productfilterOption.Eggmark,
                         Page = page,
                         PageSize = 10,
                         ProductPriceTo = productfilterOption.ProductPriceTo,
