@@ -163,14 +163,14 @@ namespace CourierApp
                 var app = new AppConfig();
 
                 // Key 1 marks an order alert. The order page is pushed onto the NavigationPage
-                // inside MenuPage.Detail, so the current main page must be a MenuPage at this
-                // point.
+                // inside MenuPage.Detail; while another page is the main page (the login start
+                // page, the sign-in carousel), the tap opens nothing.
                 if (i == 1)
                 {
                     NotificationData model = new NotificationData();
                     model.Key = ModuleType.Order;
                     model.EventId = additionalData["event_id"].ToString();
-                    ((Application.Current.MainPage as MenuPage).Detail as NavigationPage).Navigation.PushAsync(new SingleOrderDetail(model.EventId));
+                    ((Application.Current.MainPage as MenuPage)?.Detail as NavigationPage)?.Navigation.PushAsync(new SingleOrderDetail(model.EventId));
 
                 }
 
