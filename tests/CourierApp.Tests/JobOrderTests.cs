@@ -185,6 +185,10 @@ namespace CourierApp.Tests
                 Assert.Contains("-₹26", screen);                       // WELCOME10
                 Assert.Contains("₹245.7", screen);                     // 260 - 26 + 11.7 tax
                 Assert.Contains("Extra hot", phone.Tap("REMARKS"));
+                phone.Run("back");
+                phone.Run("back");
+                screen = ServerFixture.Unreachable(() => phone.Tap("7 Hill Road", "Row", "pick"));
+                Assert.DoesNotContain("Loading", screen);
                 Assert.Empty(phone.Crashes);
             }
         }
@@ -205,6 +209,9 @@ namespace CourierApp.Tests
                 screen = phone.Run("push 1 " + id + " Your order is on its way");
                 Assert.Contains("[2] Row \"Your order is on its way", screen);
                 Assert.Contains("# OrderNo:" + number + " (SingleOrderDetail)", phone.Run("open 1 " + id));
+                phone.Run("menu");
+                phone.Tap("LOG OUT");
+                Assert.Contains("# LocationStartPage", phone.Run("open 1 " + id));
                 Assert.Empty(phone.Crashes);
             }
         }

@@ -52,6 +52,15 @@ namespace CourierApp.Tests
             return result;
         }
 
+        /// <summary>Runs a phone step with the app's new service clients pointed at a closed port: their calls fail.</summary>
+        public static string Unreachable(Func<string> step)
+        {
+            var host = Environment.GetEnvironmentVariable("COURIER_SERVICE_HOST");
+            Environment.SetEnvironmentVariable("COURIER_SERVICE_HOST", "localhost:1");
+            try { return step(); }
+            finally { Environment.SetEnvironmentVariable("COURIER_SERVICE_HOST", host); }
+        }
+
         public static string AppId => MelteRia.Security.App.GetAppID();
         public static string AppToken => MelteRia.Security.App.GetAppToken();
 

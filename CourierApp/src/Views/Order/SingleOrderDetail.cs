@@ -245,6 +245,7 @@ namespace CourierApp.Views.Order
 					}
 					if (!string.IsNullOrEmpty(info))
 					{
+						UserDialogs.Instance.HideLoading();
 						await DisplayAlert("Info", info, "OK");
 						return;
 					}
