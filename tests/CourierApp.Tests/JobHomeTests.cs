@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 using Xunit;
 
 namespace CourierApp.Tests
@@ -41,6 +42,13 @@ namespace CourierApp.Tests
                     }
                     phone.Run("back");
                 }
+
+                // A page that fails to load stops the list's spinner.
+                phone.Tap("Most Viewed | See All");
+                Assert.Contains("Connection refused", ServerFixture.Unreachable(() => phone.Tap("List", "List", "scroll")));
+                Assert.False(phone.Loop.Invoke(() =>
+                    ((Views.Store.MostViewedStore)((FlyoutPage)Application.Current.MainPage).Detail.Navigation.NavigationStack.Last()).Indicator.IsRunning));
+                phone.Run("back");
 
                 phone.Tap("Daily Deal | See All");
                 Assert.Equal(new[] { "Chocolate Truffle Cake | ₹ 650 | ₹ 520", "Red Velvet Cake | ₹ 720 | ₹ 610", "Cold Coffee | ₹ 150 | ₹ 120" }, phone.Rows());

@@ -999,6 +999,7 @@ namespace CourierApp.Views.Store
                         if (!string.IsNullOrEmpty(error))
                         {
                             isBusy = false;
+                            Indicator.IsRunning = false;
                             await DisplayAlert("Info", error, "OK");
                         }
                         else if (e.Result == null)

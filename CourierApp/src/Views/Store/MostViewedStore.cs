@@ -856,6 +856,7 @@ namespace CourierApp.Views.Store
                     if (!string.IsNullOrEmpty(error1))
                     {
                         isBusy = false;
+                        Indicator.IsRunning = false;
                         await DisplayAlert("Info", error1, "OK");
                     }
 
