@@ -65,21 +65,23 @@ namespace CourierApp.Tests
                 await ServerFixture.Call<AddOrderItemCompletedEventArgs>(h => orders.AddOrderItemCompleted += h,
                     () => orders.AddOrderItemAsync(ServerFixture.AppId, userId, orderId, new OrderProduct { ProductId = "P101", Quantity = 1, Price = 520 }, token));
 
-                phone.Run("menu");
-                phone.Tap("STORES");
-                phone.Tap("Riverside Cafe", "Row", "pick");
-                phone.Tap("ORDER NOW");
-                Assert.Contains("switching the location", phone.Tap("Kothrud", "Row", "pick"));
+                // Riverside Cafe with its Kothrud area: the app asks before it empties the cart.
+                void AskToSwitch()
+                {
+                    phone.Run("menu");
+                    phone.Tap("STORES");
+                    phone.Tap("Riverside Cafe", "Row", "pick");
+                    phone.Tap("ORDER NOW");
+                    Assert.Contains("switching the location", phone.Tap("Kothrud", "Row", "pick"));
+                }
+
+                AskToSwitch();
                 // Cancel keeps the store of the cart.
                 Assert.Contains("Tabs: (1) Home*", phone.Run("cancel"));
                 Assert.Equal(new[] { "S1", "" }, phone.Loop.Invoke(() =>
                     new[] { new AppConfig().GetSetting("LocationID").ToString(), new AppConfig().GetSetting("AreaID").ToString() }));
 
-                phone.Run("menu");
-                phone.Tap("STORES");
-                phone.Tap("Riverside Cafe", "Row", "pick");
-                phone.Tap("ORDER NOW");
-                Assert.Contains("switching the location", phone.Tap("Kothrud", "Row", "pick"));
+                AskToSwitch();
                 Assert.Contains("Tabs: (1) Home*", phone.Run("ok"));
                 var order = (await ServerFixture.StoreAsync()).Orders.Single(o => o.Id == orderId);
                 Assert.Equal("S2", order.LocationId);
